@@ -1,0 +1,117 @@
+using System;
+using System.Diagnostics;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading.Tasks;
+using NLog;
+
+namespace Almero.Colloquium.Server
+{
+    /// <summary>
+    ///     Сервер, обменивающийся с клиентами фреймами байт.
+    /// </summary>
+    public class RawServer : BaseServer<byte[], byte[]>
+    {
+        /// <summary>
+        /// Конструктор.
+        /// </summary>
+        /// <param name="endpoint">
+        /// 	Адрес на котором будет запущен сервер.
+        /// </param>
+        /// <param name="provider">
+        /// 	Объект, который отвечает за переработку клиентского запроса и возврат ответа клиенту.
+        /// </param>
+        /// <param name="frameId">
+        /// 	Тип фрейма.
+        /// </param>
+        /// <param name="name">
+        ///     Имя сервера.
+        /// </param>
+        public RawServer(EndPoint endpoint, IResponseProvider<byte[], byte[]> provider, string frameId = "dummy", string name = "")
+            : base(endpoint, provider, frameId, name)
+        {
+        }
+
+        /// <summary>
+        /// Конструктор.
+        /// </summary>
+        /// <param name="socket">
+        /// 	Объект конечной точки соединения.
+        /// </param>
+        /// <param name="provider">
+        /// 	Объект, который отвечает за переработку клиентского запроса и возврат ответа клиенту.
+        /// </param>
+        /// <param name="frameId">
+        /// 	Тип фрейма.
+        /// </param>
+        /// <param name="name">
+        ///     Имя сервера.
+        /// </param>
+        public RawServer(Socket socket, IResponseProvider<byte[], byte[]> provider, string frameId = "dummy", string name = "")
+            : base(socket, provider, frameId, name)
+        {
+        }
+
+        private protected override void ReceiveCallback(IAsyncResult ar)
+        {
+            var state = ar.AsyncState as SocketState;
+            var socket = state.Socket;
+            try
+            {
+                var read = socket.EndReceive(ar);
+				if (read == 0)
+				{
+					_logger.Info("0b read from client, socket will be closed");
+
+					socket.Shutdown(SocketShutdown.Both);
+					socket.Dispose();
+					return;
+				}
+				state.BytesRead += read;
+
+				var stopWatch = new Stopwatch();
+				stopWatch.Start();
+
+			    var request = FrameBuilder.Unwrap(frameId, state.Buffer, 0, state.BytesRead);
+
+				if (!request.IsPending)
+				{
+					state.BytesRead = 0;
+				}
+				BeginReceive(state, state.BytesRead, state.Buffer.Length - state.BytesRead);
+
+                if (request.IsCorrect)
+                {
+                    var req = request.Bytes.ToArray();
+                    var respPayload = provider.GetResponse(req);
+                    var response = FrameBuilder.Wrap(frameId, respPayload);
+
+                    stopWatch.Stop();
+                    _logger.Trace("Server needs {0} ms to serialize response", stopWatch.ElapsedMilliseconds);
+
+                    // Непосредственно отправляем ответ клиенту.
+                    var totalSent = 0;
+                    while (totalSent < response.Length)
+                    {
+                        totalSent += socket.Send(response, totalSent, response.Length - totalSent, SocketFlags.None);
+                    }
+                }
+            }
+            catch (SocketException e)
+            {
+                _logger.Warn(e, "Cannot receive message, socket will be disposed");
+                state.Dispose();
+            }
+            catch (ObjectDisposedException e)
+            {
+                _logger.Warn(e, "Socket for was disposed");
+            }
+            catch (Exception e)
+            {
+				_logger.Warn(e, "Unknown exception");
+				BeginReceive(state);
+            }
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Almero.DSRC.NCore.Communication.Protocols
+{
+    public interface ISuperUser
+    {
+        bool IsSuperUser { get; set; }
+    }
+}

@@ -1,0 +1,56 @@
+using System.Collections.Generic;
+using System.Linq;
+using Almero.DSRC.NCore.RTM;
+using Newtonsoft.Json;
+
+namespace DrivingRecords
+{
+    internal sealed class ByteFlagElement : IElement
+    {
+        public override object Value
+        {
+            get { return _value; }
+        }
+
+        private readonly byte _value;
+        public ByteFlagElement(byte b)
+        {
+            _value = b;
+        }
+
+        public ByteFlagElement(IEnumerable<byte> b) : this(b.First())
+        {
+        }
+
+        public override string ToString()
+        {
+            return Value.ToString();
+        }
+
+        public override bool InLast10Days
+        {
+            get { return true; }
+        }
+
+        protected override bool AlmeroManipulationOccured
+        {
+            get
+            {
+                return _value != 0;
+            }
+        }
+
+        public override bool IsPresent
+        {
+            get
+            {
+                return _value != 0;
+            }
+        }
+
+        public override int Id
+        {
+            get { return 12; }
+        }
+    }
+}

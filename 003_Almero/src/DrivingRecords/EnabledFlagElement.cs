@@ -1,0 +1,42 @@
+using System.Collections.Generic;
+using System.Linq;
+using Almero.DSRC.NCore.RTM;
+using Newtonsoft.Json;
+
+namespace DrivingRecords
+{
+    internal class EnabledFlagElement : IElement
+    {
+        public override object Value
+        {
+            get { return _value; }
+        }
+
+        private readonly bool _value;
+        public EnabledFlagElement(byte b)
+        {
+            _value = b != 0;
+        }
+
+        public EnabledFlagElement(IEnumerable<byte> b) : this(b.First())
+        {
+        }
+
+        public override string ToString()
+        {
+            return Value.ToString();
+        }
+
+        protected override bool AlmeroManipulationOccured
+        {
+            get
+            {
+                return _value;
+            }
+        }
+        public override int Id
+        {
+            get { return 4; }
+        }
+    }
+}

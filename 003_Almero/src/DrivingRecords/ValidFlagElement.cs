@@ -1,0 +1,48 @@
+using System.Collections.Generic;
+using System.Linq;
+using Almero.DSRC.NCore.RTM;
+using Newtonsoft.Json;
+
+namespace DrivingRecords
+{
+    internal sealed class ValidFlagElement : IElement
+    {
+        public override object Value
+        {
+            get { return _value; }
+        }
+
+        private readonly bool _value;
+        public ValidFlagElement(byte b)
+        {
+            _value = b != 0;
+        }
+
+        public ValidFlagElement(IEnumerable<byte> b) : this(b.First())
+        {
+        }
+
+        public override string ToString()
+        {
+            return Value.ToString();
+        }
+
+        public override bool InLast10Days
+        {
+            get { return true; }
+        }
+
+        protected override bool AlmeroManipulationOccured
+        {
+            get
+            {
+                return _value;
+            }
+        }
+
+        public override int Id
+        {
+            get { return 7; }
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Frames
+{
+    internal enum Option
+    {
+        FirstOption = 0,
+        SecondOption = 1
+    }
+}

@@ -1,0 +1,58 @@
+using Almero.Utils.Time;
+using System.Collections.Generic;
+using System.Linq;
+using Almero.Utils;
+using Almero.DSRC.NCore.RTM;
+using Newtonsoft.Json;
+
+namespace Frames
+{
+    internal class UnixTimeElement : IElement
+    {
+        public override object Value
+        {
+            get { return _timestamp; }
+        }
+        
+        private readonly UnixTime _timestamp;
+
+        public UnixTimeElement(byte[] b)
+        {
+            var tmpVal = Almero.Utils.Utils.GetU32Be(b, 0);
+            _timestamp = new UnixTime(tmpVal);
+        }
+
+        public UnixTimeElement(IEnumerable<byte> b)
+        {
+            var tmp = b.Take(4).ToArray();
+            var tmpVal = Almero.Utils.Utils.GetU32Be(tmp, 0);
+            _timestamp = new UnixTime(tmpVal);
+        }
+
+        public override string ToString()
+        {
+            return Value.ToString();
+        }
+
+        protected override bool AlmeroManipulationOccured
+        {
+            get
+            {
+                return _timestamp.TotalSeconds == 0;
+            }
+        }
+
+        public override bool IsPresent
+        {
+            get
+            {
+                return (_timestamp.TotalSeconds != 0);
+            }
+        }
+
+        public override int Id
+        {
+            get { return 17; }
+        }
+    }
+}
