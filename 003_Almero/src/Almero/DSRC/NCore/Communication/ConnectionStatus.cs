@@ -1,4 +1,3 @@
-using Almero.Utils.Net;
 
 namespace Almero.DSRC.NCore.Communication
 {
