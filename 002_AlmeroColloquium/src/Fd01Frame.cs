@@ -45,7 +45,7 @@ namespace Almero.Colloquium
 				{
 					frame.IsPending = true;
 					var dataLength = Utils.GetU32Be(data, PREFIX.Length);
-					if ((dataLength + SUFFIX.Length) <= length)
+					if ((PREFIX.Length + 4 + dataLength + SUFFIX.Length) <= length)
 					{
 						var suffixOffset = offset - PREFIX.Length + length;
 						if (data[suffixOffset] == SUFFIX[0] && data[suffixOffset + 1] == SUFFIX[1])

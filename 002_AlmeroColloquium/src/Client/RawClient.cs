@@ -105,11 +105,11 @@ namespace Almero.Colloquium.Client
 		{
 			int offset = 0;
 			data = FrameBuilder.Wrap(frameId, data);
+			resetEvent.Reset();
 			while (offset < data.Length)
 			{
 				offset += socket.Send(data, offset, data.Length - offset, SocketFlags.None);
 			}
-			resetEvent.Reset();
 		}
 
 		public byte[] Receive()

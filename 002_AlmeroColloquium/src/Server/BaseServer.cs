@@ -242,7 +242,16 @@ namespace Almero.Colloquium.Server
         private void RegisterConnection(IAsyncResult result)
         {
             var listener = (Socket) result.AsyncState;
-            var socket = listener.EndAccept(result);
+            Socket socket;
+            try
+            {
+                socket = listener.EndAccept(result);
+            }
+            catch (ObjectDisposedException)
+            {
+                logger.Info("Server {0} stopped accepting connections", Name);
+                return;
+            }
             _logger.Info("Register connection from {0}", socket.RemoteEndPoint);
             var state = new SocketState {Socket = socket};
             BeginReceive(state);

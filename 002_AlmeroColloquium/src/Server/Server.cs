@@ -112,6 +112,13 @@ namespace Almero.Colloquium.Server
             try
             {
                 var read = socket.EndReceive(ar);
+                if (read == 0)
+                {
+                    _logger.Info("0b read from client, socket will be closed");
+                    RemoveSocketFromSubscribers(socket);
+                    state.Dispose();
+                    return;
+                }
 
                 var stopWatch = new Stopwatch();
                 stopWatch.Start();
