@@ -87,10 +87,4 @@ namespace Almero.DSRC.NCore.Communication.Protocols {
         INELO,
         CAT
     }
-
-
-    public interface ISuperUser
-    {
-        bool IsSuperUser { get; set; }
-    }
 }

@@ -54,17 +54,6 @@ namespace Almero.DSRC.NCore.RTM
         Extended = 1,   //Is the second version containing the full vehdat.bin
     }
 
-    public interface ILimits
-    {
-        int Speed { get; }
-        TimeSpan GnssAuth { get; }
-        int ContinousDriving { get; }
-        int LongestDailyShift { get; }
-        int LongestDailyWeek { get; }
-        int WeeklyDriving { get; }
-        int FortnightlyDriving { get; }
-    }
-
     /// Builder for the different kind of data
     public interface IBuilder
     {

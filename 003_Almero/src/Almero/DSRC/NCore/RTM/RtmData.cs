@@ -29,7 +29,7 @@ namespace Almero.DSRC.NCore.RTM
         /// <returns>Ein RTM Monitordatenfeld Eintrag.</returns>
         public IElement GetEntry(int id)
         {
-            if ((id < 1) && (id > Count)) throw new ArgumentOutOfRangeException(string.Format(StringTable.GetString94(), Count));
+            if ((id < 0) || (id >= Count)) throw new ArgumentOutOfRangeException(string.Format(StringTable.GetString94(), Count));
 
             return entriesValue[id];
         }

@@ -151,7 +151,7 @@ namespace Almero.DSRC.NCore.Communication.Protocols
         {
             var timestamp = new UnixTime((uint)Convert.ToInt64(b.Split(SEPARATORFRAME)[0]));
             var builder = new StringBuilder();
-            var vehicles = _data.StorageProvider.GetVehicles(timestamp, UnixTime.EPOCH, 20);
+            var vehicles = _data.StorageProvider.GetVehicles(timestamp, UnixTime.Max, 20);
             if (vehicles.Count() > 0)
             {
                 foreach (var vehicle in vehicles)
@@ -227,7 +227,7 @@ namespace Almero.DSRC.NCore.Communication.Protocols
             }
         }
 
-        public string CreateRequest(string CMD, string[] Params)
+        public string CreateRequest(string CMD, params string[] Params)
         {
             if (CMD == CMDAuth)
             {

@@ -346,7 +346,7 @@ namespace Almero.DSRC.NCore.Communication.Protocols
                 entries.AddRange(vehicles);
             }
             var response = new Message(TALVELIA._name,
-               Command.GET_DATA_AND_IMAGES, entries);
+               message.Command, entries);
             return response.A();
         }
 
@@ -440,7 +440,7 @@ namespace Almero.DSRC.NCore.Communication.Protocols
             }
         }
 
-        public string CreateRequest(string CMD, string[] Params)
+        public string CreateRequest(string CMD, params string[] Params)
         {
             if (Enum.TryParse(CMD, out Command messageCmd) &&
                 Frames.CommandGate.A(messageCmd, _commands))

@@ -53,7 +53,7 @@ namespace Almero.DSRC.NCore.RTM.Elements
 
         public bool IsValid
         {
-            get { return _value <= 250 || !IsAvailable; }
+            get { return _value <= 250 && IsAvailable; }
         }
 
 
