@@ -126,7 +126,7 @@ namespace Almero.DSRC.NCore.Communication.Protocols
                         commandPayload.Add((byte) ANTENNA);
                         commandPayload.AddRange(timet);
                         commandPayload.Add((Byte) (resultALPR));
-                        var cameraParams = snapshotParams.PhysicalDevices.ToArray();
+                        var cameraParams = snapshotParams.SnapshotConfig.ToArray();
                         commandPayload.Add((Byte) cameraParams.Length);
                         for (var i = 0; i < 2; i++)
                         {
