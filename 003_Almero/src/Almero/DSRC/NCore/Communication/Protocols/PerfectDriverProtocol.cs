@@ -55,7 +55,7 @@ namespace Almero.DSRC.NCore.Communication.Protocols
             this.pin = pin;
 
             resultALPR = antennaId;
-            snapshotParams = snapshotConfigs;
+            snapshotParams = snapshotConfigs ?? new ManagerConfig();
         }
         
         private AntennaStatus ANTENNA => _serverData.AntennaStatus;
