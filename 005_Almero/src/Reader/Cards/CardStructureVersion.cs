@@ -44,7 +44,7 @@ namespace Almero.Reader.Cards
 
         public static Boolean IsControlCard(this TypeOfTachographCardId type)
         {
-            return type == TypeOfTachographCardId.DRIVER;
+            return type == TypeOfTachographCardId.CONTROL;
         }
     }
 }
