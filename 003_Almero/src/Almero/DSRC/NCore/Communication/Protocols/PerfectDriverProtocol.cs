@@ -55,7 +55,7 @@ namespace Almero.DSRC.NCore.Communication.Protocols
             this.pin = pin;
 
             resultALPR = antennaId;
-            snapshotParams = snapshotConfigs;
+            snapshotParams = snapshotConfigs ?? new ManagerConfig();
         }
         
         private AntennaStatus ANTENNA => _serverData.AntennaStatus;
@@ -126,7 +126,7 @@ namespace Almero.DSRC.NCore.Communication.Protocols
                         commandPayload.Add((byte) ANTENNA);
                         commandPayload.AddRange(timet);
                         commandPayload.Add((Byte) (resultALPR));
-                        var cameraParams = snapshotParams.PhysicalDevices.ToArray();
+                        var cameraParams = snapshotParams.SnapshotConfig.ToArray();
                         commandPayload.Add((Byte) cameraParams.Length);
                         for (var i = 0; i < 2; i++)
                         {
@@ -346,7 +346,7 @@ namespace Almero.DSRC.NCore.Communication.Protocols
                 entries.AddRange(vehicles);
             }
             var response = new Message(TALVELIA._name,
-               Command.GET_DATA_AND_IMAGES, entries);
+               message.Command, entries);
             return response.A();
         }
 
@@ -440,7 +440,7 @@ namespace Almero.DSRC.NCore.Communication.Protocols
             }
         }
 
-        public string CreateRequest(string CMD, string[] Params)
+        public string CreateRequest(string CMD, params string[] Params)
         {
             if (Enum.TryParse(CMD, out Command messageCmd) &&
                 Frames.CommandGate.A(messageCmd, _commands))
