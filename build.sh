@@ -8,7 +8,7 @@ set -euo pipefail
 cd "$(dirname "$0")"
 
 PROPS=()
-if [ -n "${PARTS:-}" ]; then PROPS+=("-p:Parts=$PARTS"); fi
+if [ -n "${PARTS:-}" ]; then PROPS+=("-p:Parts=\"$PARTS\""); fi
 XUNIT="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 
 case "${1:-build}" in
