@@ -1,3 +1,4 @@
+#pragma warning disable CS0612 // INELO is obsolete, its server half is still served
 using System;
 using System.Collections.Generic;
 using System.Linq;
