@@ -31,7 +31,7 @@ namespace Almero.Colloquium.Client
 		public TimeSpan ConnectionTimeout { get; set; } = TimeSpan.FromSeconds(10);
 
 		protected BaseClient(IPEndPoint endpoint, string frameId)
-			: this(endpoint, 4096, frameId)
+			: this(endpoint, 1024 * 1024, frameId)
 		{
 		}
 
