@@ -1,10 +1,14 @@
 using App.Strings2;
-using PdfSharp.Fonts;
+using PdfSharpCore.Fonts;
 
 namespace App.Core
 {
     internal class PdfFontResolver : IFontResolver
     {
+        private static readonly PdfSharpCore.Utils.FontResolver PlatformFontResolver = new PdfSharpCore.Utils.FontResolver();
+
+        public string DefaultFontName => StringTable.GetString108();
+
         public byte[] GetFont(string faceName)
         {
             if (faceName == StringTable.GetString105())
@@ -16,7 +20,7 @@ namespace App.Core
             else if (faceName == StringTable.GetString107())
                 return PresTacho.Properties.Resources.RobotoMono_Regular;
 
-            return null;
+            return PlatformFontResolver.GetFont(faceName);
         }
 
         public FontResolverInfo ResolveTypeface(string familyName, bool isBold, bool isItalic)

@@ -10,22 +10,23 @@ namespace PresTacho.Controls
     {
         private static readonly string SignatureLine;
         private static readonly double SpaceAfterPoints;
-        private static readonly MigraDoc.DocumentObjectModel.Unit BaseFontSize;
+        private static readonly MigraDocCore.DocumentObjectModel.Unit BaseFontSize;
         private static readonly string DateTimeFormat;
 
-        private MigraDoc.DocumentObjectModel.Document document;
+        private MigraDocCore.DocumentObjectModel.Document document;
         private readonly TachoReading reading;
         private readonly System.Resources.ResourceManager resources;
-        private MigraDoc.DocumentObjectModel.Section section;
-        private PdfSharp.Drawing.XSize contentSize;
+        private MigraDocCore.DocumentObjectModel.Section section;
+        private PdfSharpCore.Drawing.XSize contentSize;
 
         static ReportBuilder()
         {
             SignatureLine = string.Join(string.Empty, Enumerable.Repeat(StringTable.GetString110(), 60));
             SpaceAfterPoints = 20;
-            BaseFontSize = MigraDoc.DocumentObjectModel.Unit.FromPoint(10);
+            BaseFontSize = MigraDocCore.DocumentObjectModel.Unit.FromPoint(10);
             DateTimeFormat = StringTable.GetString111();
-            PdfSharp.Fonts.GlobalFontSettings.FontResolver = new PdfFontResolver();
+            PdfSharpCore.Fonts.GlobalFontSettings.FontResolver = new PdfFontResolver();
+            MigraDocCore.DocumentObjectModel.MigraDoc.DocumentObjectModel.Shapes.ImageSource.ImageSourceImpl = new PdfSharpCore.Utils.ImageSharpImageSource<SixLabors.ImageSharp.PixelFormats.Rgba32>();
         }
 
         public ReportBuilder(TachoReading processData, System.Resources.ResourceManager rm)
@@ -36,14 +37,14 @@ namespace PresTacho.Controls
 
         private void CreateStyles()
         {
-            document.AddStyle(StringTable.GetString112(), StringTable.GetString113()).Font = new MigraDoc.DocumentObjectModel.Font { Name = StringTable.GetString108(), Size = BaseFontSize };
-            MigraDoc.DocumentObjectModel.Style bodyStyle = document.AddStyle(StringTable.GetString114(), StringTable.GetString113());
-            bodyStyle.Font = new MigraDoc.DocumentObjectModel.Font { Name = StringTable.GetString108(), Size = BaseFontSize };
-            bodyStyle.ParagraphFormat.SpaceAfter = MigraDoc.DocumentObjectModel.Unit.FromPoint(SpaceAfterPoints);
-            MigraDoc.DocumentObjectModel.Style sectionTitleStyle = document.AddStyle(StringTable.GetString115(), StringTable.GetString112());
-            sectionTitleStyle.Font = new MigraDoc.DocumentObjectModel.Font { Name = StringTable.GetString108(), Size = BaseFontSize };
+            document.AddStyle(StringTable.GetString112(), StringTable.GetString113()).Font = new MigraDocCore.DocumentObjectModel.Font { Name = StringTable.GetString108(), Size = BaseFontSize };
+            MigraDocCore.DocumentObjectModel.Style bodyStyle = document.AddStyle(StringTable.GetString114(), StringTable.GetString113());
+            bodyStyle.Font = new MigraDocCore.DocumentObjectModel.Font { Name = StringTable.GetString108(), Size = BaseFontSize };
+            bodyStyle.ParagraphFormat.SpaceAfter = MigraDocCore.DocumentObjectModel.Unit.FromPoint(SpaceAfterPoints);
+            MigraDocCore.DocumentObjectModel.Style sectionTitleStyle = document.AddStyle(StringTable.GetString115(), StringTable.GetString112());
+            sectionTitleStyle.Font = new MigraDocCore.DocumentObjectModel.Font { Name = StringTable.GetString108(), Size = BaseFontSize };
             sectionTitleStyle.Font.Bold = true;
-            MigraDoc.DocumentObjectModel.Style clippedBodyStyle = document.AddStyle(StringTable.GetString116(), StringTable.GetString114());
+            MigraDocCore.DocumentObjectModel.Style clippedBodyStyle = document.AddStyle(StringTable.GetString116(), StringTable.GetString114());
             clippedBodyStyle.Font.Size = BaseFontSize;
             clippedBodyStyle.Font.Name = StringTable.GetString109();
         }
@@ -54,23 +55,23 @@ namespace PresTacho.Controls
             double headerHeight = 35;
             string headerText = (resources.GetString(StringTable.GetString117()) + StringTable.GetString24() + resources.GetString(StringTable.GetString118())).ToUpper();
 
-            MigraDoc.DocumentObjectModel.Tables.Table headerTable = section.Headers.Primary.AddTable();
+            MigraDocCore.DocumentObjectModel.Tables.Table headerTable = section.Headers.Primary.AddTable();
             headerTable.AddColumn(contentSize.Width - iconWidth);
             headerTable.AddColumn(iconWidth);
             var row = headerTable.AddRow();
-            MigraDoc.DocumentObjectModel.Shapes.TextFrame textFrame = row.Cells[0].AddTextFrame();
+            MigraDocCore.DocumentObjectModel.Shapes.TextFrame textFrame = row.Cells[0].AddTextFrame();
             textFrame.Width = contentSize.Width - iconWidth;
             textFrame.Height = headerHeight;
-            MigraDoc.DocumentObjectModel.Paragraph paragraph = textFrame.AddParagraph(headerText);
+            MigraDocCore.DocumentObjectModel.Paragraph paragraph = textFrame.AddParagraph(headerText);
             paragraph.Style = StringTable.GetString112();
-            paragraph.Format.Alignment = MigraDoc.DocumentObjectModel.ParagraphAlignment.Left;
-            paragraph.Format.Font.Size = MigraDoc.DocumentObjectModel.Unit.FromPoint(18);
-            MigraDoc.DocumentObjectModel.Font clippedMainFont = paragraph.Format.Font;
+            paragraph.Format.Alignment = MigraDocCore.DocumentObjectModel.ParagraphAlignment.Left;
+            paragraph.Format.Font.Size = MigraDocCore.DocumentObjectModel.Unit.FromPoint(18);
+            MigraDocCore.DocumentObjectModel.Font clippedMainFont = paragraph.Format.Font;
 
             paragraph = textFrame.AddParagraph(text);
             paragraph.Style = StringTable.GetString112();
-            paragraph.Format.Font.Color = MigraDoc.DocumentObjectModel.Color.FromRgb(150, 150, 150);
-            PdfSharp.Drawing.XFont clippedDummyXFont = new PdfSharp.Drawing.XFont(clippedMainFont.Name, (double)clippedMainFont.Size);
+            paragraph.Format.Font.Color = new MigraDocCore.DocumentObjectModel.Color(150, 150, 150);
+            PdfSharpCore.Drawing.XFont clippedDummyXFont = new PdfSharpCore.Drawing.XFont(clippedMainFont.Name, (double)clippedMainFont.Size);
             textFrame.MarginTop = (headerHeight - clippedDummyXFont.GetHeight()) / 2;
             textFrame.MarginBottom = textFrame.MarginTop;
 
@@ -78,61 +79,61 @@ namespace PresTacho.Controls
             {
                 PresTacho.Properties.Resources.TALVELIA_poziom.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
                 string base64 = Convert.ToBase64String(ms.ToArray());
-                MigraDoc.DocumentObjectModel.Shapes.Image image = row.Cells[1].AddImage(StringTable.GetString119() + base64);
-                image.Height = MigraDoc.DocumentObjectModel.Unit.FromPoint(headerHeight);
-                image.Width = MigraDoc.DocumentObjectModel.Unit.FromPoint(iconWidth);
-                image.Left = MigraDoc.DocumentObjectModel.Shapes.ShapePosition.Right;
-                image.Top = MigraDoc.DocumentObjectModel.Shapes.ShapePosition.Center;
+                MigraDocCore.DocumentObjectModel.Shapes.Image image = row.Cells[1].AddImage(MigraDocCore.DocumentObjectModel.MigraDoc.DocumentObjectModel.Shapes.ImageSource.FromBinary(StringTable.GetString119() + base64, () => Convert.FromBase64String(base64)));
+                image.Height = MigraDocCore.DocumentObjectModel.Unit.FromPoint(headerHeight);
+                image.Width = MigraDocCore.DocumentObjectModel.Unit.FromPoint(iconWidth);
+                image.Left = MigraDocCore.DocumentObjectModel.Shapes.ShapePosition.Right;
+                image.Top = MigraDocCore.DocumentObjectModel.Shapes.ShapePosition.Center;
             }
         }
 
         private int GetLineCount(string text, string style)
         {
-            PdfSharp.Drawing.XGraphics dummyGraphics = PdfSharp.Drawing.XGraphics.CreateMeasureContext(contentSize, PdfSharp.Drawing.XGraphicsUnit.Point, PdfSharp.Drawing.XPageDirection.Downwards);
-            MigraDoc.DocumentObjectModel.Style theStyle = document.Styles[style];
-            PdfSharp.Drawing.XFont dummyFont = new PdfSharp.Drawing.XFont(theStyle.Font.Name, (double)theStyle.Font.Size);
+            PdfSharpCore.Drawing.XGraphics dummyGraphics = PdfSharpCore.Drawing.XGraphics.CreateMeasureContext(contentSize, PdfSharpCore.Drawing.XGraphicsUnit.Point, PdfSharpCore.Drawing.XPageDirection.Downwards);
+            MigraDocCore.DocumentObjectModel.Style theStyle = document.Styles[style];
+            PdfSharpCore.Drawing.XFont dummyFont = new PdfSharpCore.Drawing.XFont(theStyle.Font.Name, (double)theStyle.Font.Size);
             return (int)Math.Ceiling(dummyGraphics.MeasureString(text, dummyFont).Width / contentSize.Width);
         }
 
         private void AddFooter()
         {
-            PdfSharp.Drawing.XSize pageSize = new PdfSharp.Drawing.XSize { Width = section.PageSetup.PageWidth.Point, Height = section.PageSetup.PageHeight.Point };
-            MigraDoc.DocumentObjectModel.Tables.Table footerTable = section.Footers.Primary.AddTable();
-            MigraDoc.DocumentObjectModel.Tables.Column column0 = footerTable.AddColumn();
-            column0.Width = MigraDoc.DocumentObjectModel.Unit.FromPoint(pageSize.Width / 2);
-            MigraDoc.DocumentObjectModel.Tables.Column column1 = footerTable.AddColumn();
+            PdfSharpCore.Drawing.XSize pageSize = new PdfSharpCore.Drawing.XSize { Width = section.PageSetup.PageWidth.Point, Height = section.PageSetup.PageHeight.Point };
+            MigraDocCore.DocumentObjectModel.Tables.Table footerTable = section.Footers.Primary.AddTable();
+            MigraDocCore.DocumentObjectModel.Tables.Column column0 = footerTable.AddColumn();
+            column0.Width = MigraDocCore.DocumentObjectModel.Unit.FromPoint(pageSize.Width / 2);
+            MigraDocCore.DocumentObjectModel.Tables.Column column1 = footerTable.AddColumn();
             column1.Width = column0.Width;
             var row = footerTable.AddRow();
 
-            MigraDoc.DocumentObjectModel.Shapes.TextFrame textFrame = row[column1.Index].AddTextFrame();
-            textFrame.Orientation = MigraDoc.DocumentObjectModel.Shapes.TextOrientation.Horizontal;
-            textFrame.Left = MigraDoc.DocumentObjectModel.Shapes.ShapePosition.Right;
-            textFrame.Top = MigraDoc.DocumentObjectModel.Shapes.ShapePosition.Bottom;
-            PdfSharp.Drawing.XGraphics dummyGraphics = PdfSharp.Drawing.XGraphics.CreateMeasureContext(pageSize, PdfSharp.Drawing.XGraphicsUnit.Point, PdfSharp.Drawing.XPageDirection.Downwards);
-            MigraDoc.DocumentObjectModel.Style style = document.Styles[StringTable.GetString112()];
-            PdfSharp.Drawing.XFont dummyFont = new PdfSharp.Drawing.XFont(style.Font.Name, (double)style.Font.Size);
-            PdfSharp.Drawing.XSize stringSize = dummyGraphics.MeasureString(SignatureLine, dummyFont);
-            textFrame.Width = MigraDoc.DocumentObjectModel.Unit.FromPoint(stringSize.Width);
-            textFrame.Height = MigraDoc.DocumentObjectModel.Unit.FromPoint(dummyFont.GetHeight() * 2);
+            MigraDocCore.DocumentObjectModel.Shapes.TextFrame textFrame = row[column1.Index].AddTextFrame();
+            textFrame.Orientation = MigraDocCore.DocumentObjectModel.Shapes.TextOrientation.Horizontal;
+            textFrame.Left = MigraDocCore.DocumentObjectModel.Shapes.ShapePosition.Right;
+            textFrame.Top = MigraDocCore.DocumentObjectModel.Shapes.ShapePosition.Bottom;
+            PdfSharpCore.Drawing.XGraphics dummyGraphics = PdfSharpCore.Drawing.XGraphics.CreateMeasureContext(pageSize, PdfSharpCore.Drawing.XGraphicsUnit.Point, PdfSharpCore.Drawing.XPageDirection.Downwards);
+            MigraDocCore.DocumentObjectModel.Style style = document.Styles[StringTable.GetString112()];
+            PdfSharpCore.Drawing.XFont dummyFont = new PdfSharpCore.Drawing.XFont(style.Font.Name, (double)style.Font.Size);
+            PdfSharpCore.Drawing.XSize stringSize = dummyGraphics.MeasureString(SignatureLine, dummyFont);
+            textFrame.Width = MigraDocCore.DocumentObjectModel.Unit.FromPoint(stringSize.Width);
+            textFrame.Height = MigraDocCore.DocumentObjectModel.Unit.FromPoint(dummyFont.GetHeight() * 2);
             row.Height = textFrame.Height;
-            MigraDoc.DocumentObjectModel.Paragraph paragraph = textFrame.AddParagraph(SignatureLine);
+            MigraDocCore.DocumentObjectModel.Paragraph paragraph = textFrame.AddParagraph(SignatureLine);
             paragraph.Style = StringTable.GetString112();
-            paragraph.Format.Alignment = MigraDoc.DocumentObjectModel.ParagraphAlignment.Right;
+            paragraph.Format.Alignment = MigraDocCore.DocumentObjectModel.ParagraphAlignment.Right;
 
             paragraph = textFrame.AddParagraph();
             string signatureName = resources.GetString(StringTable.GetString120());
-            paragraph.AddFormattedText(signatureName, MigraDoc.DocumentObjectModel.TextFormat.Bold);
+            paragraph.AddFormattedText(signatureName, MigraDocCore.DocumentObjectModel.TextFormat.Bold);
             paragraph.Style = StringTable.GetString112();
-            paragraph.Format.Alignment = MigraDoc.DocumentObjectModel.ParagraphAlignment.Center;
+            paragraph.Format.Alignment = MigraDocCore.DocumentObjectModel.ParagraphAlignment.Center;
 
             textFrame = row[column0.Index].AddTextFrame();
-            textFrame.Orientation = MigraDoc.DocumentObjectModel.Shapes.TextOrientation.Horizontal;
-            textFrame.Left = MigraDoc.DocumentObjectModel.Shapes.ShapePosition.Left;
-            textFrame.Top = MigraDoc.DocumentObjectModel.Shapes.ShapePosition.Bottom;
-            textFrame.Height = MigraDoc.DocumentObjectModel.Unit.FromPoint(dummyFont.Height * 2);
+            textFrame.Orientation = MigraDocCore.DocumentObjectModel.Shapes.TextOrientation.Horizontal;
+            textFrame.Left = MigraDocCore.DocumentObjectModel.Shapes.ShapePosition.Left;
+            textFrame.Top = MigraDocCore.DocumentObjectModel.Shapes.ShapePosition.Bottom;
+            textFrame.Height = MigraDocCore.DocumentObjectModel.Unit.FromPoint(dummyFont.Height * 2);
             paragraph = textFrame.AddParagraph();
             paragraph.Style = StringTable.GetString112();
-            paragraph.Format.Alignment = MigraDoc.DocumentObjectModel.ParagraphAlignment.Left;
+            paragraph.Format.Alignment = MigraDocCore.DocumentObjectModel.ParagraphAlignment.Left;
             paragraph.AddPageField();
             paragraph.AddText(StringTable.GetString121());
             paragraph.AddNumPagesField();
@@ -141,15 +142,15 @@ namespace PresTacho.Controls
         private void SetupPage()
         {
             section.PageSetup = document.DefaultPageSetup.Clone();
-            section.PageSetup.LeftMargin = MigraDoc.DocumentObjectModel.Unit.FromCentimeter(2.0);
-            section.PageSetup.RightMargin = MigraDoc.DocumentObjectModel.Unit.FromCentimeter(2.0);
-            section.PageSetup.TopMargin = MigraDoc.DocumentObjectModel.Unit.FromCentimeter(4.0);
-            section.PageSetup.BottomMargin = MigraDoc.DocumentObjectModel.Unit.FromCentimeter(2.0);
-            section.PageSetup.HeaderDistance = MigraDoc.DocumentObjectModel.Unit.FromCentimeter(1.5);
-            section.PageSetup.FooterDistance = MigraDoc.DocumentObjectModel.Unit.FromCentimeter(1);
-            section.PageSetup.PageFormat = MigraDoc.DocumentObjectModel.PageFormat.A4;
-            MigraDoc.DocumentObjectModel.PageSetup pageSetup = section.PageSetup;
-            contentSize = new PdfSharp.Drawing.XSize
+            section.PageSetup.LeftMargin = MigraDocCore.DocumentObjectModel.Unit.FromCentimeter(2.0);
+            section.PageSetup.RightMargin = MigraDocCore.DocumentObjectModel.Unit.FromCentimeter(2.0);
+            section.PageSetup.TopMargin = MigraDocCore.DocumentObjectModel.Unit.FromCentimeter(4.0);
+            section.PageSetup.BottomMargin = MigraDocCore.DocumentObjectModel.Unit.FromCentimeter(2.0);
+            section.PageSetup.HeaderDistance = MigraDocCore.DocumentObjectModel.Unit.FromCentimeter(1.5);
+            section.PageSetup.FooterDistance = MigraDocCore.DocumentObjectModel.Unit.FromCentimeter(1);
+            section.PageSetup.PageFormat = MigraDocCore.DocumentObjectModel.PageFormat.A4;
+            MigraDocCore.DocumentObjectModel.PageSetup pageSetup = section.PageSetup;
+            contentSize = new PdfSharpCore.Drawing.XSize
             {
                 Width = pageSetup.PageWidth.Point - pageSetup.RightMargin.Point - pageSetup.LeftMargin.Point,
                 Height = pageSetup.PageHeight.Point - pageSetup.TopMargin.Point - pageSetup.BottomMargin.Point
@@ -159,7 +160,7 @@ namespace PresTacho.Controls
         private void AddWrappedText(string title, string text)
         {
             int lineCount = GetLineCount(text, StringTable.GetString116());
-            MigraDoc.DocumentObjectModel.Paragraph paragraph = section.AddParagraph(title);
+            MigraDocCore.DocumentObjectModel.Paragraph paragraph = section.AddParagraph(title);
             paragraph.Style = StringTable.GetString115();
             int partWidth = text.Length / lineCount;
             paragraph = section.AddParagraph();
@@ -181,11 +182,11 @@ namespace PresTacho.Controls
         private void AddKeyValueTable(string title, List<(string, string)> entries)
         {
             section.AddParagraph(title).Style = StringTable.GetString115();
-            MigraDoc.DocumentObjectModel.Tables.Table table = section.AddTable();
+            MigraDocCore.DocumentObjectModel.Tables.Table table = section.AddTable();
             table.AddColumn(contentSize.Width / 2);
             table.AddColumn(contentSize.Width / 2);
             table.Style = StringTable.GetString112();
-            MigraDoc.DocumentObjectModel.Tables.Row row = null;
+            MigraDocCore.DocumentObjectModel.Tables.Row row = null;
             foreach (var (key, value) in entries)
             {
                 row = table.AddRow();
@@ -193,20 +194,20 @@ namespace PresTacho.Controls
                 row.Cells[1].AddParagraph(value);
             }
             if (row != null)
-                row.Format.SpaceAfter = MigraDoc.DocumentObjectModel.Unit.FromPoint(SpaceAfterPoints);
+                row.Format.SpaceAfter = MigraDocCore.DocumentObjectModel.Unit.FromPoint(SpaceAfterPoints);
         }
 
         private void AddRtmTable(string title, Almero.DSRC.NCore.RTM.IRtmData rtmData)
         {
-            MigraDoc.DocumentObjectModel.Paragraph paragraph = section.AddParagraph(title);
+            MigraDocCore.DocumentObjectModel.Paragraph paragraph = section.AddParagraph(title);
             paragraph.Style = StringTable.GetString115();
-            MigraDoc.DocumentObjectModel.Tables.Table table = section.AddTable();
+            MigraDocCore.DocumentObjectModel.Tables.Table table = section.AddTable();
             table.Style = StringTable.GetString112();
             double partWidth = contentSize.Width / (1 + 2 + 4);
             table.AddColumn(partWidth);
             table.AddColumn(4 * partWidth);
             table.AddColumn(2 * partWidth);
-            MigraDoc.DocumentObjectModel.Tables.Row row = null;
+            MigraDocCore.DocumentObjectModel.Tables.Row row = null;
             foreach (Almero.DSRC.NCore.RTM.IElement element in rtmData)
             {
                 row = table.AddRow();
@@ -220,7 +221,7 @@ namespace PresTacho.Controls
                     el = (Almero.DSRC.NCore.RTM.IElement)element.Clone();
                     el.ManipulationDetector = c => Convert.ToInt32(c) > 90 || Convert.ToInt32(c) == 0;
                 }
-                MigraDoc.DocumentObjectModel.TextFormat tf = el.ManipulationOccured ? MigraDoc.DocumentObjectModel.TextFormat.Bold | MigraDoc.DocumentObjectModel.TextFormat.Underline : 0;
+                MigraDocCore.DocumentObjectModel.TextFormat tf = el.ManipulationOccured ? MigraDocCore.DocumentObjectModel.TextFormat.Bold | MigraDocCore.DocumentObjectModel.TextFormat.Underline : 0;
                 string text;
                 switch (el.Value)
                 {
@@ -256,16 +257,16 @@ namespace PresTacho.Controls
                     paragraph.AddFormattedText(StringTable.GetString129(), tf);
             }
             if (row != null)
-                row.Format.SpaceAfter = MigraDoc.DocumentObjectModel.Unit.FromPoint(SpaceAfterPoints);
+                row.Format.SpaceAfter = MigraDocCore.DocumentObjectModel.Unit.FromPoint(SpaceAfterPoints);
         }
 
         private void AddCardIdentification(string title, Almero.Reader.Cards.CardIdentification cardIdentification)
         {
-            MigraDoc.DocumentObjectModel.Paragraph paragraph = section.AddParagraph(title);
+            MigraDocCore.DocumentObjectModel.Paragraph paragraph = section.AddParagraph(title);
             paragraph.Style = StringTable.GetString115();
-            if (paragraph.Section.Elements.LastObject is MigraDoc.DocumentObjectModel.Tables.Table)
-                paragraph.Format.SpaceBefore = MigraDoc.DocumentObjectModel.Unit.FromPoint(6);
-            MigraDoc.DocumentObjectModel.Tables.Table table = section.AddTable();
+            if (paragraph.Section.Elements.LastObject is MigraDocCore.DocumentObjectModel.Tables.Table)
+                paragraph.Format.SpaceBefore = MigraDocCore.DocumentObjectModel.Unit.FromPoint(6);
+            MigraDocCore.DocumentObjectModel.Tables.Table table = section.AddTable();
             table.Style = StringTable.GetString112();
             table.AddColumn(contentSize.Width / 2);
             table.AddColumn(contentSize.Width / 2);
@@ -280,7 +281,7 @@ namespace PresTacho.Controls
             {
                 string key = resources.GetString(labelKey);
                 string label = new System.Text.RegularExpressions.Regex(StringTable.GetString149()).Match(key).Groups[1].Value.Trim();
-                MigraDoc.DocumentObjectModel.Tables.Row row = table.AddRow();
+                MigraDocCore.DocumentObjectModel.Tables.Row row = table.AddRow();
                 row.Cells[0].AddParagraph(label);
                 row.Cells[1].AddParagraph(value);
             }
@@ -328,14 +329,14 @@ namespace PresTacho.Controls
 
         public void GeneratePdf(string path)
         {
-            document = new MigraDoc.DocumentObjectModel.Document();
+            document = new MigraDocCore.DocumentObjectModel.Document();
             section = document.AddSection();
             CreateStyles();
             SetupPage();
             AddHeader(System.IO.Path.GetFileNameWithoutExtension(path));
             AddFooter();
             AddContent();
-            MigraDoc.Rendering.PdfDocumentRenderer pdfRenderer = new MigraDoc.Rendering.PdfDocumentRenderer(true) { Document = document };
+            MigraDocCore.Rendering.PdfDocumentRenderer pdfRenderer = new MigraDocCore.Rendering.PdfDocumentRenderer(true) { Document = document };
             pdfRenderer.RenderDocument();
             pdfRenderer.PdfDocument.Save(path);
         }
