@@ -24,7 +24,7 @@ namespace PresTacho.Controls
     using PresTacho.AppInfo;
     using PresTacho.Models;
 
-    internal class DownloadService : IDownloadSource, DeviceAdapter, IConnectionEvents, ISessionEvents, ISessionController, DeviceConnection
+    internal class DownloadService : ISessionController, DeviceConnection
     {
         private const string ReportsPath = "Reports";
         private const string DumpPath = "Dump";
@@ -277,7 +277,7 @@ namespace PresTacho.Controls
             fileNames.Add(basePath + StringTable.GetString576());
             IEnumerable<string> paths = fileNames.Select(path => path + StringTable.GetString620());
             TachoReading record = GetCurrentRecord();
-            List<Image> images = record?.imageParts.Select(part => part.ToImage()).ToList() ?? new List<Image>();
+            List<Image> images = record?.imageParts?.Select(part => part.ToImage()).ToList() ?? new List<Image>();
             if (GetCurrentRecord().Image != null)
             {
                 images.Insert(0, GetCurrentRecord().Image);
@@ -345,7 +345,7 @@ namespace PresTacho.Controls
             {
                 throw new InvalidAddressException();
             }
-            if (port <= 0 && port > 65535)
+            if (port <= 0 || port > 65535)
             {
                 throw new InvalidPortException();
             }
@@ -360,13 +360,13 @@ namespace PresTacho.Controls
                 bool authenticated = AuthenticateClient();
                 if (authenticated)
                 {
-                    SetApplicationIdentification(vehicleClient.GetApplicationId(GetApplicationIndex()));
+                    appInfo = vehicleClient.GetApplicationId(GetApplicationIndex());
                 }
                 return authenticated;
             }
             catch (ReadAbortedException)
             {
-                SetApplicationIdentification(vehicleClient.GetApplicationId(GetApplicationIndex()));
+                appInfo = vehicleClient.GetApplicationId(GetApplicationIndex());
                 throw;
             }
         }
@@ -525,7 +525,7 @@ namespace PresTacho.Controls
 
         public Task SaveRecordAsync(TachoReading record)
         {
-            record.Monitor = true;
+            record.Manipulated = true;
             return Task.Factory.StartNew(() => SaveReport(record, GetReportsDirectory()));
         }
 
@@ -593,7 +593,7 @@ namespace PresTacho.Controls
 
         public int RemoveOlderThan(UnixTime time)
         {
-            time = new UnixTime(time.AsDateTime().Add(serverTimeLead));
+            time = new UnixTime(time.AsDateTime().Subtract(serverTimeLead));
             return GetVehicles().RemoveObsolete(time);
         }
 

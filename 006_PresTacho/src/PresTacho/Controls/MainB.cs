@@ -29,72 +29,72 @@ namespace PresTacho.Controls
             connection = i;
             host = h;
 
-            host.A(connection.H());
-            connection.A(host.CloseApplication);
+            host.SetConfiguration(connection.GetConfiguration());
+            connection.AddErrorHandler(host.CloseApplication);
         }
 
         public void SetSyncCutoff()
         {
-            connection.A(UnixTime.UtcNow.AddHours(-3));
+            connection.RemoveOlderThan(UnixTime.UtcNow.AddHours(-3));
         }
 
         public void PollVehicles()
         {
             try
             {
-                var data = connection.c();
+                var data = connection.DownloadData();
                 if (data == null)
                 {
                     Logger.Trace(StringTable.GetString228());
-                    host.B(3);
+                    host.SetStatus(3);
                 }
                 else if (data.IsEmpty)
                 {
                     Logger.Trace(StringTable.GetString229());
-                    if (!connection.D())
+                    if (!connection.IsClientConnected())
                     {
-                        host.B(3);
+                        host.SetStatus(3);
                         return;
                     }
                     try
                     {
-                        connection.d();
+                        connection.AuthenticateClient();
                     }
                     catch (ReadAbortedException ex)
                     {
-                        ex.Retryable();
+                        _ = ex.Retryable;
                     }
-                    host.B(4);
+                    host.SetStatus(4);
                 }
                 else
                 {
                     Logger.Debug(string.Format(StringTable.GetString230(), data.Vehicles.Count));
 
-                    host.B((int)data.AntennaStatus);
+                    host.SetStatus((int)data.AntennaStatus);
                     if (data.Vehicles.Count > 0)
                     {
-                        connection.A(data.Vehicles);
+                        connection.EnqueueVehicles(data.Vehicles);
                     }
                 }
             }
             catch (Exception eerr)
             {
                 Logger.Error(eerr, StringTable.GetString231());
-                host.B(6);
+                host.SetStatus(6);
             }
         }
 
         private bool IsBeforeCutoff(Vehicle h)
         {
             UnixTime unixTime;
-            return connection.M().A(out unixTime) && unixTime.IsAfter(h.CreationTime);
+            return connection.GetTimeStore().A(out unixTime) && unixTime.IsAfter(h.CreationTime);
         }
 
         public void ProcessQueue()
         {
             while (true)
             {
-                var vehicles = connection.l();
+                var vehicles = connection.DequeueVehicles();
                 if (CommonExtensions.IsDefault(vehicles))
                 {
                     Logger.Info(StringTable.GetString232());
@@ -109,30 +109,30 @@ namespace PresTacho.Controls
 
                     foreach (var vehicle in vehicles)
                     {
-                        if (connection.M().a() && IsBeforeCutoff(vehicle))
+                        if (connection.GetTimeStore().a() && IsBeforeCutoff(vehicle))
                         {
                             continue;
                         }
                         try
                         {
-                            var reading = connection.A(vehicle);
+                            var reading = connection.ProcessVehicle(vehicle);
                             if (reading != null)
                             {
-                                host.A(reading);
-                                connection.B(reading);
+                                host.ShowReading(reading);
+                                connection.InsertRecord(reading);
                             }
                         }
                         catch (Exception err)
                         {
                             Logger.Fatal(err, StringTable.GetString235());
 
-                            connection.a().Dispose();
+                            connection.GetReader().Dispose();
 
                             host.CloseApplication();
                             return;
                         }
 
-                        host.A(connection.j());
+                        host.SetCounters(connection.GetCounters());
                     }
                 }
             }
@@ -140,50 +140,50 @@ namespace PresTacho.Controls
 
         internal void ResetDevice()
         {
-            connection.I();
+            connection.PrepareCard();
         }
 
         internal void ApplyLimits(SimpleLimits h)
         {
-            connection.A(h);
+            connection.SetLimiter(h);
         }
 
         public void SetFilterLevel(FilterLevels h, int i)
         {
-            connection.h()[i] = h;
+            connection.GetFilterLevels()[i] = h;
         }
 
         public void PublishSettings()
         {
-            host.A(connection.h());
-            host.A(connection.N());
+            host.SetFilterLevels(connection.GetFilterLevels());
+            host.SetSortingOrder(connection.GetSortingOrder());
         }
 
         public void QueueRecord(TachoReading h)
         {
-            connection.a(h);
+            connection.SaveRecordAsync(h);
         }
 
         public void AttachImages(TachoReading h)
         {
             if (h.imageParts != null)
             {
-                host.A(h.Description(), h.imageParts.Select(p => p.ToImage()).ToArray());
-                connection.b(h);
+                host.ShowImages(h.Description, h.imageParts.Select(p => p.ToImage()).ToArray());
+                connection.SetCurrentRecord(h);
             }
             else
             {
-                connection.A(h).ContinueWith(task =>
+                connection.LoadImagesAsync(h).ContinueWith(task =>
                 {
                     var parts = task.Result;
                     if (parts != null)
                     {
                         h.imageParts = parts.Select(bytes => new ImageData(bytes)).ToList();
 
-                        connection.b(h);
+                        connection.SetCurrentRecord(h);
                     }
 
-                    host.A(h.Description(), h.imageParts?.Select(p => p.ToImage()).ToArray());
+                    host.ShowImages(h.Description, h.imageParts?.Select(p => p.ToImage()).ToArray());
 
                 });
             }
@@ -191,20 +191,20 @@ namespace PresTacho.Controls
 
         public void Refresh()
         {
-            connection.i();
+            connection.SyncClock();
         }
 
         public void Start()
         {
-            connection.B(OnSessionEnded);
+            connection.SetPermissionErrorHandler(OnSessionEnded);
 
-            connection.K();
-            connection.b();
+            connection.SubscribeReaderEvents();
+            connection.StartPolling();
 
-            connection.b(OnQueueChanged);
-            host.A(connection.J());
-            host.A(connection.j());
-            host.A(connection.m()?.Version);
+            connection.AddVehicleAddedHandler(OnQueueChanged);
+            host.SetVehicles(connection.GetVehicles());
+            host.SetCounters(connection.GetCounters());
+            host.SetServerVersion(connection.GetAppInfo()?.Version);
 
             worker = Task.Factory.StartNew(ProcessQueue, TaskCreationOptions.LongRunning);
         }
@@ -216,48 +216,48 @@ namespace PresTacho.Controls
 
         public void Close()
         {
-            connection.C();
+            connection.Logout();
         }
 
         internal void Suspend()
         {
-            connection.L();
+            connection.StopPolling();
         }
 
         internal void Resume()
         {
-            connection.E();
+            connection.StartPolling();
         }
 
         private void OnSessionEnded()
         {
-            host.A();
-            host.Navigator.OpenRoute(StringTable.GetString93());
+            host.EndSession();
+            host.Navigator.OpenRoute(StringTable.GetString94());
 
             Close();
         }
 
         private void OnVehicleSelected(int h)
         {
-            host.A(h);
+            host.ShowSessionLimit(h);
             host.Navigator.OpenRoute(StringTable.GetString93());
         }
 
         private void OnSelectionChanged(HashSet<int> h)
         {
-            connection.A(h);
+            connection.SetSortingOrder(h);
         }
 
         public void SubscribeSelection()
         {
-            connection.A(new SelectionCallback(host.A));
-            host.A(OnSelectionChanged);
+            connection.AddSessionLimitHandler(new SelectionCallback(host.ShowSessionLimit));
+            host.AddLayoutChangeHandler(OnSelectionChanged);
         }
 
         public void UnsubscribeSelection()
         {
-            connection.a(new SelectionCallback(host.A));
-            host.a(OnSelectionChanged);
+            connection.RemoveSessionLimitHandler(new SelectionCallback(host.ShowSessionLimit));
+            host.RemoveLayoutChangeHandler(OnSelectionChanged);
         }
     }
 

@@ -48,7 +48,7 @@ namespace PresTacho.Controls
             catch
             {
             }
-            if (this.monitorData != null && this.monitorData.Length != 0)
+            if (rtm != null && this.monitorData != null && this.monitorData.Length != 0)
             {
                 rtmData = ((IBuilder)new RemoteTachoMonitorBuilder(this.monitorData, rtm.VUSerialNumber.ManufacturerCode.Value)
                 {

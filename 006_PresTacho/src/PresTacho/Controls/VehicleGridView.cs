@@ -150,7 +150,7 @@ namespace PresTacho.Controls
                 int index = row.Index;
                 row = CommonExtensions.CloneRow(row);
                 EventHandler confirmHandler = null;
-                if (GetVehicles()[index].HasRtmData())
+                if (GetVehicles()[index].HasRtmData)
                 {
                     confirmHandler = OnDetailConfirmClick;
                 }
@@ -255,7 +255,7 @@ namespace PresTacho.Controls
                 VehicleViewGridEntry selectedEntry = mainGrid.SelectedRows.Count == 0 ? null : mainGrid.SelectedRows[0].DataBoundItem as VehicleViewGridEntry;
                 foreach (TachoReading removed in e.OldItems)
                 {
-                    VehicleViewGridEntry entry = entries.FirstOrDefault(x => x.Id == (uint)removed.RideIdentifier());
+                    VehicleViewGridEntry entry = entries.FirstOrDefault(x => x.Id == (uint)removed.RideIdentifier);
                     selectedRemoved |= selectedEntry?.Id == entry.Id;
                     int lastIndex = mainGrid.Rows.GetLastRow(DataGridViewElementStates.None);
                     lastRemoved |= (mainGrid.Rows[lastIndex].DataBoundItem as VehicleViewGridEntry)?.Id == entry.Id;
@@ -283,7 +283,7 @@ namespace PresTacho.Controls
             e.ContextMenuStrip = CreateContextMenu(OnConfirmClick, OnDeleteClick);
             e.ContextMenuStrip.Closing += OnContextMenuClosing;
             contextRow = grid.Rows[e.RowIndex];
-            e.ContextMenuStrip.Items[0].Enabled = GetVehicles().ElementAt(contextRow.Index).HasRtmData();
+            e.ContextMenuStrip.Items[0].Enabled = GetVehicles().ElementAt(contextRow.Index).HasRtmData;
             if (!contextRow.Selected)
             {
                 SetRowBackColor(contextRow, Color.LightBlue);
@@ -325,12 +325,12 @@ namespace PresTacho.Controls
                 if (column == GridColumn.Date)
                 {
                     TachoReading reading = GetVehicles()[e.RowIndex];
-                    bool valid = reading.Monitor() == null;
+                    bool valid = reading.Monitor == null;
                     DataGridViewCellStyle rowStyle;
                     if (!valid)
                     {
-                        UnixTime time = reading.Monitor() != null ? new UnixTime(reading.Monitor().CurrentDateTime) : UnixTime.EPOCH;
-                        valid = reading.CardIdentification().IsValidDatetime(time);
+                        UnixTime time = reading.Monitor != null ? new UnixTime(reading.Monitor.CurrentDateTime) : UnixTime.EPOCH;
+                        valid = reading.CardIdentification.IsValidDatetime(time);
                     }
                     rowStyle = e.RowIndex % 2 != 0 ? mainGrid.AlternatingRowsDefaultCellStyle : mainGrid.RowsDefaultCellStyle;
                     if (valid)
@@ -355,7 +355,7 @@ namespace PresTacho.Controls
             string text = null;
             if (hoverCellArgs.ColumnIndex == 1)
             {
-                text = GetStatusText(reading.Status()).ToUpper();
+                text = GetStatusText(reading.Status).ToUpper();
             }
             else if (hoverCellArgs.ColumnIndex == 4)
             {
@@ -516,15 +516,15 @@ namespace PresTacho.Controls
 
         private VehicleViewGridEntry CreateEntry(TachoReading reading)
         {
-            DateTime localTime = ((DateTime)reading.Time()).ToLocalTime();
+            DateTime localTime = ((DateTime)reading.Time).ToLocalTime();
             VehicleViewGridEntry entry = new VehicleViewGridEntry()
             {
-                Id = (uint)reading.RideIdentifier(),
-                Image = reading.Image(),
-                Status = GetStatusImage(reading.Status()),
+                Id = (uint)reading.RideIdentifier,
+                Image = reading.Image,
+                Status = GetStatusImage(reading.Status),
                 DateTime = localTime.ToString(StringTable.GetString287())
             };
-            RTM monitor = reading.Monitor();
+            RTM monitor = reading.Monitor;
             string tachoTime;
             if (monitor == null)
             {
@@ -539,9 +539,9 @@ namespace PresTacho.Controls
                 tachoTime = string.Empty;
             }
             entry.DateTimeTacho = tachoTime;
-            entry.Country = reading.Code();
-            entry.VRN = reading.Description();
-            entry.Confirm = GetConfirmText(reading.Manipulated());
+            entry.Country = reading.Code;
+            entry.VRN = reading.Description;
+            entry.Confirm = GetConfirmText(reading.Manipulated);
             return entry;
         }
 
@@ -807,7 +807,7 @@ namespace PresTacho.Controls
                         grid.FirstDisplayedScrollingRowIndex = index;
                     }
                     TachoReading reading = GetVehicles()[index];
-                    if (reading.HasRtmData())
+                    if (reading.HasRtmData)
                     {
                         VehicleViewGridEntry entry = (VehicleViewGridEntry)grid.SelectedRows[0].DataBoundItem;
                         entry.Confirm = GetConfirmText(true);

@@ -244,7 +244,7 @@ namespace PresTacho.Views.Login
             {
                 ThreadSafe.TextSet(txtKonum, locationViewCTRL1.SelectedItem[(int)LocationView.Table.Konum]);
                 Address = locationViewCTRL1.SelectedItem[(int)LocationView.Table.IP];
-                Port = Convert.ToInt16(locationViewCTRL1.SelectedItem[(int)LocationView.Table.Port]);
+                Port = Convert.ToInt32(locationViewCTRL1.SelectedItem[(int)LocationView.Table.Port]);
                 lastUserLoc = Locations.First(Match);
             }
         }

@@ -74,7 +74,7 @@ namespace Almero.DSRC.NCore.Communication
         /// <returns>Da li je odgovor greška.</returns>
         private bool IsError(string response)
         {
-            return !string.IsNullOrEmpty(response) && App.Strings2.StringTable.GetString1().Equals(response[0]);
+            return !string.IsNullOrEmpty(response) && App.Strings2.StringTable.GetString1().Equals(response);
         }
 
         /// <summary>

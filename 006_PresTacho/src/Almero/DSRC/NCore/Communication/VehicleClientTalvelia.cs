@@ -152,7 +152,7 @@ namespace Almero.DSRC.NCore.Communication
 
                 Message m = new Message(response);
 
-                if (m.Protocol == Protocol.KONTOR && m.Command == Command.AUTHENTICATE)
+                if (m.Protocol == Protocol.TALVELIA && m.Command == Command.AUTHENTICATE)
                 {
                     if (CheckForError(m))
                     {
@@ -306,7 +306,7 @@ namespace Almero.DSRC.NCore.Communication
                 if (Client.Connected)
                 {
                     List<Vehicle> results = new List<Vehicle>();
-                    Command command = Images ? Command.RTM_DOWNLOAD_IMAGE : Command.RTM_DOWNLOAD;
+                    Command command = Images ? Command.GET_DATA_AND_IMAGES : Command.GET_DATA;
 
                     UnixTime uxt = new UnixTime(Start);
 
@@ -336,7 +336,7 @@ namespace Almero.DSRC.NCore.Communication
 
                     Message m = new Message(response);
 
-                    if (m.Protocol == Protocol.KONTOR && m.Command == command)
+                    if (m.Protocol == Protocol.TALVELIA && m.Command == command)
                     {
                         if (CheckForError(m))
                         {
@@ -419,7 +419,7 @@ namespace Almero.DSRC.NCore.Communication
 
                 Logger.Trace(StringTable.GetString15());
 
-                if (m.Protocol == Protocol.KONTOR && m.Command == Command.GET_IMAGES)
+                if (m.Protocol == Protocol.TALVELIA && m.Command == Command.GET_IMAGES)
                 {
                     Logger.Trace(StringTable.GetString16());
 

@@ -59,7 +59,7 @@ namespace PresTacho.Views.Main.Controls
                     {
                         if (MonitorEntry == RemoteTachoMonitor.CURRENT_SPEED)
                             ttText = limit.ToString() + " km/h";
-                        else if (MonitorEntry >= RemoteTachoMonitor.INDICATOR_DRIVING && MonitorEntry <= RemoteTachoMonitor.INDICATOR_UNKNOWN && limit != -1)
+                        else if (MonitorEntry >= RemoteTachoMonitor.CONTINOUS_DRIVING && MonitorEntry <= RemoteTachoMonitor.FORTNIGHTLY_DRIVING_TIME && limit != -1)
                             ttText = CommonExtensions.ToHoursMinutesString(TimeSpan.FromMinutes(limit.Value), true);
                         ttText = stringResources.GetString(StringTable.GetString239()) + ": " + ttText;
                     }
@@ -275,18 +275,18 @@ namespace PresTacho.Views.Main.Controls
                 foreach (var control in controls)
                     control.RestoreDefault();
             }
-            else if (!reading.HasRtmData())   // no data available -> fill explicitly with empty elements
+            else if (!reading.HasRtmData)   // no data available -> fill explicitly with empty elements
             {
                 foreach (var control in controls)
                     control.SetValue(EmptyElement.Instance, FilterLevels.SKIPPED);
             }
             else
             {
-                foreach (IElement element in reading.RtmData().Entries)
+                foreach (IElement element in reading.RtmData.Entries)
                 {
                     elementIndex = element.Id - 1;
                     RtmViewControl control = controls[elementIndex];
-                    control.SetValue(element, reading.FilterLevels()[elementIndex]);
+                    control.SetValue(element, reading.FilterLevels[elementIndex]);
                     if (element is IVehicleRegistrationPlate licencePlateElement)
                     {
                         var codePage = licencePlateElement.CodePage.IsValid ? 
