@@ -37,7 +37,7 @@ namespace PresTacho.Controls
 
         void SetVehicles(ObservableCollection<TachoReading> vehicles);
 
-        void SetServerVersion(Version version);
+        void SetServerVersion(System.Version version);
 
         void EndSession();
 
