@@ -7,6 +7,8 @@ using PresTacho.Properties;
 
 namespace PresTacho.Controls
 {
+    using Strings = PresTacho.LanGen.Strings;
+
     internal static class FilterLevelLookup
     {
         private static readonly ResourceManager resourceManager = Strings.ResourceManager;

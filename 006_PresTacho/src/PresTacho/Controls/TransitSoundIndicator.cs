@@ -13,6 +13,8 @@ using PresTacho.Views;
 
 namespace PresTacho.Controls
 {
+    using Strings = PresTacho.LanGen.Strings;
+
     /// <summary>
     ///		Komponenta má zajistit funkci stavového indikátoru neboli ukazatele stavu jízdní doby.
     /// </summary>

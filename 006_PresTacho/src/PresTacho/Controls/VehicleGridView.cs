@@ -20,6 +20,8 @@ using System.Windows.Forms;
 
 namespace PresTacho.Controls
 {
+    using Strings = PresTacho.LanGen.Strings;
+
     internal class VehicleGridView : UserControl
     {
         public static Logger Logger = LogManager.GetCurrentClassLogger();

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 
 namespace PresTacho.Models
 {
+    using Strings = PresTacho.LanGen.Strings;
+
     public class TransitMapper
     {
         private Dictionary<TransitStatus, string> labels;

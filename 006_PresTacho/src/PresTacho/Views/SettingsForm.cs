@@ -3,13 +3,14 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using App.Core;
-using PresTacho.LanGen;
 using PresTacho.Models;
 using PresTacho.Notifications;
 using PresTacho.Properties;
 
 namespace PresTacho.Views
 {
+    using Strings = PresTacho.LanGen.Strings;
+
     /// <summary>
     /// Lets the user pick the notification sound set, try its ALERT and STOP sounds, and keeps the choice in the configuration.
     /// </summary>

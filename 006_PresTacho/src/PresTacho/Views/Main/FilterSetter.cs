@@ -13,6 +13,8 @@ using PresTacho.Properties;
 
 namespace PresTacho.Views.Main
 {
+	using Strings = PresTacho.LanGen.Strings;
+
 	/// <summary>
 	/// Создает форму(окно) для удобного создания установок фильтра
 	/// </summary>

@@ -5,11 +5,12 @@ using Almero.DSRC.NCore.RTM;
 using Almero.DSRC.NCore.RTM.Elements;
 using App.Core;
 using PresTacho.Controls;
-using PresTacho.LanGen;
 using PresTacho.Properties;
 
 namespace PresTacho.Views.Main.Controls
 {
+    using Strings = PresTacho.LanGen.Strings;
+
     /// <summary>
     /// Marks an RTM value that concerns the last 10 days or that is checked against a limit.
     /// </summary>
