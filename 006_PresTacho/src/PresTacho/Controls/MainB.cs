@@ -206,7 +206,7 @@ namespace PresTacho.Controls
             host.SetCounters(connection.GetCounters());
             host.SetServerVersion(connection.GetAppInfo()?.Version);
 
-            worker = Task.Factory.StartNew(ProcessQueue, TaskCreationOptions.LongRunning);
+            worker = worker ?? Task.Factory.StartNew(ProcessQueue, TaskCreationOptions.LongRunning);
         }
 
         private void OnQueueChanged()

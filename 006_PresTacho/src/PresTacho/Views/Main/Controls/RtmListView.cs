@@ -59,7 +59,7 @@ namespace PresTacho.Views.Main.Controls
                     {
                         if (MonitorEntry == RemoteTachoMonitor.CURRENT_SPEED)
                             ttText = limit.ToString() + " km/h";
-                        else if (MonitorEntry >= RemoteTachoMonitor.CONTINOUS_DRIVING && MonitorEntry <= RemoteTachoMonitor.FORTNIGHTLY_DRIVING_TIME && limit != -1)
+                        else if (MonitorEntry >= RemoteTachoMonitor.LAST_GNSS_AUTH_TIMESTAMP && MonitorEntry <= RemoteTachoMonitor.FORTNIGHTLY_DRIVING_TIME && limit != -1)
                             ttText = CommonExtensions.ToHoursMinutesString(TimeSpan.FromMinutes(limit.Value), true);
                         ttText = stringResources.GetString(StringTable.GetString239()) + ": " + ttText;
                     }
