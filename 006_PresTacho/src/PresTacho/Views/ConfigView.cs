@@ -73,7 +73,7 @@ namespace PresTacho
                 AddCardRow(Strings.CardCIHolderSurname, cardIdentification?.HolderSurname);
                 AddCardRow(Strings.CardCIHolderFirstNames, cardIdentification?.HolderFirstNames);
                 AddCardRow(Strings.CardCICardIssuingAuthorityName, cardIdentification?.CardIssuingAuthorityName);
-                AddCardRow(Strings.CardCTRLCountry, cardIdentification?.IssuingMemberState);
+                AddCardRow(Strings.CICardIssuingMemberStateRaport, cardIdentification?.IssuingMemberState);
                 AddCardRow(Strings.CardCICardValidtyBegin, cardIdentification?.CardValidityBegin?.AsDateTime().ToShortDateString());
                 AddCardRow(Strings.CardCICardExpiryDate, cardIdentification?.CardExpiryDate?.AsDateTime().ToShortDateString());
                 cardTable.ResumeLayout();
