@@ -45,6 +45,14 @@ namespace PresTacho.Controls
             }
         }
 
+        public List<Attempt> GetAttempts()
+        {
+            lock (sync)
+            {
+                return new List<Attempt>(attempts);
+            }
+        }
+
         /// <summary>
         /// Writes the recorded attempts to the log and forgets them.
         /// </summary>

@@ -253,6 +253,11 @@ namespace PresTacho.Controls
             attempts.Reset();
         }
 
+        public List<AttemptTracker.Attempt> GetAttempts()
+        {
+            return attempts.GetAttempts();
+        }
+
         public void PrepareCard()
         {
             SetApplicationIdentification(GetReader().GetAppId());
