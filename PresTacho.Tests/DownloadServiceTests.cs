@@ -1,0 +1,213 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
+using Almero.Colloquium.Client;
+using Almero.Colloquium.Server;
+using Almero.DSRC.NCore.Communication;
+using Almero.DSRC.NCore.Communication.Models;
+using Almero.DSRC.NCore.Communication.Protocols;
+using Almero.DSRC.NCore.RTM;
+using Almero.Quick;
+using Almero.Reader.Cards;
+using Almero.Utils.Time;
+using Prestacho.Views.Login.Models;
+using PresTacho.AppInfo;
+using PresTacho.Controls;
+using PresTacho.Models;
+using Xunit;
+
+namespace PresTacho.Tests
+{
+    /// <summary>006 start screen jobs: DownloadService.Connect, the saved configuration and servers, VehicleDownloader's poll.</summary>
+    public class DownloadServiceTests : IDisposable
+    {
+        private const string CardNumber = "PL00000012345001";
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "prestacho-006-" + Guid.NewGuid().ToString("N"));
+        private readonly ConcurrentQueue<string> requests = new ConcurrentQueue<string>();
+        private readonly SessionResolver sessions = new SessionResolver(2, TimeSpan.FromMinutes(5));
+        private readonly RawServer server;
+        private readonly int port;
+
+        public DownloadServiceTests()
+        {
+            Directory.CreateDirectory(folder);
+            var talvelia = new TALVELIA(new AppData(new NoVehicles(), new ApplicationInfo(new System.Version(2, 5, 1))) { AntennaStatus = AntennaStatus.CONNECTED }, sessions);
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            server = new RawServer(new IPEndPoint(IPAddress.Loopback, port), new Recorder(requests, talvelia), StringClient.FD01_FRAME_ID);
+            server.StartListening();
+        }
+
+        public void Dispose()
+        {
+            server.Dispose();
+            Directory.Delete(folder, true);
+        }
+
+        private DownloadService ServiceWithCard()
+        {
+            var service = new DownloadService();
+            service.SetCardIdentification(new CardIdentification { CardNumber = CardNumber });
+            service.SetApplicationIndex(5000);
+            return service;
+        }
+
+        [Fact]
+        public void ConnectRefusesABadAddressAndABadPort()
+        {
+            var service = ServiceWithCard();
+
+            Assert.Throws<InvalidAddressException>(() => service.Connect("server.example", port));
+            Assert.Throws<InvalidAddressException>(() => service.Connect("127.0.0.256", port));
+            Assert.Throws<InvalidPortException>(() => service.Connect("127.0.0.1", 0));
+            Assert.Throws<InvalidPortException>(() => service.Connect("127.0.0.1", 65536));
+        }
+
+        [Fact]
+        public void ConnectAuthenticatesWithTheCardNumberAndReadsTheServerVersion()
+        {
+            var service = ServiceWithCard();
+
+            Assert.True(service.Connect("127.0.0.1", port));
+
+            Assert.Contains(requests, request => request.Contains("AUTHENTICATE") && request.Contains(CardNumber));
+            Assert.Equal(new System.Version(2, 5, 1), service.GetAppInfo().Version);
+            Assert.True(service.IsClientConnected());
+        }
+
+        [Fact]
+        public void ConnectWithoutACardIsRefused()
+        {
+            var service = new DownloadService();
+
+            Assert.False(service.Connect("127.0.0.1", port));
+            Assert.Null(service.GetAppInfo());
+        }
+
+        [Fact]
+        public void PollWithAnEmptyAnswerAuthenticatesAgain()
+        {
+            var service = ServiceWithCard();
+            Assert.True(service.Connect("127.0.0.1", port));
+            var client = (VehicleClientTalvelia)service.vehicleClient;
+            string firstSession = client.SessionId;
+            sessions.Unregister(Guid.Parse(firstSession));
+            var host = new Host();
+
+            new VehicleDownloader(host, service).PollVehicles();
+
+            Assert.Equal(new[] { 4 }, host.Statuses);
+            Assert.NotEqual(firstSession, client.SessionId);
+            Assert.True(Guid.TryParse(client.SessionId, out _));
+        }
+
+        [Fact]
+        public void PollOfAnUnreachableServerShowsNoConnection()
+        {
+            var service = ServiceWithCard();
+            Assert.True(service.Connect("127.0.0.1", port));
+            server.Dispose();
+            service.vehicleClient.Logout(1000);
+            var host = new Host();
+
+            new VehicleDownloader(host, service).PollVehicles();
+
+            Assert.Equal(new[] { 3 }, host.Statuses);
+        }
+
+        [Fact]
+        public void SettingsStoreSavesAndLoadsTheConfiguration()
+        {
+            var store = new SettingsStore(Path.Combine(folder, "config.json"));
+            var configuration = Configuration.Default;
+            configuration.FilterLevels[3] = FilterLevels.ALERT;
+            configuration.Limiter.Speed = 85;
+            configuration.SortingOrder = new HashSet<int>(Enumerable.Range(0, 25).Reverse());
+            configuration.NotificationSoundSet = "Siren";
+
+            store.A(configuration);
+            var loaded = store.A();
+
+            Assert.Equal(configuration.FilterLevels, loaded.FilterLevels);
+            Assert.Equal(85, loaded.Limiter.Speed);
+            Assert.Equal(configuration.Limiter.GnssAuth, loaded.Limiter.GnssAuth);
+            Assert.Equal(configuration.SortingOrder, loaded.SortingOrder);
+            Assert.Equal("Siren", loaded.NotificationSoundSet);
+        }
+
+        [Fact]
+        public void SavedLocationsLoadBack()
+        {
+            string file = Path.Combine(folder, "Locations");
+            var locations = new[] { new DSRCLocation("Border A", "127.0.0.1", 9000), new DSRCLocation("Border B", "127.0.0.1", 9001) { LastActive = true } };
+
+            DSRCLocation.Save(file, locations);
+            var loaded = DSRCLocation.Load(file);
+
+            Assert.Equal(locations.Select(l => l.ToObjectArray()), loaded.Select(l => l.ToObjectArray()));
+            Assert.Equal("Border B", loaded.Single(l => l.LastActive).Name);
+        }
+
+        private class Recorder : IResponseProvider<byte[], byte[]>
+        {
+            private readonly ConcurrentQueue<string> requests;
+            private readonly TALVELIA talvelia;
+
+            public Recorder(ConcurrentQueue<string> requests, TALVELIA talvelia)
+            {
+                this.requests = requests;
+                this.talvelia = talvelia;
+            }
+
+            public byte[] GetResponse(byte[] request)
+            {
+                string text = Encoding.UTF8.GetString(request);
+                requests.Enqueue(text);
+                return talvelia.CreateResponse(text);
+            }
+        }
+
+        private class NoVehicles : IStorageProvider
+        {
+            public void Save(Vehicle vehicle) { }
+            public Vehicle GetOrDefault(uint id) => null;
+            public Task<IEnumerable<Vehicle>> GetVehiclesAsync(UnixTime begin, UnixTime end, int count) => Task.FromResult(Enumerable.Empty<Vehicle>());
+            public IEnumerable<Vehicle> GetVehicles(UnixTime begin, UnixTime end, int count) => Enumerable.Empty<Vehicle>();
+            public void Init() { }
+            public void RemoveObsolete() { }
+            public int ImagesCount => 0;
+            public int VehicleCount => 0;
+        }
+
+        /// <summary>The monitoring screen as VehicleDownloader sees it; records the status codes.</summary>
+        private class Host : ApplicationHost
+        {
+            public readonly List<int> Statuses = new List<int>();
+            public Navigator Navigator => null;
+            public void CloseApplication() { }
+            public void SetStatus(int status) => Statuses.Add(status);
+            public void SetConfiguration(Configuration configuration) { }
+            public void ShowReading(TachoReading reading) { }
+            public void SetCounters(CounterSet counters) { }
+            public void SetFilterLevels(List<FilterLevels> filterLevels) { }
+            public void SetSortingOrder(HashSet<int> sortingOrder) { }
+            public void ShowImages(string title, Image[] images) { }
+            public void SetVehicles(ObservableCollection<TachoReading> vehicles) { }
+            public void SetServerVersion(System.Version version) { }
+            public void EndSession() { }
+            public void ShowSessionLimit(int limit) { }
+            public void AddLayoutChangeHandler(Action<HashSet<int>> handler) { }
+            public void RemoveLayoutChangeHandler(Action<HashSet<int>> handler) { }
+        }
+    }
+}
