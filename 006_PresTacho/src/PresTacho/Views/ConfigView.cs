@@ -199,7 +199,7 @@ namespace PresTacho
             service.SetPermissionErrorHandler(() => refused = true);
             locationCTRL.Enabled = false;
             readerStatusLabel.Text = Strings.MFConnectingStart;
-            Task.Factory.StartNew(() => service.Connect(address, port)).ContinueWith(task =>
+            Task.Run(() => service.Connect(address, port)).ContinueWith(task => BeginInvoke(new Action(() =>
             {
                 service.RemoveSessionLimitHandler(onLimit);
                 service.SetPermissionErrorHandler(null);
@@ -225,7 +225,7 @@ namespace PresTacho
                 {
                     MessageBox.Show(this, Strings.MFConnectingFailed, Strings.RSEStatusName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
-            }, TaskScheduler.FromCurrentSynchronizationContext());
+            })));
         }
 
         private void ShowConnectError(Exception exception)

@@ -78,7 +78,7 @@ namespace PresTacho
             filterButton.Click += (s, e) => EditLimits();
             skipHistoryButton.Click += (s, e) => downloader.Refresh();
             cutOffButton.Click += (s, e) => downloader.SetSyncCutoff();
-            exportButton.Click += (s, e) => Task.Factory.StartNew(service.ExportTransitMaps).ContinueWith(task => ShowMessage(task.IsFaulted ? task.Exception.GetBaseException().Message : Strings.Raport, Strings.Raport));
+            exportButton.Click += (s, e) => Task.Run(service.ExportTransitMaps).ContinueWith(task => ShowMessage(task.IsFaulted ? task.Exception.GetBaseException().Message : Strings.Raport, Strings.Raport));
             diagnosticsButton.Click += (s, e) => Navigator.OpenRoute(StringTable.GetString95());
             closeButton.Click += (s, e) => LeaveSession();
             pollTimer.Elapsed += (s, e) => Poll();
@@ -143,7 +143,7 @@ namespace PresTacho
         {
             StopSession();
             Navigator.OpenRoute(StringTable.GetString94());
-            Task.Factory.StartNew(downloader.Close);
+            Task.Run(downloader.Close);
         }
 
         private void ShowMessage(string text, string caption)
@@ -295,7 +295,7 @@ namespace PresTacho
             StopSession();
             ShowMessage(string.Format(Strings.LicenseExceedBody, limit), Strings.LicenseExceedCaption);
             Navigator.OpenRoute(StringTable.GetString94());
-            Task.Factory.StartNew(downloader.Close);
+            Task.Run(downloader.Close);
         }
 
         public void AddLayoutChangeHandler(Action<HashSet<int>> handler)
