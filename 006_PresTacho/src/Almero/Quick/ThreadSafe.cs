@@ -9,11 +9,19 @@ namespace Almero.Quick
     /// </summary>
     public static class ThreadSafe
     {
+        /// <summary>
+        /// Runs the action on the thread of the nearest control (this one or a parent) that has a window handle.
+        /// </summary>
         public static void ControlAction(Control control, Action<Control> action)
         {
-            if (control.InvokeRequired)
+            Control owner = control;
+            while (owner != null && !owner.IsHandleCreated)
             {
-                control.Invoke(action, control);
+                owner = owner.Parent;
+            }
+            if (owner != null && owner.InvokeRequired)
+            {
+                owner.Invoke(action, control);
             }
             else
             {

@@ -338,7 +338,7 @@ namespace PresTacho.Controls
                     if (valid)
                     {
                         e.CellStyle.Font = new Font(mainGrid.DefaultCellStyle.Font, FontStyle.Regular);
-                        e.CellStyle.ForeColor = rowStyle.ForeColor;
+                        e.CellStyle.ForeColor = rowStyle.ForeColor.IsEmpty ? e.CellStyle.ForeColor : rowStyle.ForeColor;
                         return;
                     }
                     e.CellStyle.Font = new Font(mainGrid.DefaultCellStyle.Font, FontStyle.Bold);

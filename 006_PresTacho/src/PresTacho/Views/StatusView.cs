@@ -49,7 +49,6 @@ namespace PresTacho
         private Button exportButton;
         private Button diagnosticsButton;
         private Button closeButton;
-        private SplitContainer split;
         private VehicleGridView vehicleGridView;
         private RtmListView rtmListView;
 
@@ -334,7 +333,6 @@ namespace PresTacho
             exportButton = new Button();
             diagnosticsButton = new Button();
             closeButton = new Button();
-            split = new SplitContainer();
             vehicleGridView = new VehicleGridView();
             rtmListView = new RtmListView();
             SuspendLayout();
@@ -349,36 +347,32 @@ namespace PresTacho
             versionLabel.Location = new Point(420, 52);
             countLabel.AutoSize = true;
             countLabel.Location = new Point(420, 74);
-            buttonPanel.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            buttonPanel.AutoSize = true;
-            buttonPanel.FlowDirection = FlowDirection.TopDown;
-            buttonPanel.Location = new Point(700, 3);
+            buttonPanel.Dock = DockStyle.Right;
+            buttonPanel.Width = 360;
+            buttonPanel.FlowDirection = FlowDirection.LeftToRight;
             buttonPanel.WrapContents = true;
-            buttonPanel.MaximumSize = new Size(0, 96);
+            buttonPanel.Padding = new Padding(3);
             foreach (Button button in new[] { filterButton, skipHistoryButton, cutOffButton, exportButton, diagnosticsButton, closeButton })
             {
                 button.AutoSize = true;
                 button.Margin = new Padding(2);
                 buttonPanel.Controls.Add(button);
             }
+            topPanel.Controls.Add(buttonPanel);
             topPanel.Controls.Add(soundIndicator);
             topPanel.Controls.Add(antennaLabel);
             topPanel.Controls.Add(cardLabel);
             topPanel.Controls.Add(versionLabel);
             topPanel.Controls.Add(countLabel);
-            topPanel.Controls.Add(buttonPanel);
-            split.Dock = DockStyle.Fill;
-            split.FixedPanel = FixedPanel.Panel2;
             vehicleGridView.Dock = DockStyle.Fill;
-            rtmListView.Dock = DockStyle.Fill;
-            split.Panel1.Controls.Add(vehicleGridView);
-            split.Panel2.Controls.Add(rtmListView);
-            Controls.Add(split);
+            rtmListView.Dock = DockStyle.Right;
+            rtmListView.Width = 600;
+            Controls.Add(vehicleGridView);
+            Controls.Add(rtmListView);
             Controls.Add(topPanel);
             BackColor = Color.Gainsboro;
             Name = "StatusView";
             Size = new Size(1200, 700);
-            split.SplitterDistance = 600;
             ResumeLayout(false);
             PerformLayout();
         }
