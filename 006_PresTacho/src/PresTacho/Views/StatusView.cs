@@ -45,7 +45,6 @@ namespace PresTacho
         private FlowLayoutPanel buttonPanel;
         private Button filterButton;
         private Button skipHistoryButton;
-        private Button cutOffButton;
         private Button exportButton;
         private Button diagnosticsButton;
         private Button closeButton;
@@ -65,9 +64,8 @@ namespace PresTacho
             filterButton.Text = Strings.FilterValueLabel;
             toolTip.SetToolTip(filterButton, Strings.FilterButtonSelectorTooltip);
             skipHistoryButton.Text = Strings.MFPreselectionSkipHistoryBtn;
-            cutOffButton.Text = Strings.CutOffVehiclesLabel;
             exportButton.Text = Strings.Raport;
-            diagnosticsButton.Text = StringTable.GetString95();
+            diagnosticsButton.Text = App.Core.CommonExtensions.ToSentenceCase(StringTable.GetString95());
             closeButton.Text = Strings.CloseLabel;
             imageViewer.OnSave = () => service.SaveImages();
             vehicleGridView.AddItemSelected(reading => rtmListView.ElementSet = reading);
@@ -76,7 +74,6 @@ namespace PresTacho
             rtmListView.OnFilterLevelChange += (level, index) => downloader.SetFilterLevel(level, index);
             filterButton.Click += (s, e) => EditLimits();
             skipHistoryButton.Click += (s, e) => downloader.Refresh();
-            cutOffButton.Click += (s, e) => downloader.SetSyncCutoff();
             exportButton.Click += (s, e) => Task.Run(service.ExportTransitMaps).ContinueWith(task => ShowMessage(task.IsFaulted ? task.Exception.GetBaseException().Message : Strings.Raport, Strings.Raport));
             diagnosticsButton.Click += (s, e) => Navigator.OpenRoute(StringTable.GetString95());
             closeButton.Click += (s, e) => LeaveSession();
@@ -329,7 +326,6 @@ namespace PresTacho
             buttonPanel = new FlowLayoutPanel();
             filterButton = new Button();
             skipHistoryButton = new Button();
-            cutOffButton = new Button();
             exportButton = new Button();
             diagnosticsButton = new Button();
             closeButton = new Button();
@@ -352,7 +348,7 @@ namespace PresTacho
             buttonPanel.FlowDirection = FlowDirection.LeftToRight;
             buttonPanel.WrapContents = true;
             buttonPanel.Padding = new Padding(3);
-            foreach (Button button in new[] { filterButton, skipHistoryButton, cutOffButton, exportButton, diagnosticsButton, closeButton })
+            foreach (Button button in new[] { filterButton, skipHistoryButton, exportButton, diagnosticsButton, closeButton })
             {
                 button.AutoSize = true;
                 button.Margin = new Padding(2);
@@ -366,7 +362,7 @@ namespace PresTacho
             topPanel.Controls.Add(countLabel);
             vehicleGridView.Dock = DockStyle.Fill;
             rtmListView.Dock = DockStyle.Right;
-            rtmListView.Width = 600;
+            rtmListView.Width = 620;
             Controls.Add(vehicleGridView);
             Controls.Add(rtmListView);
             Controls.Add(topPanel);
