@@ -223,7 +223,7 @@ namespace PresTacho
                 }
                 else
                 {
-                    MessageBox.Show(this, Strings.MFConnectingFailed, Strings.RSEStatusName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(this, Strings.MFConnectingFailed, Strings.HTTPError, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             })));
         }
@@ -244,7 +244,7 @@ namespace PresTacho
             }
             else
             {
-                MessageBox.Show(this, Strings.MFConnectingFailed + Environment.NewLine + exception.Message, Strings.RSEStatusName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(this, Strings.MFConnectingFailed + Environment.NewLine + exception.Message, Strings.HTTPError, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 

@@ -48,7 +48,7 @@ namespace PresTacho
         private void ShowDiagnostics()
         {
             CounterSet counters = service.GetCounters();
-            countersLabel.Text = string.Format("Read: {0}   Failed: {1}   Invalid: {2}", counters.SuccessCount, counters.FailedCount, counters.InvalidCount);
+            countersLabel.Text = string.Format("{0} {1}   (read: {2}, failed: {3}, invalid: {4})", Strings.TotalVehiclesLabel, counters.SuccessCount + counters.FailedCount + counters.InvalidCount, counters.SuccessCount, counters.FailedCount, counters.InvalidCount);
             versionLabel.Text = Strings.VersionPLCLabel + " " + (service.GetAppInfo()?.Version?.ToString() ?? Strings.NotAvailableLabel);
             attemptsList.BeginUpdate();
             attemptsList.Items.Clear();

@@ -65,7 +65,7 @@ namespace PresTacho
             toolTip.SetToolTip(filterButton, Strings.FilterButtonSelectorTooltip);
             skipHistoryButton.Text = Strings.MFPreselectionSkipHistoryBtn;
             exportButton.Text = Strings.Raport;
-            diagnosticsButton.Text = App.Core.CommonExtensions.ToSentenceCase(StringTable.GetString95());
+            diagnosticsButton.Text = Strings.MFMainTabControlPage2Name;
             closeButton.Text = Strings.CloseLabel;
             imageViewer.OnSave = () => service.SaveImages();
             vehicleGridView.AddItemSelected(reading => rtmListView.ElementSet = reading);
