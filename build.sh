@@ -2,7 +2,8 @@
 # PresTacho build/test/run.
 #   ./build.sh         build the program
 #   ./build.sh test    build the program and the tests, run the tests (xunit console under Mono)
-#   ./build.sh run     build and start the program (under xvfb-run when there is no DISPLAY), after starting the
+#   ./build.sh run     build and start the program (under xvfb-run when there is no DISPLAY) with the PC/SC stand-in
+#                      holding its sample card (PRESTACHO_PCSC_READERS), after starting the
 #                      DSRC server stand-in stubs/DsrcServer with its sample on ports $DSRC_PORTS (default "9300 9301 9302")
 set -euo pipefail
 cd "$(dirname "$0")"
@@ -24,10 +25,8 @@ case "${1:-build}" in
 		dotnet build PresTacho.csproj
 		dotnet build stubs/DsrcServer/DsrcServer.csproj
 		EXE=bin/Debug/net48/PresTacho.exe
-		if [ ! -f "$EXE" ]; then
-			echo "$EXE not built yet: the project builds a library until 006 compiles" >&2
-			exit 1
-		fi
+		# the PC/SC stand-in's reader, holding the sample control card
+		export PRESTACHO_PCSC_READERS="${PRESTACHO_PCSC_READERS:-Simulated Reader=$PWD/stubs/PCSC/sample/control-card.txt}"
 		(cd stubs/DsrcServer && exec mono bin/Debug/net48/DsrcServer.exe sample/vehicles.txt sample/cameras.json sample/images ${DSRC_PORTS:-9300 9301 9302}) &
 		trap 'kill $!' EXIT
 		if [ -n "${DISPLAY:-}" ]; then
