@@ -3,11 +3,13 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 using Almero.Colloquium.Client;
 using Almero.Colloquium.Server;
@@ -16,7 +18,9 @@ using Almero.DSRC.NCore.Communication.Models;
 using Almero.DSRC.NCore.Communication.Protocols;
 using Almero.DSRC.NCore.RTM;
 using Almero.Quick;
+using Almero.Reader;
 using Almero.Reader.Cards;
+using Almero.Utils;
 using Almero.Utils.Time;
 using Prestacho.Views.Login.Models;
 using PresTacho.AppInfo;
@@ -26,7 +30,9 @@ using Xunit;
 
 namespace PresTacho.Tests
 {
-    /// <summary>006 start screen jobs: DownloadService.Connect, the saved configuration and servers, VehicleDownloader's poll.</summary>
+    /// <summary>006 start screen jobs: DownloadService.Connect, the saved configuration and servers, VehicleDownloader's poll;
+    /// the monitoring screen's jobs with the PC/SC stand-in's sample card and the DSRC stand-in's sample vehicles.</summary>
+    [Collection("PC/SC stand-in")]
     public class DownloadServiceTests : IDisposable
     {
         private const string CardNumber = "PL00000012345001";
@@ -34,12 +40,14 @@ namespace PresTacho.Tests
         private readonly ConcurrentQueue<string> requests = new ConcurrentQueue<string>();
         private readonly SessionResolver sessions = new SessionResolver(2, TimeSpan.FromMinutes(5));
         private readonly RawServer server;
+        private readonly TALVELIA talvelia;
         private readonly int port;
+        private TachoReader reader;
 
         public DownloadServiceTests()
         {
             Directory.CreateDirectory(folder);
-            var talvelia = new TALVELIA(new AppData(new NoVehicles(), new ApplicationInfo(new System.Version(2, 5, 1))) { AntennaStatus = AntennaStatus.CONNECTED }, sessions);
+            talvelia = new TALVELIA(new AppData(new NoVehicles(), new ApplicationInfo(new System.Version(2, 5, 1))) { AntennaStatus = AntennaStatus.CONNECTED }, sessions);
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             port = ((IPEndPoint)listener.LocalEndpoint).Port;
@@ -51,7 +59,33 @@ namespace PresTacho.Tests
         public void Dispose()
         {
             server.Dispose();
+            reader?.Dispose();
+            Environment.SetEnvironmentVariable("PRESTACHO_PCSC_READERS", null);
             Directory.Delete(folder, true);
+        }
+
+        /// <summary>The service as the start screen leaves it: the stand-in reader's sample card read.</summary>
+        private DownloadService ServiceWithReader()
+        {
+            Environment.SetEnvironmentVariable("PRESTACHO_PCSC_READERS", "Sample Reader=" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "control-card.txt"));
+            IReaderDetector detector = DetectorFactory.Create(ReaderType.PCSC.ToString());
+            reader = new TachoReader(detector.GetReader(detector.Devices.Single()));
+            reader.Init(Almero.Reader.Protocol.T1);
+            var service = new DownloadService();
+            service.SetReader(reader);
+            service.PrepareCard();
+            service.SetApplicationIndex(5000);
+            return service;
+        }
+
+        /// <summary>The DSRC stand-in's sample vehicles as recorded: the stand-in moves every time in a vehicle by as much as
+        /// its passing time, and the RTM values are judged against that passing time, so the recorded one serves.</summary>
+        private static List<Vehicle> SampleVehicles()
+        {
+            return File.ReadAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "vehicles.txt")).Where(line => !line.StartsWith("#"))
+                .Select(line => line.Split(';'))
+                .Select(f => new Vehicle.Builder(f[0], new UnixTime(DateTime.Parse(f[1], CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal)), Hex.ToBytes(f[4]), Hex.ToBytes(f[5])).Build())
+                .ToList();
         }
 
         private DownloadService ServiceWithCard()
@@ -126,6 +160,69 @@ namespace PresTacho.Tests
         }
 
         [Fact]
+        public void SampleVehiclesGetTheirTransitStatusAndTheInvalidOneIsCounted()
+        {
+            var service = ServiceWithReader();
+            // the officer sets element 3 (driving without a valid card) to ALERT in the RTM list
+            new VehicleDownloader(new Host(), service).SetFilterLevel(FilterLevels.ALERT, 2);
+
+            var statuses = SampleVehicles().Select(vehicle => service.ProcessVehicle(vehicle).Status);
+
+            Assert.Equal("PASS PASS ALERT STOP UNKNOWN", string.Join(" ", statuses));
+            var counters = service.GetCounters();
+            Assert.Equal(new[] { 4, 0, 1 }, new[] { counters.SuccessCount, counters.FailedCount, counters.InvalidCount });
+        }
+
+        [Fact]
+        public void ConfirmingAVehicleWritesItsPdfReport()
+        {
+            var service = ServiceWithReader();
+            var reading = service.ProcessVehicle(SampleVehicles()[3]);
+            string reports = Path.Combine(Path.GetDirectoryName(typeof(DownloadService).Assembly.Location), "Reports");
+            string pdf = Path.Combine(reports, ((DateTime)reading.Time).ToLocalTime().ToString("yyyy_MM_dd"), service.BuildFileName(reading) + ".pdf");
+            try
+            {
+                // what VehicleGridView's confirm calls through StatusView
+                new VehicleDownloader(new Host(), service).QueueRecord(reading);
+
+                Assert.True(SpinWait.SpinUntil(() => IsCompletePdf(pdf), TimeSpan.FromSeconds(30)));
+                Assert.StartsWith("KR 9876C", Path.GetFileName(pdf));
+            }
+            finally
+            {
+                if (Directory.Exists(reports)) Directory.Delete(reports, true);
+            }
+        }
+
+        private static bool IsCompletePdf(string file)
+        {
+            try
+            {
+                return File.ReadAllText(file).TrimEnd().EndsWith("%%EOF");
+            }
+            catch (IOException)
+            {
+                return false;
+            }
+        }
+
+        [Fact]
+        public void PermissionErrorReachesTheSessionEnd()
+        {
+            var service = ServiceWithReader();
+            Assert.True(service.Connect("127.0.0.1", port));
+            var host = new Host();
+            var downloader = new VehicleDownloader(host, service);
+            downloader.Start();
+            talvelia.IsSuperUser = true; // a super user takes the server over: the other sessions get NOPERMISSION
+
+            downloader.PollVehicles();
+
+            // (the start screen the Navigator opens next is a Control: no display here, the test stops at the host)
+            Assert.True(host.Ended);
+        }
+
+        [Fact]
         public void SettingsStoreSavesAndLoadsTheConfiguration()
         {
             var store = new SettingsStore(Path.Combine(folder, "config.json"));
@@ -193,6 +290,7 @@ namespace PresTacho.Tests
         private class Host : ApplicationHost
         {
             public readonly List<int> Statuses = new List<int>();
+            public bool Ended;
             public Navigator Navigator => null;
             public void CloseApplication() { }
             public void SetStatus(int status) => Statuses.Add(status);
@@ -204,7 +302,7 @@ namespace PresTacho.Tests
             public void ShowImages(string title, Image[] images) { }
             public void SetVehicles(ObservableCollection<TachoReading> vehicles) { }
             public void SetServerVersion(System.Version version) { }
-            public void EndSession() { }
+            public void EndSession() => Ended = true;
             public void ShowSessionLimit(int limit) { }
             public void AddLayoutChangeHandler(Action<HashSet<int>> handler) { }
             public void RemoveLayoutChangeHandler(Action<HashSet<int>> handler) { }

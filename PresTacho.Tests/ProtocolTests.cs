@@ -101,22 +101,18 @@ namespace PresTacho.Tests
             var endpoint = (IPEndPoint)listener.LocalEndpoint;
             listener.Stop();
             using (var server = new RawServer(endpoint, new IneloProvider(inelo), StringClient.FD01_FRAME_ID))
-            using (var client = new StringClient("127.0.0.1", endpoint.Port))
             {
                 server.StartListening();
-                var protocol = new INELO(null);
-                Assert.True(client.Connect(5000));
+                var client = new VehicleClientInelo("127.0.0.1", endpoint.Port);
 
-                client.Send(protocol.CreateRequest(INELO.CMDAuth, "CARD1"));
-                var sid = client.Receive(5000);
-                Assert.Matches("^[0-9A-F]{8}$", sid);
+                Assert.True(client.Authenticate("CARD1", 5000));
+                Assert.Matches("^[0-9A-F]{8}$", client.SessionId);
+                var data = client.DownloadData((DateTime)new UnixTime(1500u), 5000, false);
 
-                client.Send(protocol.CreateRequest(INELO.CMDGET, "1500", sid));
-                var vehicles = client.Receive(5000).Split('\n').Select(protocol.FromFrame).ToList();
-
-                Assert.Single(vehicles);
-                Assert.Equal(2000u, vehicles[0].CreationTime.TotalSeconds);
-                Assert.Equal(Security, vehicles[0].Security);
+                var vehicle = Assert.Single(data.Vehicles);
+                Assert.Equal(2000u, vehicle.CreationTime.TotalSeconds);
+                Assert.Equal(Security, vehicle.Security);
+                Assert.Equal(AntennaStatus.CONNECTED, data.AntennaStatus);
             }
         }
 

@@ -9,6 +9,7 @@ using Xunit;
 namespace PresTacho.Tests
 {
     /// <summary>005 on the PC/SC stand-in: the reader is named, and its card image given, by PRESTACHO_PCSC_READERS.</summary>
+    [Collection("PC/SC stand-in")]
     public class ReaderTests : IDisposable
     {
         private const string ReaderName = "Test Reader 0";

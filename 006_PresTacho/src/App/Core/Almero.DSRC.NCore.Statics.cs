@@ -11,7 +11,7 @@ namespace App.Core
     {
         internal static string GetExecutableDirectory()
         {
-            return Path.GetDirectoryName(Assembly.GetEntryAssembly().Location);
+            return Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
         }
 
         internal static string GetExecutableName()
