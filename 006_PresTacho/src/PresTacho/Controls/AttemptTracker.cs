@@ -60,6 +60,14 @@ namespace PresTacho.Controls
             }
         }
 
+        public List<Attempt> GetAttempts()
+        {
+            lock (sync)
+            {
+                return new List<Attempt>(attempts);
+            }
+        }
+
         public void Clear()
         {
             lock (sync)

@@ -248,6 +248,11 @@ namespace PresTacho.Controls
             }
         }
 
+        public List<AttemptTracker.Attempt> GetAttempts()
+        {
+            return attempts.GetAttempts();
+        }
+
         public void ResetAttempts()
         {
             attempts.Reset();

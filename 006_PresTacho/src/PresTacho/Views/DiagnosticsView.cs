@@ -28,12 +28,12 @@ namespace PresTacho
             this.state = state;
             InitializeComponent();
             backButton.Click += (s, e) => navigator.OpenRoute(StringTable.GetString93());
-            VisibleChanged += (s, e) => ShowValues();
+            ParentChanged += (s, e) => ShowValues();
         }
 
         private void ShowValues()
         {
-            if (!Visible)
+            if (Parent == null)
             {
                 return;
             }
@@ -43,6 +43,11 @@ namespace PresTacho
                 Strings.InvalidDecryptedLabel + " " + counters.FailedCount,
                 Strings.InvalidValueLabel + " " + counters.InvalidCount,
                 Strings.VersionPLCLabel + " " + service.GetAppInfo()?.Version);
+            attemptsList.Items.Clear();
+            foreach (AttemptTracker.Attempt attempt in service.GetAttempts())
+            {
+                attemptsList.Items.Add((attempt.Invalid ? Strings.InvalidValueLabel : Strings.InvalidDecryptedLabel) + " #" + attempt.Index + "  " + ((DateTime)attempt.Time).ToLocalTime());
+            }
         }
 
         private void InitializeComponent()

@@ -36,7 +36,7 @@ namespace PresTacho
         private readonly Label infoLabel = new Label();
         private readonly ToolTip toolTip = new ToolTip();
         private ImageViewerForm imageViewer;
-        private Version serverVersion;
+        private System.Version serverVersion;
         private bool running;
 
         public StatusView(Navigator navigator, DownloadService service)
@@ -200,7 +200,7 @@ namespace PresTacho
             ThreadSafe.ControlAction(grid, c => grid.SetVehicles(vehicles));
         }
 
-        public void SetServerVersion(Version version)
+        public void SetServerVersion(System.Version version)
         {
             serverVersion = version;
             SetCounters(service.GetCounters());
@@ -210,6 +210,10 @@ namespace PresTacho
         {
             ThreadSafe.ControlAction(this, c =>
             {
+                if (!running)
+                {
+                    return;
+                }
                 StopSession();
                 MessageBox.Show(this, Strings.AuthSuperUserErrorBody, Strings.AuthErrorLabel, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             });
