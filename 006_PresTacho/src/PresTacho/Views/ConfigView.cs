@@ -11,13 +11,14 @@ using Almero.Reader;
 using Almero.Reader.Cards;
 using NLog;
 using PresTacho.Controls;
-using PresTacho.LanGen;
 using PresTacho.Models;
 using PresTacho.Properties;
 using PresTacho.Views.Login;
 
 namespace PresTacho
 {
+    using Strings = PresTacho.LanGen.Strings;
+
     /// <summary>
     /// Start screen (route 94): card reader and card, language, server list and connect, licence.
     /// </summary>

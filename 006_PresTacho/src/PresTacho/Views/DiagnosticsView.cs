@@ -4,11 +4,12 @@ using System.Windows.Forms;
 using App.Strings2;
 using Almero.Quick;
 using PresTacho.Controls;
-using PresTacho.LanGen;
 using PresTacho.Models;
 
 namespace PresTacho
 {
+    using Strings = PresTacho.LanGen.Strings;
+
     /// <summary>
     /// Diagnostics screen (route 95): counters, attempts and server version.
     /// </summary>

@@ -9,7 +9,6 @@ using App.Strings2;
 using Almero.DSRC.NCore.RTM;
 using Almero.Quick;
 using PresTacho.Controls;
-using PresTacho.LanGen;
 using PresTacho.Models;
 using PresTacho.Properties;
 using PresTacho.Views.Main;
@@ -17,6 +16,8 @@ using PresTacho.Views.Main.Controls;
 
 namespace PresTacho
 {
+    using Strings = PresTacho.LanGen.Strings;
+
     /// <summary>
     /// Monitoring screen (route 93) and the host of VehicleDownloader.
     /// </summary>
