@@ -2,14 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using App.Core;
-using App.Strings2;
 using Almero.Quick;
 using Almero.Reader;
 using Almero.Reader.Cards;
-using NLog;
+using App.Core;
+using App.Strings2;
 using PresTacho.Controls;
 using PresTacho.Models;
 using PresTacho.Properties;
@@ -20,193 +20,278 @@ namespace PresTacho
     using Strings = PresTacho.LanGen.Strings;
 
     /// <summary>
-    /// Start screen (route 94): card reader and card, language, server list and connect, licence.
+    /// The start screen (route 94): card reader and card, language, server list and connection, licence.
     /// </summary>
     internal class ConfigView : UserControl, AppShell
     {
-        private static readonly Logger Logger = LogManager.GetCurrentClassLogger();
-        private readonly Navigator navigator;
+        private static readonly Regex LabelPattern = new Regex(StringTable.GetString149());
+
         private readonly DownloadService service;
         private readonly NavigationState state;
         private readonly SessionForwarder forwarder;
-        private readonly IReaderDetector detector = DetectorFactory.Create(ReaderType.PCSC.ToString());
-        private readonly GroupBox cardBox = new GroupBox();
-        private readonly Label cardLabel = new Label();
-        private readonly Label statusLabel = new Label();
-        private readonly Button readerButton = new Button();
-        private readonly Button languageButton = new Button();
-        private readonly Button licenseButton = new Button();
-        private readonly LocationCTRL location = new LocationCTRL();
         private readonly ToolTip toolTip = new ToolTip();
+
+        private Label titleLabel;
+        private Button readCardButton;
+        private Label readerStatusLabel;
+        private TableLayoutPanel cardTable;
+        private Button languageButton;
+        private Button licenseButton;
+        private LocationCTRL locationCTRL;
+
+        public Navigator Navigator { get; private set; }
 
         public ConfigView(Navigator navigator, DownloadService service, NavigationState state)
         {
-            this.navigator = navigator;
+            Navigator = navigator;
             this.service = service;
             this.state = state;
             forwarder = new SessionForwarder(this, service);
             InitializeComponent();
-            location.ApplicationOwner = LocationCTRL.ownerNames[0];
-            location.LoadLocations();
-            location.Connect += OnConnect;
-            location.ConnectionQualityChange += (s, e) => forwarder.ApplyIndex(location.Sleep);
+            titleLabel.Text = Strings.CardCTRLTitle.ToUpper();
+            toolTip.SetToolTip(readCardButton, Strings.IFName);
+            toolTip.SetToolTip(languageButton, Strings.CardCTRLChangeLanguageToolTip);
+            languageButton.BackgroundImage = LanguageManager.GetCurrentLanguage()?.LoadImage();
             languageButton.Click += forwarder.OnLanguageChanged;
-            readerButton.Click += (s, e) => ReadCard();
+            readCardButton.Click += (s, e) => ReadCard();
             licenseButton.Click += (s, e) => new License().ShowDialog(this);
-            Load += (s, e) => BeginInvoke(new Action(ReadCard));
+            locationCTRL.ApplicationOwner = LocationCTRL.ownerNames[0];
+            locationCTRL.ConnectionQualityChange += (s, e) => forwarder.ApplyIndex(locationCTRL.Sleep);
+            locationCTRL.Connect += (s, e) => Connect();
+            locationCTRL.LoadLocations();
+            forwarder.ApplyIndex(locationCTRL.Sleep);
+            SetCardIdentification(null);
         }
 
-        public Navigator Navigator => navigator;
-
-        public void SetCardIdentification(CardIdentification card)
+        public void SetCardIdentification(CardIdentification cardIdentification)
         {
-            ThreadSafe.TextSet(cardLabel, card == null ? string.Empty : string.Join(Environment.NewLine,
-                Strings.CardCICardNumber + " " + card.CardNumber,
-                Strings.CardCIHolderSurname + " " + card.HolderSurname,
-                Strings.CardCIHolderFirstNames + " " + card.HolderFirstNames,
-                Strings.CardCICardIssuingAuthorityName + " " + card.CardIssuingAuthorityName,
-                Strings.CardCIName + " " + card.BodyName,
-                Strings.CardCIAddress + " " + card.BodyAddress,
-                Strings.CardCICardValidtyBegin + " " + card.CardValidityBegin,
-                Strings.CardCICardExpiryDate + " " + card.CardExpiryDate));
+            ThreadSafe.ControlAction(cardTable, c =>
+            {
+                cardTable.SuspendLayout();
+                cardTable.Controls.Clear();
+                AddCardRow(Strings.CardCICardNumber, cardIdentification?.CardNumber);
+                AddCardRow(Strings.CardCIHolderSurname, cardIdentification?.HolderSurname);
+                AddCardRow(Strings.CardCIHolderFirstNames, cardIdentification?.HolderFirstNames);
+                AddCardRow(Strings.CardCICardIssuingAuthorityName, cardIdentification?.CardIssuingAuthorityName);
+                AddCardRow(Strings.CICardIssuingMemberStateRaport, cardIdentification?.IssuingMemberState);
+                AddCardRow(Strings.CardCICardValidtyBegin, cardIdentification?.CardValidityBegin?.AsDateTime().ToShortDateString());
+                AddCardRow(Strings.CardCICardExpiryDate, cardIdentification?.CardExpiryDate?.AsDateTime().ToShortDateString());
+                cardTable.ResumeLayout();
+            });
         }
 
-        public DialogResult ShowLanguageDialog(List<ImageEntry> languages, out ImageEntry chosen)
+        private void AddCardRow(string caption, string value)
         {
-            using (LanguageChooserForm form = new LanguageChooserForm { Languages = languages })
+            cardTable.Controls.Add(new Label() { AutoSize = true, Font = new Font(Font, FontStyle.Bold), Text = LabelPattern.Match(caption ?? string.Empty).Groups[1].Value.Trim() });
+            cardTable.Controls.Add(new Label() { AutoSize = true, MaximumSize = new Size(220, 0), Text = value ?? string.Empty });
+        }
+
+        public DialogResult ShowLanguageDialog(List<ImageEntry> languages, out ImageEntry chosenLanguage)
+        {
+            using (LanguageChooserForm form = new LanguageChooserForm() { Languages = languages })
             {
                 DialogResult result = form.ShowDialog(this);
-                chosen = form.SelectedLanguage;
+                chosenLanguage = form.SelectedLanguage;
                 return result;
             }
         }
 
-        private string ChooseDevice()
-        {
-            string[] devices = detector.Devices.ToArray();
-            if (devices.Length == 1)
-            {
-                return devices[0];
-            }
-            using (DeviceChooserForm chooser = new DeviceChooserForm(devices) { Refresher = () => detector.Devices.ToArray() })
-            {
-                return chooser.ShowDialog(this) == DialogResult.OK ? chooser.SelectedItem : null;
-            }
-        }
-
+        /// <summary>
+        /// Lists the readers (lets the user choose when there are several), opens the card in the chosen one
+        /// and keeps it when it is a control or workshop card.
+        /// </summary>
         private void ReadCard()
         {
-            statusLabel.Text = Strings.IFStatusSearchSRC;
-            string device = ChooseDevice();
-            if (device == null)
-            {
-                statusLabel.Text = Strings.IFNoSCR;
-                return;
-            }
-            statusLabel.Text = Strings.IFStatusInitSRC;
+            readerStatusLabel.Text = Strings.IFStatusSearchSRC;
+            IReaderDetector detector;
+            IList<string> devices;
             try
             {
-                service.GetReader()?.Dispose();
-                TachoReader reader = new TachoReader(detector.GetReader(device));
-                service.SetReader(reader);
+                detector = DetectorFactory.Create(ReaderType.PCSC.ToString());
+                devices = detector.Devices;
+            }
+            catch (Exception)
+            {
+                ShowReaderError(Strings.IFNoSCR);
+                return;
+            }
+            string device = devices.FirstOrDefault();
+            if (devices.Count > 1)
+            {
+                using (DeviceChooserForm chooser = new DeviceChooserForm(devices.ToArray()) { Refresher = () => detector.Devices.ToArray() })
+                {
+                    device = chooser.ShowDialog(this) == DialogResult.OK ? chooser.SelectedItem : null;
+                }
+                if (device == null)
+                {
+                    readerStatusLabel.Text = Strings.IFCanceled;
+                    return;
+                }
+            }
+            if (device == null)
+            {
+                ShowReaderError(Strings.IFNoSCR);
+                return;
+            }
+            readerStatusLabel.Text = Strings.IFStatusInitSRC;
+            TachoReader reader = null;
+            try
+            {
+                reader = new TachoReader(detector.GetReader(device));
                 reader.Init(reader.Protocol);
+                service.GetReader()?.Dispose();
+                service.SetReader(reader);
                 service.PrepareCard();
-                statusLabel.Text = Strings.SCRStatusLabText + " " + device;
+                readerStatusLabel.Text = device;
             }
             catch (InvalidCardException)
             {
-                statusLabel.Text = Strings.StopProgramOnLoadCardTypeL1;
-                MessageBox.Show(this, Strings.StopProgramOnLoadCardTypeL1 + Environment.NewLine + Strings.StopProgramOnLoadCardTypeL2, Strings.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                DropCard(reader);
+                ShowReaderError(Strings.StopProgramOnLoadCardTypeL1 + Environment.NewLine + Strings.StopProgramOnLoadCardTypeL2);
             }
             catch (NoSmartCardException)
             {
-                statusLabel.Text = Strings.IFNoSmartSard;
+                DropCard(reader);
+                ShowReaderError(Strings.IFNoSmartSard);
             }
-            catch (Exception ex)
+            catch (Exception exception)
             {
-                Logger.Warn(ex);
-                statusLabel.Text = Strings.StopProgramOnLoadL1;
-                MessageBox.Show(this, Strings.StopProgramOnLoadL1 + Environment.NewLine + Strings.StopProgramOnLoadL2, Strings.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                DropCard(reader);
+                ShowReaderError(Strings.StopProgramOnLoadL1 + Environment.NewLine + Strings.StopProgramOnLoadL2 + Environment.NewLine + exception.Message);
             }
             forwarder.SaveCurrent();
         }
 
-        private void OnConnect(object sender, EventArgs e)
+        private void DropCard(TachoReader reader)
         {
-            forwarder.SelectIndex(location.HistoryMinutes);
-            forwarder.ApplyIndex(location.Sleep);
-            string address = location.Address;
-            int port = location.Port;
-            Enabled = false;
-            statusLabel.Text = Strings.ConnectingLabText;
-            Task.Factory.StartNew(() => service.Connect(address, port)).ContinueWith(task =>
+            if (service.GetReader() == reader)
             {
-                Enabled = true;
-                statusLabel.Text = string.Empty;
-                Exception error = task.Exception?.InnerException;
-                bool connected = error == null && task.Result;
-                if (error is InvalidAddressException)
+                service.SetReader(null);
+            }
+            service.SetCardIdentification(null);
+            reader?.Dispose();
+        }
+
+        private void ShowReaderError(string text)
+        {
+            readerStatusLabel.Text = string.Empty;
+            MessageBox.Show(this, text, Strings.IFName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+        }
+
+        /// <summary>
+        /// Connects to the chosen server with the card number; on success the monitoring screen opens.
+        /// </summary>
+        private void Connect()
+        {
+            if (service.GetCardIdentification() == null)
+            {
+                MessageBox.Show(this, Strings.IFNoSmartSard, Strings.MFConnectingFailed, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
+            forwarder.SelectIndex(locationCTRL.HistoryMinutes);
+            forwarder.ApplyIndex(locationCTRL.Sleep);
+            string address = locationCTRL.Address;
+            int port = locationCTRL.Port;
+            int sessionLimit = -1;
+            bool refused = false;
+            SelectionCallback onLimit = limit => sessionLimit = limit;
+            service.AddSessionLimitHandler(onLimit);
+            service.SetPermissionErrorHandler(() => refused = true);
+            locationCTRL.Enabled = false;
+            readerStatusLabel.Text = Strings.MFConnectingStart;
+            Task.Run(() => service.Connect(address, port)).ContinueWith(task => BeginInvoke(new Action(() =>
+            {
+                service.RemoveSessionLimitHandler(onLimit);
+                service.SetPermissionErrorHandler(null);
+                locationCTRL.Enabled = true;
+                readerStatusLabel.Text = string.Empty;
+                if (task.IsFaulted)
                 {
-                    MessageBox.Show(this, Strings.HTTPNameErrorL1 + Environment.NewLine + Strings.HTTPNameErrorL2, Strings.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    ShowConnectError(task.Exception.GetBaseException());
                 }
-                else if (error is InvalidPortException)
+                else if (task.Result)
                 {
-                    MessageBox.Show(this, Strings.HTTPPortErrorL1 + Environment.NewLine + Strings.HTTPPortErrorL2, Strings.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    Navigator.OpenRoute(StringTable.GetString93());
                 }
-                else if (error is ReadAbortedException aborted)
+                else if (sessionLimit >= 0)
                 {
-                    MessageBox.Show(this, Strings.TimestampDiffErrorBody, Strings.TimestampDiffErrorLabel, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                    connected = aborted.Retryable;
+                    MessageBox.Show(this, string.Format(Strings.LicenseExceedBody, sessionLimit), Strings.LicenseExceedCaption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
-                else if (!connected)
+                else if (refused)
                 {
-                    if (error != null)
-                    {
-                        Logger.Warn(error);
-                    }
-                    MessageBox.Show(this, Strings.MFConnectingFailed, Strings.AuthErrorLabel, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(this, Strings.AuthSuperUserErrorBody, Strings.AuthErrorLabel, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
-                if (connected)
+                else
                 {
-                    navigator.OpenRoute(StringTable.GetString93());
+                    MessageBox.Show(this, Strings.MFConnectingFailed, Strings.RSEStatusName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
-            }, TaskScheduler.FromCurrentSynchronizationContext());
+            })));
+        }
+
+        private void ShowConnectError(Exception exception)
+        {
+            if (exception is InvalidAddressException)
+            {
+                MessageBox.Show(this, Strings.HTTPNameErrorL1 + Environment.NewLine + Strings.HTTPNameErrorL2, Strings.MFConnectingFailed, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            else if (exception is InvalidPortException)
+            {
+                MessageBox.Show(this, Strings.HTTPPortErrorL1 + Environment.NewLine + Strings.HTTPPortErrorL2, Strings.MFConnectingFailed, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            else if (exception is ReadAbortedException)
+            {
+                MessageBox.Show(this, Strings.TimestampDiffErrorBody, Strings.TimestampDiffErrorLabel, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            else
+            {
+                MessageBox.Show(this, Strings.MFConnectingFailed + Environment.NewLine + exception.Message, Strings.RSEStatusName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 
         private void InitializeComponent()
         {
+            titleLabel = new Label();
+            readCardButton = new Button();
+            readerStatusLabel = new Label();
+            cardTable = new TableLayoutPanel();
+            languageButton = new Button();
+            licenseButton = new Button();
+            locationCTRL = new LocationCTRL();
             SuspendLayout();
-            BackColor = Color.Gainsboro;
-            cardBox.Text = Strings.CardCTRLTitle;
-            cardBox.Location = new Point(20, 20);
-            cardBox.Size = new Size(420, 250);
-            readerButton.Image = Resources.card_reader;
-            readerButton.Location = new Point(10, 25);
-            readerButton.Size = new Size(110, 80);
-            cardLabel.Location = new Point(130, 25);
-            cardLabel.Size = new Size(280, 215);
-            statusLabel.Location = new Point(10, 115);
-            statusLabel.Size = new Size(115, 125);
-            cardBox.Controls.Add(readerButton);
-            cardBox.Controls.Add(cardLabel);
-            cardBox.Controls.Add(statusLabel);
-            languageButton.Location = new Point(20, 290);
-            languageButton.Size = new Size(70, 50);
-            languageButton.BackgroundImage = LanguageManager.GetCurrentLanguage()?.LoadImage();
-            languageButton.BackgroundImageLayout = ImageLayout.Zoom;
-            toolTip.SetToolTip(languageButton, Strings.CardCTRLChangeLanguageToolTip);
-            licenseButton.Location = new Point(100, 290);
-            licenseButton.Size = new Size(50, 50);
-            licenseButton.Image = Resources.question;
-            location.Location = new Point(470, 20);
-            location.BackColor = BackColor;
-            Controls.Add(cardBox);
+            titleLabel.AutoSize = true;
+            titleLabel.Font = new Font(StringTable.GetString156(), 14.25F);
+            titleLabel.Location = new Point(20, 20);
+            readCardButton.BackgroundImage = Resources.card_reader;
+            readCardButton.BackgroundImageLayout = ImageLayout.Stretch;
+            readCardButton.Location = new Point(20, 60);
+            readCardButton.Size = new Size(66, 66);
+            readerStatusLabel.AutoSize = true;
+            readerStatusLabel.Location = new Point(96, 88);
+            cardTable.AutoSize = true;
+            cardTable.ColumnCount = 2;
+            cardTable.Location = new Point(20, 140);
+            languageButton.BackgroundImageLayout = ImageLayout.Stretch;
+            languageButton.Location = new Point(20, 380);
+            languageButton.Size = new Size(66, 44);
+            licenseButton.BackgroundImage = Resources.question;
+            licenseButton.BackgroundImageLayout = ImageLayout.Zoom;
+            licenseButton.Location = new Point(100, 380);
+            licenseButton.Size = new Size(44, 44);
+            locationCTRL.BackColor = Color.Gainsboro;
+            locationCTRL.HelperColor = Color.Gray;
+            locationCTRL.Location = new Point(420, 20);
+            Controls.Add(titleLabel);
+            Controls.Add(readCardButton);
+            Controls.Add(readerStatusLabel);
+            Controls.Add(cardTable);
             Controls.Add(languageButton);
             Controls.Add(licenseButton);
-            Controls.Add(location);
-            Name = nameof(ConfigView);
-            Size = new Size(820, 480);
+            Controls.Add(locationCTRL);
+            BackColor = Color.Gainsboro;
+            Name = "ConfigView";
+            Size = new Size(780, 480);
             ResumeLayout(false);
+            PerformLayout();
         }
     }
 }

@@ -1,8 +1,8 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using App.Strings2;
 using Almero.Quick;
+using App.Strings2;
 using PresTacho.Controls;
 using PresTacho.Models;
 
@@ -11,64 +11,85 @@ namespace PresTacho
     using Strings = PresTacho.LanGen.Strings;
 
     /// <summary>
-    /// Diagnostics screen (route 95): counters, attempts and server version.
+    /// Diagnostics (route 95, opened from the monitoring screen): the session's counters of read, failed and
+    /// invalid vehicles, the recorded failed/invalid attempts and the server version.
     /// </summary>
     internal class DiagnosticsView : UserControl
     {
-        private readonly Navigator navigator;
         private readonly DownloadService service;
         private readonly NavigationState state;
-        private readonly Label countersLabel = new Label();
-        private readonly ListBox attemptsList = new ListBox();
-        private readonly Button backButton = new Button();
+
+        private Label countersLabel;
+        private Label versionLabel;
+        private ListView attemptsList;
+        private Button backButton;
+
+        public Navigator Navigator { get; private set; }
 
         public DiagnosticsView(Navigator navigator, DownloadService service, NavigationState state)
         {
-            this.navigator = navigator;
+            Navigator = navigator;
             this.service = service;
             this.state = state;
             InitializeComponent();
-            backButton.Click += (s, e) => navigator.OpenRoute(StringTable.GetString93());
-            ParentChanged += (s, e) => ShowValues();
+            backButton.Text = Strings.CloseLabel;
+            backButton.Click += (s, e) => Navigator.OpenRoute(StringTable.GetString93());
         }
 
-        private void ShowValues()
+        protected override void OnParentChanged(EventArgs e)
         {
-            if (Parent == null)
+            base.OnParentChanged(e);
+            if (Parent != null)
             {
-                return;
+                ShowDiagnostics();
             }
+        }
+
+        private void ShowDiagnostics()
+        {
             CounterSet counters = service.GetCounters();
-            countersLabel.Text = string.Join(Environment.NewLine,
-                Strings.DecryptedDataReport + " " + counters.SuccessCount,
-                Strings.InvalidDecryptedLabel + " " + counters.FailedCount,
-                Strings.InvalidValueLabel + " " + counters.InvalidCount,
-                Strings.VersionPLCLabel + " " + service.GetAppInfo()?.Version);
+            countersLabel.Text = string.Format("Read: {0}   Failed: {1}   Invalid: {2}", counters.SuccessCount, counters.FailedCount, counters.InvalidCount);
+            versionLabel.Text = Strings.VersionPLCLabel + " " + (service.GetAppInfo()?.Version?.ToString() ?? Strings.NotAvailableLabel);
+            attemptsList.BeginUpdate();
             attemptsList.Items.Clear();
             foreach (AttemptTracker.Attempt attempt in service.GetAttempts())
             {
-                attemptsList.Items.Add((attempt.Invalid ? Strings.InvalidValueLabel : Strings.InvalidDecryptedLabel) + " #" + attempt.Index + "  " + ((DateTime)attempt.Time).ToLocalTime());
+                attemptsList.Items.Add(new ListViewItem(new[] { attempt.Invalid ? "Invalid" : "Failed", attempt.Index.ToString(), ((DateTime)attempt.Time).ToLocalTime().ToString() }));
             }
+            attemptsList.EndUpdate();
         }
 
         private void InitializeComponent()
         {
+            countersLabel = new Label();
+            versionLabel = new Label();
+            attemptsList = new ListView();
+            backButton = new Button();
             SuspendLayout();
-            BackColor = Color.Gainsboro;
-            Dock = DockStyle.Fill;
-            countersLabel.Location = new Point(20, 20);
             countersLabel.AutoSize = true;
-            countersLabel.Font = new Font(Font.FontFamily, 12F);
-            attemptsList.Location = new Point(20, 140);
-            attemptsList.Size = new Size(400, 250);
-            backButton.Text = Strings.CloseLabel;
-            backButton.Location = new Point(20, 400);
+            countersLabel.Font = new Font(StringTable.GetString156(), 14.25F);
+            countersLabel.Location = new Point(20, 20);
+            versionLabel.AutoSize = true;
+            versionLabel.Location = new Point(20, 55);
+            attemptsList.Location = new Point(20, 85);
+            attemptsList.Size = new Size(500, 300);
+            attemptsList.View = View.Details;
+            attemptsList.FullRowSelect = true;
+            attemptsList.Columns.Add("Attempt", 100);
+            attemptsList.Columns.Add("#", 80);
+            attemptsList.Columns.Add(Strings.CurrentDate, 200);
             backButton.AutoSize = true;
+            backButton.Location = new Point(20, 400);
             Controls.Add(countersLabel);
+            Controls.Add(versionLabel);
             Controls.Add(attemptsList);
             Controls.Add(backButton);
-            Name = nameof(DiagnosticsView);
+            BackColor = Color.Gainsboro;
+            Dock = DockStyle.Fill;
+            Name = "DiagnosticsView";
+            Size = new Size(780, 480);
             ResumeLayout(false);
+            PerformLayout();
         }
     }
 }

@@ -5,9 +5,10 @@ using System.Drawing;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using App.Strings2;
 using Almero.DSRC.NCore.RTM;
 using Almero.Quick;
+using App.Strings2;
+using NLog;
 using PresTacho.Controls;
 using PresTacho.Models;
 using PresTacho.Properties;
@@ -19,269 +20,357 @@ namespace PresTacho
     using Strings = PresTacho.LanGen.Strings;
 
     /// <summary>
-    /// Monitoring screen (route 93) and the host of VehicleDownloader.
+    /// The monitoring screen (route 93) and the host of <see cref="VehicleDownloader"/>: polls the server,
+    /// lists the vehicles, shows the selected one's RTM values, sounds, images, reports, limits and transit maps.
     /// </summary>
     internal class StatusView : UserControl, ApplicationHost
     {
-        private readonly Navigator navigator;
+        private static readonly Logger Logger = LogManager.GetCurrentClassLogger();
+        private const int SpeedKind = 17;
+        private const int GnssKind = 19;
+
         private readonly DownloadService service;
         private readonly VehicleDownloader downloader;
-        private readonly Timer pollTimer = new Timer();
-        private readonly VehicleGridView grid = new VehicleGridView();
-        private readonly RtmListView rtmList = new RtmListView();
-        private readonly TransitSoundIndicator indicator = new TransitSoundIndicator();
-        private readonly FlowLayoutPanel topPanel = new FlowLayoutPanel();
-        private readonly Label antennaLabel = new Label();
-        private readonly Label cardLabel = new Label();
-        private readonly Label connectionLabel = new Label();
-        private readonly Label infoLabel = new Label();
+        private readonly System.Timers.Timer pollTimer = new System.Timers.Timer() { AutoReset = false };
+        private readonly ImageViewerForm imageViewer = new ImageViewerForm();
         private readonly ToolTip toolTip = new ToolTip();
-        private ImageViewerForm imageViewer;
-        private System.Version serverVersion;
-        private bool running;
+        private bool sessionActive;
+
+        private Panel topPanel;
+        private TransitSoundIndicator soundIndicator;
+        private Label antennaLabel;
+        private Label cardLabel;
+        private Label versionLabel;
+        private Label countLabel;
+        private FlowLayoutPanel buttonPanel;
+        private Button filterButton;
+        private Button skipHistoryButton;
+        private Button exportButton;
+        private Button diagnosticsButton;
+        private Button closeButton;
+        private VehicleGridView vehicleGridView;
+        private RtmListView rtmListView;
+
+        public Navigator Navigator { get; private set; }
 
         public StatusView(Navigator navigator, DownloadService service)
         {
-            this.navigator = navigator;
+            Navigator = navigator;
             this.service = service;
             InitializeComponent();
-            grid.AddItemSelected(reading => rtmList.ElementSet = reading);
-            grid.AddItemActivated(OpenImages);
-            grid.AddItemConfirmed(reading => downloader.QueueRecord(reading));
-            rtmList.OnFilterLevelChange += (level, index) => downloader.SetFilterLevel(level, index);
-            pollTimer.Tick += OnPollTick;
+            soundIndicator.OkIcon = Resources.ListOk;
+            soundIndicator.AlertIcon = Resources.ListAlert;
+            soundIndicator.StopIcon = Resources.ListStop;
+            filterButton.Text = Strings.FilterValueLabel;
+            toolTip.SetToolTip(filterButton, Strings.FilterButtonSelectorTooltip);
+            skipHistoryButton.Text = Strings.MFPreselectionSkipHistoryBtn;
+            exportButton.Text = Strings.Raport;
+            diagnosticsButton.Text = App.Core.CommonExtensions.ToSentenceCase(StringTable.GetString95());
+            closeButton.Text = Strings.CloseLabel;
+            imageViewer.OnSave = () => service.SaveImages();
+            vehicleGridView.AddItemSelected(reading => rtmListView.ElementSet = reading);
+            vehicleGridView.AddItemActivated(OpenImages);
+            vehicleGridView.AddItemConfirmed(reading => downloader.QueueRecord(reading));
+            rtmListView.OnFilterLevelChange += (level, index) => downloader.SetFilterLevel(level, index);
+            filterButton.Click += (s, e) => EditLimits();
+            skipHistoryButton.Click += (s, e) => downloader.Refresh();
+            exportButton.Click += (s, e) => Task.Run(service.ExportTransitMaps).ContinueWith(task => ShowMessage(task.IsFaulted ? task.Exception.GetBaseException().Message : Strings.Raport, Strings.Raport));
+            diagnosticsButton.Click += (s, e) => Navigator.OpenRoute(StringTable.GetString95());
+            closeButton.Click += (s, e) => LeaveSession();
+            pollTimer.Elapsed += (s, e) => Poll();
             downloader = new VehicleDownloader(this, service);
-            ParentChanged += (s, e) => OnOpened();
-            VisibleChanged += (s, e) => OnOpened();
         }
 
-        public Navigator Navigator => navigator;
-
-        private void OnOpened()
+        /// <summary>
+        /// The session starts when the navigator shows this screen after a connection.
+        /// </summary>
+        protected override void OnParentChanged(EventArgs e)
         {
-            if (running || Parent == null || !Visible)
+            base.OnParentChanged(e);
+            if (Parent != null && !sessionActive && service.IsClientConnected())
             {
-                return;
+                StartSession();
             }
-            running = true;
+        }
+
+        private void StartSession()
+        {
+            sessionActive = true;
             downloader.Start();
             downloader.SubscribeSelection();
             downloader.PublishSettings();
-            pollTimer.Interval = service.GetApplicationIndex();
+            rtmListView.Limits = ToMonitorLimits(service.GetLimiter());
+            versionLabel.Text = Strings.VersionPLCLabel + " " + service.GetAppInfo()?.Version;
+            UpdateCard();
+            pollTimer.Interval = Math.Max(service.GetApplicationIndex(), 1);
             pollTimer.Start();
+        }
+
+        private void Poll()
+        {
+            if (!sessionActive)
+            {
+                return;
+            }
+            downloader.PollVehicles();
+            downloader.SetSyncCutoff();
+            UpdateCard();
+            if (sessionActive)
+            {
+                pollTimer.Start();
+            }
+        }
+
+        private void UpdateCard()
+        {
+            string card = service.GetCardIdentification()?.CardNumber ?? Strings.IFNoSmartSard;
+            ThreadSafe.TextSet(cardLabel, Strings.SCRStatusLabText + " " + card);
         }
 
         private void StopSession()
         {
-            running = false;
+            sessionActive = false;
             pollTimer.Stop();
             downloader.UnsubscribeSelection();
+            downloader.Suspend();
         }
 
-        private void OnPollTick(object sender, EventArgs e)
+        private void LeaveSession()
         {
-            pollTimer.Stop();
-            cardLabel.Text = Strings.SCRStatusLabText + " " + (service.GetCardIdentification()?.CardNumber ?? Strings.IFNoSmartSard);
-            Task.Factory.StartNew(() =>
-            {
-                downloader.SetSyncCutoff();
-                downloader.PollVehicles();
-            }).ContinueWith(task =>
-            {
-                if (running)
-                {
-                    pollTimer.Start();
-                }
-            }, TaskScheduler.FromCurrentSynchronizationContext());
+            StopSession();
+            Navigator.OpenRoute(StringTable.GetString94());
+            Task.Run(downloader.Close);
+        }
+
+        private void ShowMessage(string text, string caption)
+        {
+            BeginInvoke(new Action(() => MessageBox.Show(FindForm(), text, caption, MessageBoxButtons.OK, MessageBoxIcon.Warning)));
         }
 
         private void OpenImages(TachoReading reading)
         {
-            if (imageViewer == null)
-            {
-                imageViewer = new ImageViewerForm { OnSave = service.SaveImages };
-            }
             imageViewer.ShowAndStartAnimation(reading.Description);
             downloader.AttachImages(reading);
         }
 
-        private void OpenFilterSetter(object sender, EventArgs e)
+        private void EditLimits()
         {
+            SimpleLimits limits = service.GetLimiter();
             using (FilterSetter setter = new FilterSetter())
             {
-                setter.FilterMap = service.GetLimiter().ToDictionary().ToDictionary(pair => (int)pair.Key, pair => (object)pair.Value);
+                setter.FilterMap = ToMonitorLimits(limits).ToDictionary(pair => (int)pair.Key, pair => (object)pair.Value);
                 setter.OnAccept = values =>
                 {
-                    Func<RemoteTachoMonitor, int> value = key => int.Parse(values[(int)key]);
-                    downloader.ApplyLimits(new SimpleLimits
+                    SimpleLimits accepted = new SimpleLimits()
                     {
-                        Speed = value(RemoteTachoMonitor.CURRENT_SPEED),
-                        GnssAuth = TimeSpan.FromMinutes(value(RemoteTachoMonitor.LAST_GNSS_AUTH_TIMESTAMP)),
-                        ContinousDriving = value(RemoteTachoMonitor.CONTINOUS_DRIVING),
-                        LongestDailyShift = value(RemoteTachoMonitor.LONGEST_DAILY_DRIVING_TIME_RTM_SHIFT),
-                        LongestDailyWeek = value(RemoteTachoMonitor.LONGEST_DAILY_DRIVING_TIME_ONGOING_WEEK),
-                        WeeklyDriving = value(RemoteTachoMonitor.WEEKLY_DRIVING_TIME),
-                        FortnightlyDriving = value(RemoteTachoMonitor.FORTNIGHTLY_DRIVING_TIME)
-                    });
-                    rtmList.Limits = service.GetLimiter().ToDictionary();
+                        Speed = ParseLimit(values, SpeedKind),
+                        GnssAuth = TimeSpan.FromMinutes(ParseLimit(values, GnssKind)),
+                        ContinousDriving = ParseLimit(values, (int)RemoteTachoMonitor.CONTINOUS_DRIVING),
+                        LongestDailyShift = ParseLimit(values, (int)RemoteTachoMonitor.LONGEST_DAILY_DRIVING_TIME_RTM_SHIFT),
+                        LongestDailyWeek = ParseLimit(values, (int)RemoteTachoMonitor.LONGEST_DAILY_DRIVING_TIME_ONGOING_WEEK),
+                        WeeklyDriving = ParseLimit(values, (int)RemoteTachoMonitor.WEEKLY_DRIVING_TIME),
+                        FortnightlyDriving = ParseLimit(values, (int)RemoteTachoMonitor.FORTNIGHTLY_DRIVING_TIME),
+                    };
+                    downloader.ApplyLimits(accepted);
+                    rtmListView.Limits = ToMonitorLimits(accepted);
                 };
-                setter.ShowDialog(this);
+                setter.ShowDialog(FindForm());
             }
         }
 
-        public void CloseApplication()
+        private static int ParseLimit(IDictionary<int, string> values, int kind)
         {
-            ThreadSafe.ControlAction(this, c =>
-            {
-                StopSession();
-                MessageBox.Show(this, Strings.StopProgramMSGL1 + Environment.NewLine + Strings.StopProgramMSGL2, Strings.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                Application.Exit();
-            });
+            return string.IsNullOrEmpty(values[kind]) ? DrivingTimeNoLimit : int.Parse(values[kind]);
         }
 
-        public void SetStatus(int code)
+        private const int DrivingTimeNoLimit = Almero.DSRC.NCore.RTM.Elements.DrivingTime.NO_LIMIT;
+
+        /// <summary>
+        /// The limits by the RTM value they apply to (speed km/h, the others minutes).
+        /// </summary>
+        private static IDictionary<RemoteTachoMonitor, int> ToMonitorLimits(SimpleLimits limits)
         {
-            string connection = code <= 2 ? Strings.OnLabel : code == 3 ? Strings.RSEStatus3 : code == 4 ? Strings.RSEStatus4 : Strings.RSEConnectionLostText;
-            string antenna = code == 0 ? Strings.RSEStatus0 : code == 1 ? Strings.RSEStatus1 : code == 2 ? Strings.RSEStatus2 : null;
-            ThreadSafe.ControlAction(this, c =>
+            return new Dictionary<RemoteTachoMonitor, int>
             {
-                connectionLabel.Text = Strings.RSEStatusName + " " + connection;
-                if (antenna != null)
-                {
-                    antennaLabel.Text = Strings.RSEStatusLabText + " " + antenna;
-                }
-            });
+                { RemoteTachoMonitor.CURRENT_SPEED, limits.Speed },
+                { RemoteTachoMonitor.LAST_GNSS_AUTH_TIMESTAMP, (int)limits.GnssAuth.TotalMinutes },
+                { RemoteTachoMonitor.CONTINOUS_DRIVING, limits.ContinousDriving },
+                { RemoteTachoMonitor.LONGEST_DAILY_DRIVING_TIME_RTM_SHIFT, limits.LongestDailyShift },
+                { RemoteTachoMonitor.LONGEST_DAILY_DRIVING_TIME_ONGOING_WEEK, limits.LongestDailyWeek },
+                { RemoteTachoMonitor.WEEKLY_DRIVING_TIME, limits.WeeklyDriving },
+                { RemoteTachoMonitor.FORTNIGHTLY_DRIVING_TIME, limits.FortnightlyDriving },
+            };
+        }
+
+        #region ApplicationHost
+
+        public void CloseApplication()
+        {
+            Logger.Fatal("The session cannot go on; the program closes.");
+            ThreadSafe.ControlAction(this, c => c.FindForm()?.Close());
+        }
+
+        public void SetStatus(int status)
+        {
+            string text;
+            if (status >= 0 && status <= 4)
+            {
+                text = Strings.ResourceManager.GetString("RSEStatus" + status, Strings.Culture);
+            }
+            else
+            {
+                text = Strings.RSEConnectionLostText;
+            }
+            ThreadSafe.TextSet(antennaLabel, Strings.RSEStatusLabText + " " + text);
         }
 
         public void SetConfiguration(Configuration configuration)
         {
-            indicator.ActiveConfiguration = configuration;
-            rtmList.Limits = configuration.Limiter.ToDictionary();
+            soundIndicator.ActiveConfiguration = configuration;
         }
 
         public void ShowReading(TachoReading reading)
         {
-            indicator.Transit = reading;
+            soundIndicator.Transit = reading;
         }
 
         public void SetCounters(CounterSet counters)
         {
-            ThreadSafe.ControlAction(infoLabel, c => c.Text = Strings.TotalVehiclesLabel + " " + (counters.SuccessCount + counters.FailedCount + counters.InvalidCount)
-                + "   " + Strings.VersionPLCLabel + " " + serverVersion);
+            ThreadSafe.TextSet(countLabel, Strings.TotalVehiclesLabel + " " + (counters.SuccessCount + counters.FailedCount + counters.InvalidCount));
         }
 
-        public void SetFilterLevels(List<FilterLevels> levels)
+        public void SetFilterLevels(List<FilterLevels> filterLevels)
         {
-            ThreadSafe.ControlAction(rtmList, c => rtmList.FilterLevelsList = levels);
+            ThreadSafe.ControlAction(rtmListView, c => rtmListView.FilterLevelsList = filterLevels);
         }
 
-        public void SetSortingOrder(HashSet<int> order)
+        public void SetSortingOrder(HashSet<int> sortingOrder)
         {
-            ThreadSafe.ControlAction(rtmList, c => rtmList.SortingOrder = order);
+            ThreadSafe.ControlAction(rtmListView, c => rtmListView.SortingOrder = sortingOrder);
         }
 
         public void ShowImages(string title, Image[] images)
         {
             ThreadSafe.ControlAction(imageViewer, c =>
             {
-                imageViewer.Images = images;
                 if (images == null || images.All(image => image == null))
                 {
                     imageViewer.ShowError();
+                    return;
                 }
-                else
-                {
-                    imageViewer.RefreshImage();
-                }
+                imageViewer.Images = images;
+                imageViewer.RefreshImage();
             });
         }
 
         public void SetVehicles(ObservableCollection<TachoReading> vehicles)
         {
-            ThreadSafe.ControlAction(grid, c => grid.SetVehicles(vehicles));
+            ThreadSafe.ControlAction(vehicleGridView, c => vehicleGridView.SetVehicles(vehicles));
         }
 
         public void SetServerVersion(System.Version version)
         {
-            serverVersion = version;
-            SetCounters(service.GetCounters());
+            ThreadSafe.TextSet(versionLabel, Strings.VersionPLCLabel + " " + version);
         }
 
+        /// <summary>
+        /// The server refused the session (permission error): stop polling and say so.
+        /// </summary>
         public void EndSession()
         {
-            ThreadSafe.ControlAction(this, c =>
-            {
-                if (!running)
-                {
-                    return;
-                }
-                StopSession();
-                MessageBox.Show(this, Strings.AuthSuperUserErrorBody, Strings.AuthErrorLabel, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-            });
+            StopSession();
+            ShowMessage(Strings.AuthSuperUserErrorBody, Strings.AuthErrorLabel);
         }
 
-        public void ShowSessionLimit(int users)
+        public void ShowSessionLimit(int limit)
         {
-            ThreadSafe.ControlAction(this, c =>
+            if (!sessionActive)
             {
-                StopSession();
-                MessageBox.Show(this, string.Format(Strings.LicenseExceedBody, users), Strings.LicenseExceedCaption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                downloader.Close();
-                navigator.OpenRoute(StringTable.GetString94());
-            });
+                return;
+            }
+            StopSession();
+            ShowMessage(string.Format(Strings.LicenseExceedBody, limit), Strings.LicenseExceedCaption);
+            Navigator.OpenRoute(StringTable.GetString94());
+            Task.Run(downloader.Close);
         }
 
         public void AddLayoutChangeHandler(Action<HashSet<int>> handler)
         {
-            rtmList.OnLayoutChange += handler;
+            rtmListView.OnLayoutChange += handler;
         }
 
         public void RemoveLayoutChangeHandler(Action<HashSet<int>> handler)
         {
-            rtmList.OnLayoutChange -= handler;
+            rtmListView.OnLayoutChange -= handler;
         }
 
-        private Button AddButton(string text, EventHandler click)
+        #endregion
+
+        protected override void Dispose(bool disposing)
         {
-            Button button = new Button { Text = text, AutoSize = true, Height = 40, Margin = new Padding(6, 25, 6, 0) };
-            button.Click += click;
-            topPanel.Controls.Add(button);
-            return button;
+            if (disposing)
+            {
+                pollTimer.Dispose();
+            }
+            base.Dispose(disposing);
         }
 
         private void InitializeComponent()
         {
+            topPanel = new Panel();
+            soundIndicator = new TransitSoundIndicator();
+            antennaLabel = new Label();
+            cardLabel = new Label();
+            versionLabel = new Label();
+            countLabel = new Label();
+            buttonPanel = new FlowLayoutPanel();
+            filterButton = new Button();
+            skipHistoryButton = new Button();
+            exportButton = new Button();
+            diagnosticsButton = new Button();
+            closeButton = new Button();
+            vehicleGridView = new VehicleGridView();
+            rtmListView = new RtmListView();
             SuspendLayout();
-            BackColor = Color.Gainsboro;
-            indicator.OkIcon = Resources.ListOk;
-            indicator.AlertIcon = Resources.ListAlert;
-            indicator.StopIcon = Resources.ListStop;
             topPanel.Dock = DockStyle.Top;
             topPanel.Height = 100;
-            topPanel.WrapContents = false;
-            FlowLayoutPanel labels = new FlowLayoutPanel { FlowDirection = FlowDirection.TopDown, Width = 260, Height = 95 };
-            foreach (Label label in new[] { antennaLabel, connectionLabel, cardLabel, infoLabel })
+            soundIndicator.Location = new Point(5, 3);
+            antennaLabel.AutoSize = true;
+            antennaLabel.Location = new Point(420, 8);
+            cardLabel.AutoSize = true;
+            cardLabel.Location = new Point(420, 30);
+            versionLabel.AutoSize = true;
+            versionLabel.Location = new Point(420, 52);
+            countLabel.AutoSize = true;
+            countLabel.Location = new Point(420, 74);
+            buttonPanel.Dock = DockStyle.Right;
+            buttonPanel.Width = 360;
+            buttonPanel.FlowDirection = FlowDirection.LeftToRight;
+            buttonPanel.WrapContents = true;
+            buttonPanel.Padding = new Padding(3);
+            foreach (Button button in new[] { filterButton, skipHistoryButton, exportButton, diagnosticsButton, closeButton })
             {
-                label.AutoSize = true;
-                labels.Controls.Add(label);
+                button.AutoSize = true;
+                button.Margin = new Padding(2);
+                buttonPanel.Controls.Add(button);
             }
-            topPanel.Controls.Add(labels);
-            toolTip.SetToolTip(AddButton(Strings.FilterValueLabel, OpenFilterSetter), Strings.FilterButtonSelectorTooltip);
-            AddButton(Strings.MFPreselectionSkipHistoryBtn, (s, e) => downloader.Refresh());
-            AddButton(Strings.Raport, (s, e) => Task.Factory.StartNew(service.ExportTransitMaps));
-            AddButton(Strings.MFMainTabControlPage2Name, (s, e) => navigator.OpenRoute(StringTable.GetString95()));
-            topPanel.Controls.Add(indicator);
-            rtmList.Dock = DockStyle.Right;
-            rtmList.Width = 400;
-            rtmList.ColorOK = Color.PaleGreen;
-            rtmList.ColorALERT = Color.Khaki;
-            rtmList.ColorSTOP = Color.LightCoral;
-            grid.Dock = DockStyle.Fill;
-            Controls.Add(grid);
-            Controls.Add(rtmList);
+            topPanel.Controls.Add(buttonPanel);
+            topPanel.Controls.Add(soundIndicator);
+            topPanel.Controls.Add(antennaLabel);
+            topPanel.Controls.Add(cardLabel);
+            topPanel.Controls.Add(versionLabel);
+            topPanel.Controls.Add(countLabel);
+            vehicleGridView.Dock = DockStyle.Fill;
+            rtmListView.Dock = DockStyle.Right;
+            rtmListView.Width = 620;
+            Controls.Add(vehicleGridView);
+            Controls.Add(rtmListView);
             Controls.Add(topPanel);
-            Name = nameof(StatusView);
+            BackColor = Color.Gainsboro;
+            Name = "StatusView";
+            Size = new Size(1200, 700);
             ResumeLayout(false);
+            PerformLayout();
         }
     }
 }
