@@ -68,14 +68,6 @@ namespace PresTacho.Controls
             }
         }
 
-        public List<Attempt> GetAttempts()
-        {
-            lock (sync)
-            {
-                return new List<Attempt>(attempts);
-            }
-        }
-
         public void Clear()
         {
             lock (sync)

@@ -248,11 +248,6 @@ namespace PresTacho.Controls
             }
         }
 
-        public List<AttemptTracker.Attempt> GetAttempts()
-        {
-            return attempts.GetAttempts();
-        }
-
         public void ResetAttempts()
         {
             attempts.Reset();
