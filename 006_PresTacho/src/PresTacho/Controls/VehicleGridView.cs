@@ -813,7 +813,10 @@ namespace PresTacho.Controls
                     {
                         VehicleViewGridEntry entry = (VehicleViewGridEntry)grid.SelectedRows[0].DataBoundItem;
                         entry.Confirm = GetConfirmText(true);
-                        detailGrid.Rows[0].Cells[6].Value = entry.Confirm;
+                        if (detailGrid.Rows.Count > 0)
+                        {
+                            detailGrid.Rows[0].Cells[6].Value = entry.Confirm;
+                        }
                         bindingSource.ResetItem(index);
                         itemConfirmed?.Invoke(reading);
                     }

@@ -70,6 +70,7 @@ namespace PresTacho
             imageViewer.OnSave = () => service.SaveImages();
             vehicleGridView.AddItemSelected(reading => rtmListView.ElementSet = reading);
             vehicleGridView.AddItemActivated(OpenImages);
+            vehicleGridView.mainGrid.MouseDown += (s, e) => vehicleGridView.mainGrid.Focus();
             vehicleGridView.AddItemConfirmed(reading => downloader.QueueRecord(reading));
             rtmListView.OnFilterLevelChange += (level, index) => downloader.SetFilterLevel(level, index);
             filterButton.Click += (s, e) => EditLimits();
