@@ -573,7 +573,7 @@ namespace PresTacho.Controls
 
         public void ExportTransitMaps()
         {
-            foreach (TachoReading record in GetVehicles().Where(reading => reading.HasRtmData))
+            foreach (TachoReading record in GetVehicles().ToArray().Where(reading => reading.HasRtmData))
             {
                 string date = record.Time.ToString(StringTable.GetString589());
                 string directory = Path.Combine(GetTransitDirectory(), date, TransitMapper.Instance[record.Status].ToUpper());

@@ -433,6 +433,7 @@ namespace PresTacho.Controls
                     mainGrid.SelectionChanged += OnMainSelectionChanged;
                     CommonExtensions.SelectRow(mainGrid, 0);
                     mainGrid.FirstDisplayedScrollingRowIndex = 0;
+                    bindingSource.Position = 0;
                 }
                 else if (!hadSelection)
                 {
