@@ -56,6 +56,25 @@ namespace PresTacho.Tests
         }
 
         [Fact]
+        public void StringClientSeesServerClose()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            using (var client = new StringClient("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port))
+            {
+                Assert.True(client.Connect(5000));
+                listener.AcceptSocket().Close();
+                // the closed connection is seen, so the next poll connects again
+                for (var i = 0; i < 50 && client.Connected; i++)
+                {
+                    Thread.Sleep(100);
+                }
+                Assert.False(client.Connected);
+            }
+            listener.Stop();
+        }
+
+        [Fact]
         public void ClientGetsReplyAndStreamMessages()
         {
             var endpoint = FreeEndpoint();

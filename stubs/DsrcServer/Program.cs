@@ -22,7 +22,6 @@ namespace DsrcServer
     {
         // the server version reported by APP_INFO / Version: the first one taking milliseconds in data requests
         private static readonly Version ServerVersion = new Version(2, 5, 0);
-        private const int SessionLimit = 10;
         private static readonly TimeSpan SessionLifetime = TimeSpan.FromMinutes(5);
 
         private static int Main(string[] args)
@@ -30,7 +29,7 @@ namespace DsrcServer
             if (args.Length < 6)
             {
                 Console.Error.WriteLine("usage: DsrcServer.exe <vehicles file> <cameras ManagerConfig json> <images folder> " +
-                                        "<TALVELIA port> <INELO port> <PerfectDriver port> [seconds between vehicles, default 10]");
+                                        "<TALVELIA port> <INELO port> <PerfectDriver port> [seconds between vehicles, default 10] [session card limit, default 10]");
                 return 2;
             }
             LogManager.Setup().LoadConfiguration(builder => builder.ForLogger().FilterMinLevel(LogLevel.Info).WriteToConsole());
@@ -39,12 +38,13 @@ namespace DsrcServer
             var cameras = JsonConvert.DeserializeObject<ManagerConfig>(File.ReadAllText(args[1]));
             var ports = args.Skip(3).Take(3).Select(int.Parse).ToArray();
             var interval = TimeSpan.FromSeconds(args.Length > 6 ? double.Parse(args[6]) : 10);
+            var sessionLimit = args.Length > 7 ? int.Parse(args[7]) : 10;
 
             using (new CameraStandIn(cameras, args[2]))
             {
                 var storage = new VehicleStorage();
                 var data = new AppData(storage, new ApplicationInfo(ServerVersion)) { AntennaStatus = AntennaStatus.CONNECTED };
-                var talvelia = new TALVELIA(data, new SessionResolver(SessionLimit, SessionLifetime));
+                var talvelia = new TALVELIA(data, new SessionResolver(sessionLimit, SessionLifetime));
                 var inelo = new INELO(data);
                 var perfectDriver = new PerfectDriverProtocol(data, snapshotConfigs: cameras);
 

@@ -77,6 +77,7 @@ namespace Almero.Colloquium.Client
 					{
 						_logger.Warn($"Socket disconnected: {socket.RemoteEndPoint}");
 					}
+					Connected = false;
 					state.Dispose();
 					return;
 				}
