@@ -29,6 +29,8 @@ case "${1:-build}" in
 		export PRESTACHO_PCSC_READERS="${PRESTACHO_PCSC_READERS:-Simulated Reader=$PWD/stubs/PCSC/sample/control-card.txt}"
 		(cd stubs/DsrcServer && exec mono bin/Debug/net48/DsrcServer.exe sample/vehicles.txt sample/cameras.json sample/images ${DSRC_PORTS:-9300 9301 9302}) &
 		trap 'kill $!' EXIT
+		# the program keeps its locations file (Locations.json) in the current folder: run it from its own folder
+		cd "$(dirname "$EXE")"; EXE=PresTacho.exe
 		if [ -n "${DISPLAY:-}" ]; then
 			mono "$EXE"
 		else
