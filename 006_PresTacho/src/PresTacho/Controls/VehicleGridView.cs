@@ -259,7 +259,7 @@ namespace PresTacho.Controls
                 {
                     VehicleViewGridEntry entry = entries.FirstOrDefault(x => x.Id == (uint)removed.RideIdentifier);
                     selectedRemoved |= selectedEntry?.Id == entry.Id;
-                    int lastIndex = mainGrid.Rows.GetLastRow(DataGridViewElementStates.None);
+                    int lastIndex = mainGrid.Rows.Count - 1;
                     lastRemoved |= (mainGrid.Rows[lastIndex].DataBoundItem as VehicleViewGridEntry)?.Id == entry.Id;
                     if (entry != null)
                     {
@@ -461,6 +461,7 @@ namespace PresTacho.Controls
                     else
                     {
                         int index = RangeMath.Clamp(e.NewIndex - 1, 0, mainGrid.RowCount - 1);
+                        mainGrid.ClearSelection();
                         CommonExtensions.SelectRow(mainGrid, index);
                     }
                 }
