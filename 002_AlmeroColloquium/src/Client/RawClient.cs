@@ -77,7 +77,10 @@ namespace Almero.Colloquium.Client
 					{
 						_logger.Warn($"Socket disconnected: {socket.RemoteEndPoint}");
 					}
-					Connected = false;
+					if (state.Socket == socket)
+					{
+						Connected = false;
+					}
 					state.Dispose();
 					return;
 				}
