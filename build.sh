@@ -18,7 +18,7 @@ case "${1:-build}" in
 	test)
 		dotnet build PresTacho.Tests/PresTacho.Tests.csproj
 		# the summary also as a plain "N passed, N failed" line
-		mono "$XUNIT" PresTacho.Tests/bin/Debug/net48/PresTacho.Tests.dll | awk '{ print } /Total: [0-9]+, Errors/ { gsub(/,/, ""); t = $3; e = $5; f = $7; s = $9 }
+		mono "$XUNIT" PresTacho.Tests/bin/Debug/net48/PresTacho.Tests.dll -parallel none | awk '{ print } /Total: [0-9]+, Errors/ { gsub(/,/, ""); t = $3; e = $5; f = $7; s = $9 }
 			END { if (t != "") print t - e - f - s " passed, " e + f " failed, " s " skipped" }'
 		;;
 	run)
