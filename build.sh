@@ -2,7 +2,7 @@
 # PresTacho build/test/run.
 #   ./build.sh         build the program
 #   ./build.sh test    build the program and the tests, run the tests (xunit console under Mono)
-#   ./build.sh run     build and start the program (under xvfb-run when there is no DISPLAY) with the PC/SC stand-in
+#   ./build.sh run [--debug]   build and start the program (under xvfb-run when there is no DISPLAY) with the PC/SC stand-in
 #                      holding its sample card (PRESTACHO_PCSC_READERS), after starting the
 #                      DSRC server stand-in stubs/DsrcServer with its sample on ports $DSRC_PORTS (default "9300 9301 9302")
 set -euo pipefail
@@ -32,9 +32,9 @@ case "${1:-build}" in
 		# the program keeps its locations file (Locations.json) in the current folder: run it from its own folder
 		cd "$(dirname "$EXE")"; EXE=PresTacho.exe
 		if [ -n "${DISPLAY:-}" ]; then
-			mono "$EXE"
+			mono "$EXE" "${@:2}"
 		else
-			xvfb-run -a mono "$EXE"
+			xvfb-run -a mono "$EXE" "${@:2}"
 		fi
 		;;
 	*)
