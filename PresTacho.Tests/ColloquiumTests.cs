@@ -56,6 +56,49 @@ namespace PresTacho.Tests
         }
 
         [Fact]
+        public void RawClientWithoutTimeoutWaitsForLateReply()
+        {
+            var endpoint = FreeEndpoint();
+            using (var server = new RawServer(endpoint, new UpperProvider { Delay = 300 }, StringClient.FD01_FRAME_ID))
+            using (var client = new RawClient(endpoint, StringClient.FD01_FRAME_ID))
+            {
+                server.StartListening();
+                Assert.True(client.Connect());
+
+                client.Send(Encoding.UTF8.GetBytes("kr 9876c"));
+
+                Assert.Equal("KR 9876C", Encoding.UTF8.GetString(client.Receive()));
+            }
+        }
+
+        [Fact]
+        public void RawServerAnswersEachFrameOfOneRead()
+        {
+            var endpoint = FreeEndpoint();
+            using (var server = new RawServer(endpoint, new UpperProvider(), StringClient.FD01_FRAME_ID))
+            using (var socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+            {
+                server.StartListening();
+                socket.Connect(endpoint);
+                socket.ReceiveTimeout = 5000;
+                var first = FrameBuilder.Wrap(StringClient.FD01_FRAME_ID, Encoding.UTF8.GetBytes("first"));
+                var second = FrameBuilder.Wrap(StringClient.FD01_FRAME_ID, Encoding.UTF8.GetBytes("second"));
+                socket.Send(first.Concat(second).ToArray());
+
+                var replies = new byte[first.Length + second.Length];
+                for (var read = 0; read < replies.Length; )
+                {
+                    read += socket.Receive(replies, read, replies.Length - read, SocketFlags.None);
+                }
+
+                var reply = FrameBuilder.Unwrap(StringClient.FD01_FRAME_ID, replies, 0, first.Length);
+                Assert.Equal("FIRST", Encoding.UTF8.GetString(reply.Bytes.ToArray()));
+                reply = FrameBuilder.Unwrap(StringClient.FD01_FRAME_ID, replies, first.Length, second.Length);
+                Assert.Equal("SECOND", Encoding.UTF8.GetString(reply.Bytes.ToArray()));
+            }
+        }
+
+        [Fact]
         public void StringClientSeesServerClose()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
@@ -121,7 +164,13 @@ namespace PresTacho.Tests
 
         private class UpperProvider : IResponseProvider<byte[], byte[]>, IResponseProvider<string, string>
         {
-            public byte[] GetResponse(byte[] request) => Encoding.UTF8.GetBytes(Encoding.UTF8.GetString(request).ToUpperInvariant());
+            public int Delay { get; set; }
+
+            public byte[] GetResponse(byte[] request)
+            {
+                Thread.Sleep(Delay);
+                return Encoding.UTF8.GetBytes(Encoding.UTF8.GetString(request).ToUpperInvariant());
+            }
 
             public string GetResponse(string request) => request?.ToUpperInvariant();
         }

@@ -9,7 +9,6 @@ using Almero.DSRC.Snapshot.Axis;
 using Almero.DSRC.Snapshot.Cameras.Dahua;
 using Almero.DSRC.Snapshot.Images;
 using Newtonsoft.Json;
-using SnapshotInternals;
 using Xunit;
 
 namespace PresTacho.Tests
@@ -124,26 +123,31 @@ namespace PresTacho.Tests
         }
 
         [Fact]
-        public void ImageFileSaverWritesTheImage()
+        public void SaveEnabledCameraLeavesItsImageInPath()
         {
+            var port = FreePort();
+            var listener = StartCameras(port, Jpeg(20, 10));
             var folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
             Directory.CreateDirectory(folder);
             try
             {
-                var saver = new ImageFileSaver(() => "front.jpg");
-                saver.SetSavePath(folder);
-                using (var image = Jpeg(20, 10).FromBytes())
-                {
-                    saver.Save(image);
-                }
+                var config = JsonConvert.DeserializeObject<ManagerConfig>(ConfigJson(port));
+                config.SnapshotConfig[2].SaveEnabled = true;
+                config.SnapshotConfig[2].Path = folder;
 
-                using (var saved = File.ReadAllBytes(Path.Combine(folder, "front.jpg")).FromBytes())
+                new SnapshotManager(config).GetData();
+
+                var saved = Directory.GetFiles(folder);
+                Assert.Single(saved);
+                Assert.StartsWith("side_", Path.GetFileName(saved[0]));
+                using (var image = File.ReadAllBytes(saved[0]).FromBytes())
                 {
-                    Assert.Equal(new System.Drawing.Size(20, 10), saved.Size);
+                    Assert.Equal(new System.Drawing.Size(20, 10), image.Size);
                 }
             }
             finally
             {
+                listener.Close();
                 Directory.Delete(folder, true);
             }
         }

@@ -44,7 +44,7 @@ namespace Almero.Colloquium
 				if (data[offset] == PREFIX[0] && data[offset + 1] == PREFIX[1])
 				{
 					frame.IsPending = true;
-					var dataLength = Utils.GetU32Be(data, PREFIX.Length);
+					var dataLength = Utils.GetU32Be(data, offset + PREFIX.Length);
 					if ((PREFIX.Length + 4 + dataLength + SUFFIX.Length) <= length)
 					{
 						var suffixOffset = offset - PREFIX.Length + length;
@@ -52,7 +52,7 @@ namespace Almero.Colloquium
 						{
 							frame = new Fd01Frame
 								{
-									Bytes = data.Skip(PREFIX.Length + 4).Take((int)dataLength),
+									Bytes = data.Skip(offset + PREFIX.Length + 4).Take((int)dataLength),
 									IsCorrect = true,
 									IsPending = false,
 								};

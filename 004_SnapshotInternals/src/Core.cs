@@ -389,6 +389,28 @@ namespace Almero.DSRC.Snapshot
       return rawImages;
     }
 
+    private void SaveImages(List<byte[]> images)
+    {
+      for (int i = 0; i < images.Count; i++)
+      {
+        var saver = GetCaptures()[i].GetSaver();
+        if (saver == null || images[i] == null)
+        {
+          continue;
+        }
+
+        try
+        {
+          using var img = images[i].FromBytes();
+          saver.Save(img);
+        }
+        catch (Exception e)
+        {
+          Logger.Warn(e, $"Cannot save the image of camera {GetCaptures()[i].GetCamera().Name}");
+        }
+      }
+    }
+
     private SnapshotData PreprocessImages(List<byte[]> images)
     {
       // need to pre-wait all in order to sequece requests to provider in order, otherwise race condition could occur on client side
@@ -445,6 +467,7 @@ namespace Almero.DSRC.Snapshot
         sw.Start();
         var images = GetImages();
         Logger.Debug($"Got images from cameras in {sw.Elapsed}");
+        SaveImages(images);
         if (images.Any(v => v != null))
         {
           data = PreprocessImages(images);

@@ -119,7 +119,7 @@ namespace Almero.Colloquium.Client
 		public byte[] Receive()
 		{
 			byte[] data;
-			resetEvent.WaitOne(socket.ReceiveTimeout, out data);
+			resetEvent.WaitOne(socket.ReceiveTimeout == 0 ? Timeout.Infinite : socket.ReceiveTimeout, out data);
 			return data;
 		}
 	}

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Net;
@@ -74,6 +75,17 @@ namespace Almero.Colloquium.Server
 				stopWatch.Start();
 
 			    var request = FrameBuilder.Unwrap(frameId, state.Buffer, 0, state.BytesRead);
+				// one read may hold several frames: take each whole one, in order
+				var requests = new List<byte[]>();
+				for (var offset = 0; request.IsCorrect; request = FrameBuilder.Unwrap(frameId, state.Buffer, offset, state.BytesRead - offset))
+				{
+					requests.Add(request.Bytes.ToArray());
+					offset += FrameBuilder.Wrap(frameId, requests.Last()).Length;
+					if (offset >= state.BytesRead)
+					{
+						break;
+					}
+				}
 
 				if (!request.IsPending)
 				{
@@ -81,9 +93,8 @@ namespace Almero.Colloquium.Server
 				}
 				BeginReceive(state, state.BytesRead, state.Buffer.Length - state.BytesRead);
 
-                if (request.IsCorrect)
+                foreach (var req in requests)
                 {
-                    var req = request.Bytes.ToArray();
                     var respPayload = provider.GetResponse(req);
                     var response = FrameBuilder.Wrap(frameId, respPayload);
 
