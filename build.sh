@@ -22,20 +22,21 @@ case "${1:-build}" in
 			END { if (t != "") print t - e - f - s " passed, " e + f " failed, " s " skipped" }'
 		;;
 	run)
+		# no display: the whole run under Xvfb, so that a restarted program keeps its display
+		if [ -z "${DISPLAY:-}" ]; then exec xvfb-run -a "$PWD/$(basename "$0")" "$@"; fi
 		dotnet build PresTacho.csproj
 		dotnet build stubs/DsrcServer/DsrcServer.csproj
 		EXE=bin/Debug/net48/PresTacho.exe
 		# the PC/SC stand-in's reader, holding the sample control card
 		export PRESTACHO_PCSC_READERS="${PRESTACHO_PCSC_READERS:-Simulated Reader=$PWD/stubs/PCSC/sample/control-card.txt}"
-		(cd stubs/DsrcServer && exec mono bin/Debug/net48/DsrcServer.exe sample/vehicles.txt sample/cameras.json sample/images ${DSRC_PORTS:-9300 9301 9302}) &
+		# the stand-in reads its console commands (README) from this terminal
+		(cd stubs/DsrcServer && exec mono bin/Debug/net48/DsrcServer.exe sample/vehicles.txt sample/cameras.json sample/images ${DSRC_PORTS:-9300 9301 9302}) <&0 &
 		trap 'kill $!' EXIT
 		# the program keeps its locations file (Locations.json) in the current folder: run it from its own folder
 		cd "$(dirname "$EXE")"; EXE=PresTacho.exe
-		if [ -n "${DISPLAY:-}" ]; then
-			mono "$EXE" "${@:2}"
-		else
-			xvfb-run -a mono "$EXE" "${@:2}"
-		fi
+		mono "$EXE" "${@:2}"
+		# a language change restarts the program (Application.Restart, by its full path): serve it until it has closed too
+		while pgrep -f "$PWD/$EXE" >/dev/null; do sleep 1; done
 		;;
 	*)
 		echo "usage: $0 [build|test|run]" >&2

@@ -82,6 +82,14 @@ namespace PresTacho.Tests
         }
 
         [Fact]
+        public void FirstGenerationCardIsRefused()
+        {
+            File.WriteAllLines(cardFile, File.ReadAllLines(cardFile).Select(line => line.StartsWith("01 00 ") ? "00 00" : line));
+
+            Assert.Throws<NoSecondGenerationCardException>(() => OpenCard().GetAppId());
+        }
+
+        [Fact]
         public void ErrorStatusWordBecomesSmartCardException()
         {
             TachoReader card = OpenCard();

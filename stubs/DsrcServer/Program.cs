@@ -8,6 +8,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text;
+using System.Threading;
 using Almero.Colloquium.Server;
 using Almero.DSRC.NCore.Communication;
 using Almero.DSRC.NCore.Communication.Protocols;
@@ -51,10 +52,37 @@ namespace DsrcServer
                 Start("TALVELIA", ports[0], "fd01", request => talvelia.CreateResponse(Encoding.UTF8.GetString(request)), Encoding.UTF8.GetString);
                 Start("INELO", ports[1], "fd01", request => inelo.CreateResponse(Encoding.UTF8.GetString(request)), Encoding.UTF8.GetString);
                 Start("PerfectDriver", ports[2], "dummy", perfectDriver.CreateResponse, BitConverter.ToString);
+                new Thread(() => ReadCommands(talvelia, perfectDriver)) { IsBackground = true }.Start();
 
                 new VehicleFeeder(records, storage, new SnapshotManager(cameras), interval).Run();
             }
             return 0;
+        }
+
+        /// <summary>
+        /// Console commands: "takeover on" / "takeover off" switch the host's take-over (IsSuperUser) of its servers.
+        /// </summary>
+        private static void ReadCommands(params ISuperUser[] servers)
+        {
+            string line;
+            while ((line = Console.ReadLine()) != null)
+            {
+                var words = line.Trim().ToLowerInvariant();
+                if (words == "takeover on" || words == "takeover off")
+                {
+                    var on = words.EndsWith("on");
+                    foreach (var server in servers)
+                    {
+                        server.IsSuperUser = on;
+                    }
+                    ServerUserList.Instance.IsSuperUser = on;
+                    Console.WriteLine($"take-over {(on ? "on: clients are refused (NOPERMISSION)" : "off")}");
+                }
+                else if (words.Length > 0)
+                {
+                    Console.WriteLine("commands: takeover on | takeover off");
+                }
+            }
         }
 
         private static void Start(string name, int port, string frameId, Func<byte[], byte[]> respond, Func<byte[], string> show)

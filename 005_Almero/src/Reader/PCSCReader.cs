@@ -136,6 +136,11 @@ namespace Almero.Reader
         }
     }
 
+    /// <summary>The card has no Tachograph_G2 application or a first generation structure.</summary>
+    public class NoSecondGenerationCardException : InvalidCardException
+    {
+    }
+
     public class NoSmartCardException : CommunicationException
     {
         public new const int Priority = 1;

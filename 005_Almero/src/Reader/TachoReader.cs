@@ -32,12 +32,25 @@ namespace Almero.Reader
             Protocol = protocol;
             Reader.SetProtocol(protocol);
             Reader.Init();
-            Send(new PrefixedDataApdu((Byte)TACHOGRAPH_G2_AID.Length, TACHOGRAPH_G2_AID));
+            try
+            {
+                Send(new PrefixedDataApdu((Byte)TACHOGRAPH_G2_AID.Length, TACHOGRAPH_G2_AID));
+            }
+            catch (SmartCardException exception) when (exception.CardStatus == ApduResponse.FILE_NOT_FOUND)
+            {
+                throw new NoSecondGenerationCardException();
+            }
         }
 
         public ApplicationIdentification GetAppId()
         {
-            return new ApplicationIdentification(ReadFile(EF_APPLICATION_IDENTIFICATION, APPLICATION_IDENTIFICATION_SIZE), 0);
+            var appId = new ApplicationIdentification(ReadFile(EF_APPLICATION_IDENTIFICATION, APPLICATION_IDENTIFICATION_SIZE), 0);
+            // cardStructureVersion 00 xx: a first generation card
+            if (appId.CardStructureVersion.Major == 0)
+            {
+                throw new NoSecondGenerationCardException();
+            }
+            return appId;
         }
 
         public CardIdentification GetCardId()

@@ -129,7 +129,8 @@ namespace PresTacho
                 return images;
             }
             set {
-                images = value;
+                // Mono's PictureBox paints no 24bpp image (a decoded JPEG) on the window: keep 32bpp copies
+                images = value?.Select(image => image == null ? null : new Bitmap(image)).ToArray();
             }
         }
         private void StartItteration(Image image)

@@ -76,7 +76,7 @@ namespace PresTacho.Controls
             return Path.Combine(AppPaths.GetExecutableDirectory(), StringTable.GetString572());
         }
 
-        private string GetTransitDirectory()
+        internal string GetTransitDirectory()
         {
             return Path.Combine(AppPaths.GetExecutableDirectory(), StringTable.GetString573());
         }

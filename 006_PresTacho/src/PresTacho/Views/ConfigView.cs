@@ -144,6 +144,11 @@ namespace PresTacho
                 service.PrepareCard();
                 readerStatusLabel.Text = device;
             }
+            catch (NoSecondGenerationCardException)
+            {
+                DropCard(reader);
+                ShowReaderError(Strings.IFNo2GenerationCard);
+            }
             catch (InvalidCardException)
             {
                 DropCard(reader);

@@ -2,11 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Almero.DSRC.NCore.RTM;
 using Almero.Quick;
+using Almero.Utils.Time;
 using App.Strings2;
 using NLog;
 using PresTacho.Controls;
@@ -75,7 +77,9 @@ namespace PresTacho
             rtmListView.OnFilterLevelChange += (level, index) => downloader.SetFilterLevel(level, index);
             filterButton.Click += (s, e) => EditLimits();
             skipHistoryButton.Click += (s, e) => downloader.Refresh();
-            exportButton.Click += (s, e) => Task.Run(service.ExportTransitMaps).ContinueWith(task => ShowMessage(task.IsFaulted ? task.Exception.GetBaseException().Message : Strings.Raport, Strings.Raport));
+            // the maps go to the dump folder of the day
+            exportButton.Click += (s, e) => Task.Run(service.ExportTransitMaps).ContinueWith(task => ShowMessage(task.IsFaulted ? task.Exception.GetBaseException().Message
+                : Path.Combine(service.GetTransitDirectory(), UnixTime.UtcNow.ToString(StringTable.GetString589())), Strings.Raport, task.IsFaulted ? MessageBoxIcon.Warning : MessageBoxIcon.Information));
             diagnosticsButton.Click += (s, e) => Navigator.OpenRoute(StringTable.GetString95());
             closeButton.Click += (s, e) => LeaveSession();
             pollTimer.Elapsed += (s, e) => Poll();
@@ -143,9 +147,9 @@ namespace PresTacho
             Task.Run(downloader.Close);
         }
 
-        private void ShowMessage(string text, string caption)
+        private void ShowMessage(string text, string caption, MessageBoxIcon icon = MessageBoxIcon.Warning)
         {
-            BeginInvoke(new Action(() => MessageBox.Show(FindForm(), text, caption, MessageBoxButtons.OK, MessageBoxIcon.Warning)));
+            BeginInvoke(new Action(() => MessageBox.Show(FindForm(), text, caption, MessageBoxButtons.OK, icon)));
         }
 
         private void OpenImages(TachoReading reading)
@@ -208,7 +212,11 @@ namespace PresTacho
         public void CloseApplication()
         {
             Logger.Fatal("The session cannot go on; the program closes.");
-            ThreadSafe.ControlAction(this, c => c.FindForm()?.Close());
+            ThreadSafe.ControlAction(this, c =>
+            {
+                MessageBox.Show(c.FindForm(), Strings.StopProgramMSGL1 + Environment.NewLine + Strings.StopProgramMSGL2, Strings.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                c.FindForm()?.Close();
+            });
         }
 
         public void SetStatus(int status)
