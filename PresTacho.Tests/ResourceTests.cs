@@ -120,5 +120,20 @@ namespace PresTacho.Tests
             Assert.Equal("en", ChooseLanguage(string.Empty, "ja-JP"));
             Assert.All(LanguageManager.GetLanguages(), language => Assert.NotNull(language.LoadImage()));
         }
+
+        [Fact]
+        public void ChosenLanguageGetsItsTexts()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentUICulture;
+            Thread.CurrentThread.CurrentUICulture = new CultureInfo("pl");
+            try
+            {
+                Assert.Equal("Program zostanie teraz zamknięty.", LanGen.Strings.StopProgramMSGL1);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentUICulture = culture;
+            }
+        }
     }
 }
