@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using Almero.Colloquium;
@@ -99,6 +100,90 @@ namespace PresTacho.Tests
         }
 
         [Fact]
+        public void RawServerAnswersWholeFrameBeforeNextFrameEnds()
+        {
+            var endpoint = FreeEndpoint();
+            using (var server = new RawServer(endpoint, new UpperProvider(), StringClient.FD01_FRAME_ID))
+            using (var socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+            {
+                server.StartListening();
+                socket.Connect(endpoint);
+                socket.ReceiveTimeout = 5000;
+                var first = FrameBuilder.Wrap(StringClient.FD01_FRAME_ID, Encoding.UTF8.GetBytes("first"));
+                var second = FrameBuilder.Wrap(StringClient.FD01_FRAME_ID, Encoding.UTF8.GetBytes("second"));
+
+                // one read: the first frame and the start of the second
+                socket.Send(first.Concat(second.Take(3)).ToArray());
+                Assert.Equal("FIRST", ReceiveFrame(socket, first.Length));
+
+                // the rest: only the second frame is answered
+                socket.Send(second.Skip(3).ToArray());
+                Assert.Equal("SECOND", ReceiveFrame(socket, second.Length));
+            }
+        }
+
+        [Fact]
+        public void RawServerGoesOnAfterProviderFails()
+        {
+            var endpoint = FreeEndpoint();
+            using (var server = new RawServer(endpoint, new UpperProvider(), StringClient.FD01_FRAME_ID))
+            using (var socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+            {
+                server.StartListening();
+                socket.Connect(endpoint);
+                socket.ReceiveTimeout = 5000;
+                socket.Send(FrameBuilder.Wrap(StringClient.FD01_FRAME_ID, Encoding.UTF8.GetBytes("fail")));
+                Thread.Sleep(200);
+
+                // the next request comes in two reads
+                var request = FrameBuilder.Wrap(StringClient.FD01_FRAME_ID, Encoding.UTF8.GetBytes("next"));
+                socket.Send(request.Take(5).ToArray());
+                Thread.Sleep(200);
+                socket.Send(request.Skip(5).ToArray());
+
+                Assert.Equal("NEXT", ReceiveFrame(socket, request.Length));
+            }
+        }
+
+        [Fact]
+        public void RawServerOnBoundSocketStopsAndStartsAgain()
+        {
+            var listener = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+            listener.Bind(new IPEndPoint(IPAddress.Loopback, 0));
+            var endpoint = (IPEndPoint)listener.LocalEndPoint;
+            using (var server = new RawServer(listener, new UpperProvider(), StringClient.FD01_FRAME_ID))
+            {
+                server.StartListening();
+                Assert.Equal("ONE", Ask(endpoint, "one"));
+
+                server.StopListening();
+                using (var socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+                {
+                    Assert.Throws<SocketException>(() => socket.Connect(endpoint));
+                }
+
+                server.StartListening();
+                Assert.Equal("TWO", Ask(endpoint, "two"));
+            }
+        }
+
+        [Fact]
+        public void RawServerClosesConnectionOnAcceptRefuses()
+        {
+            var endpoint = FreeEndpoint();
+            using (var server = new RawServer(endpoint, new UpperProvider(), StringClient.FD01_FRAME_ID))
+            using (var socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+            {
+                server.OnAccept = address => !IPAddress.IsLoopback(address);
+                server.StartListening();
+                socket.Connect(endpoint);
+                socket.ReceiveTimeout = 5000;
+
+                Assert.Equal(0, socket.Receive(new byte[16]));
+            }
+        }
+
+        [Fact]
         public void StringClientSeesServerClose()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
@@ -115,6 +200,107 @@ namespace PresTacho.Tests
                 Assert.False(client.Connected);
             }
             listener.Stop();
+        }
+
+        [Fact]
+        public void ClientWaitsItsRequestTimeoutAndForgetsAnsweredRequests()
+        {
+            var endpoint = FreeEndpoint();
+            var args = TextArgs();
+            using (var server = new Server<string, string>(endpoint, args.MessageFactory, new UpperProvider { Delay = 500 }, args.RequestSerializer, args.ResponseSerializer))
+            using (var client = new Client<string, string>(endpoint, args))
+            {
+                server.StartListening();
+                Assert.True(client.Connect());
+                client.Timeout = TimeSpan.FromMilliseconds(100);
+
+                Assert.Equal("SLOW", client.Receive(client.SendRequest("slow", TimeSpan.FromSeconds(5))).Payload);
+
+                var handlers = typeof(Client<string, string>).GetField("handlers", BindingFlags.NonPublic | BindingFlags.Instance);
+                Assert.Empty((System.Collections.IDictionary)handlers.GetValue(client));
+            }
+        }
+
+        [Fact]
+        public void ClientKeepsEveryRequestSentFromSeveralThreads()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            using (var client = new Client<string, string>((IPEndPoint)listener.LocalEndpoint, TextArgs()))
+            {
+                Assert.True(client.Connect());
+                var server = listener.AcceptSocket();
+                // the peer reads until the client disconnects
+                new Thread(() => { while (server.Receive(new byte[4096]) > 0) { } server.Close(); }) { IsBackground = true }.Start();
+
+                var senders = Enumerable.Range(0, 4).Select(_ => new Thread(() =>
+                {
+                    for (var i = 0; i < 2000; i++)
+                    {
+                        client.SendRequest("vehicle");
+                    }
+                })).ToList();
+                senders.ForEach(sender => sender.Start());
+                senders.ForEach(sender => sender.Join());
+
+                var handlers = typeof(Client<string, string>).GetField("handlers", BindingFlags.NonPublic | BindingFlags.Instance);
+                Assert.Equal(8000, ((System.Collections.IDictionary)handlers.GetValue(client)).Count);
+            }
+            listener.Stop();
+        }
+
+        [Fact]
+        public void ServerGoesOnAfterUnsolicitedAck()
+        {
+            var endpoint = FreeEndpoint();
+            var args = TextArgs();
+            var ack = args.RequestSerializer.Serialize(new TextMessage { Id = Guid.Empty, Command = ServerCommand.ACK });
+            using (var server = new Server<string, string>(endpoint, args.MessageFactory, new UpperProvider(), args.RequestSerializer, args.ResponseSerializer))
+            using (var client = new Client<string, string>(endpoint, args))
+            using (var socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+            {
+                server.StartListening();
+                socket.Connect(endpoint);
+                Assert.True(client.Connect());
+
+                // no stream yet, then a stream this socket has not registered for
+                socket.Send(ack);
+                Thread.Sleep(200);
+                Assert.Equal(ErrorCode.OK, client.StartStreaming().ErrorCode);
+                socket.Send(ack);
+                Thread.Sleep(200);
+
+                Assert.Equal("PING", client.Receive(client.SendRequest("ping")).Payload);
+            }
+        }
+
+        [Fact]
+        public void StreamManagerNotifiesWhileSubscribersChange()
+        {
+            var manager = new StreamManager();
+            var sockets = Enumerable.Range(0, 20).Select(_ => new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp)).ToArray();
+            foreach (var socket in sockets)
+            {
+                manager.Register(socket);
+            }
+            var subscribing = new Thread(() =>
+            {
+                for (var i = 0; i < 20000; i++)
+                {
+                    manager.Unregister(sockets[i % sockets.Length]);
+                    manager.Register(sockets[i % sockets.Length]);
+                }
+            });
+            subscribing.Start();
+            var message = new byte[1];
+            while (subscribing.IsAlive)
+            {
+                manager.Add(message);
+            }
+            foreach (var socket in sockets)
+            {
+                socket.Dispose();
+            }
         }
 
         [Fact]
@@ -153,6 +339,36 @@ namespace PresTacho.Tests
             }
         }
 
+        private static string ReceiveFrame(Socket socket, int length)
+        {
+            var frame = new byte[length];
+            for (var read = 0; read < length; )
+            {
+                read += socket.Receive(frame, read, length - read, SocketFlags.None);
+            }
+            return Encoding.UTF8.GetString(FrameBuilder.Unwrap(StringClient.FD01_FRAME_ID, frame).Bytes?.ToArray() ?? new byte[0]);
+        }
+
+        private static string Ask(IPEndPoint endpoint, string request)
+        {
+            using (var client = new StringClient("127.0.0.1", endpoint.Port))
+            {
+                Assert.True(client.Connect(5000));
+                client.Send(request);
+                return client.Receive(5000);
+            }
+        }
+
+        private static BuildArgs<string, string> TextArgs()
+        {
+            return new BuildArgs<string, string>
+            {
+                MessageFactory = new TextMessageFactory(),
+                RequestSerializer = new TextSerializer(),
+                ResponseSerializer = new TextSerializer(),
+            };
+        }
+
         private static IPEndPoint FreeEndpoint()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
@@ -169,10 +385,19 @@ namespace PresTacho.Tests
             public byte[] GetResponse(byte[] request)
             {
                 Thread.Sleep(Delay);
-                return Encoding.UTF8.GetBytes(Encoding.UTF8.GetString(request).ToUpperInvariant());
+                var text = Encoding.UTF8.GetString(request);
+                if (text == "fail")
+                {
+                    throw new InvalidOperationException("no answer to " + text);
+                }
+                return Encoding.UTF8.GetBytes(text.ToUpperInvariant());
             }
 
-            public string GetResponse(string request) => request?.ToUpperInvariant();
+            public string GetResponse(string request)
+            {
+                Thread.Sleep(Delay);
+                return request?.ToUpperInvariant();
+            }
         }
 
         private class TextMessage : IServerRequest<string>, IServerResponse<string>

@@ -47,7 +47,7 @@ namespace Almero.Colloquium
 					var dataLength = Utils.GetU32Be(data, offset + PREFIX.Length);
 					if ((PREFIX.Length + 4 + dataLength + SUFFIX.Length) <= length)
 					{
-						var suffixOffset = offset - PREFIX.Length + length;
+						var suffixOffset = offset + PREFIX.Length + 4 + dataLength;
 						if (data[suffixOffset] == SUFFIX[0] && data[suffixOffset + 1] == SUFFIX[1])
 						{
 							frame = new Fd01Frame

@@ -63,9 +63,12 @@ namespace Almero.Colloquium.Client
 			request.Payload = data;
 
 			var bytes = buildArgs.RequestSerializer.Serialize(request);
-			var handler = new MessageHandler<T2>();
+			var handler = new MessageHandler<T2> { Timeout = Timeout };
 			handler.Reset();
-			handlers.Add(request.Id, handler);
+			lock (handlers)
+			{
+				handlers.Add(request.Id, handler);
+			}
 
 			lock (_sendLocker)
 			{
@@ -104,7 +107,7 @@ namespace Almero.Colloquium.Client
 
 		public IServerResponse<T2> Receive(MessageHandler<T2> handler)
 		{
-			if (!handler.Wait(Timeout))
+			if (!handler.Wait(handler.Timeout))
 			{
 				throw new TimeoutException("Timeout for handler");
 			}
@@ -138,7 +141,15 @@ namespace Almero.Colloquium.Client
 				else
 				{
 					MessageHandler<T2> handler;
-					if (handlers.TryGetValue(response.Id, out handler))
+					lock (handlers)
+					{
+						// an answered request is forgotten
+						if (handlers.TryGetValue(response.Id, out handler))
+						{
+							handlers.Remove(response.Id);
+						}
+					}
+					if (handler != null)
 					{
 						handler.Response = response;
 						handler.Set();

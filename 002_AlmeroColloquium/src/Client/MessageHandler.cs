@@ -8,6 +8,7 @@ namespace Almero.Colloquium.Client
 	{
 		readonly ManualResetEvent _resetEvent = new ManualResetEvent(false);
 		internal IServerResponse<T> Response { get; set; }
+		internal TimeSpan Timeout { get; set; }
 
 		internal void Set()
 		{

@@ -23,7 +23,7 @@ namespace Almero.Colloquium.Server
         /// </summary>
         protected static readonly Logger _logger = LogManager.GetCurrentClassLogger();
 
-        private readonly Socket listener;
+        private Socket listener;
         private readonly EndPoint endpoint;
         private CancellationTokenSource cancellationTokeSource;
         private readonly ManualResetEvent locker;
@@ -93,6 +93,7 @@ namespace Almero.Colloquium.Server
             }
 
             listener = socket;
+            endpoint = socket.LocalEndPoint;
 
             if (provider == null)
             {
@@ -130,8 +131,12 @@ namespace Almero.Colloquium.Server
             {
                 throw new InvalidOperationException("Server currently listening");
             }
+            cancellationTokeSource?.Dispose();
             cancellationTokeSource = new CancellationTokenSource();
-            listener.Bind(endpoint);
+            if (!listener.IsBound)
+            {
+                listener.Bind(endpoint);
+            }
             listener.Listen(10);
             IsListening = true;
             var token = cancellationTokeSource.IsCancellationRequested;
@@ -163,6 +168,10 @@ namespace Almero.Colloquium.Server
                 throw new TimeoutException("Cannot close listeningTask in specified time");
             }
             IsListening = false;
+            // the port is no longer listened on: the next StartListening binds a new socket to it
+            var closed = listener;
+            listener = new Socket(closed.AddressFamily, closed.SocketType, closed.ProtocolType);
+            closed.Close();
         }
 
         /// <summary>
@@ -227,6 +236,7 @@ namespace Almero.Colloquium.Server
                 if (sockException != null)
                 {
                     logger.Warn("Server {0} cannot begin receive on socket {1}: {2}", Name, socket.RemoteEndPoint, sockException.SocketErrorCode);
+                    state.Dispose();
                 }
                 else if (e is ObjectDisposedException)
                 {
@@ -250,6 +260,18 @@ namespace Almero.Colloquium.Server
             catch (ObjectDisposedException)
             {
                 logger.Info("Server {0} stopped accepting connections", Name);
+                return;
+            }
+            catch (SocketException e)
+            {
+                logger.Warn("Server {0} cannot accept connection: {1}", Name, e.SocketErrorCode);
+                locker.Set();
+                return;
+            }
+            if (OnAccept != null && !OnAccept(((IPEndPoint) socket.RemoteEndPoint).Address))
+            {
+                socket.Close();
+                locker.Set();
                 return;
             }
             _logger.Info("Register connection from {0}", socket.RemoteEndPoint);
@@ -277,6 +299,7 @@ namespace Almero.Colloquium.Server
                 cancellationTokeSource?.Cancel();
                 listener.Close();
                 listener.Dispose();
+                cancellationTokeSource?.Dispose();
             }
 
             isDisposed = true;

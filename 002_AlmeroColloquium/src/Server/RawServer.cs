@@ -58,6 +58,7 @@ namespace Almero.Colloquium.Server
         {
             var state = ar.AsyncState as SocketState;
             var socket = state.Socket;
+            var receiving = false;
             try
             {
                 var read = socket.EndReceive(ar);
@@ -77,7 +78,8 @@ namespace Almero.Colloquium.Server
 			    var request = FrameBuilder.Unwrap(frameId, state.Buffer, 0, state.BytesRead);
 				// one read may hold several frames: take each whole one, in order
 				var requests = new List<byte[]>();
-				for (var offset = 0; request.IsCorrect; request = FrameBuilder.Unwrap(frameId, state.Buffer, offset, state.BytesRead - offset))
+				var offset = 0;
+				for (; request.IsCorrect; request = FrameBuilder.Unwrap(frameId, state.Buffer, offset, state.BytesRead - offset))
 				{
 					requests.Add(request.Bytes.ToArray());
 					offset += FrameBuilder.Wrap(frameId, requests.Last()).Length;
@@ -91,7 +93,14 @@ namespace Almero.Colloquium.Server
 				{
 					state.BytesRead = 0;
 				}
+				else if (offset > 0)
+				{
+					// the frames answered below leave the buffer: the next one's start moves to its beginning
+					Array.Copy(state.Buffer, offset, state.Buffer, 0, state.BytesRead - offset);
+					state.BytesRead -= offset;
+				}
 				BeginReceive(state, state.BytesRead, state.Buffer.Length - state.BytesRead);
+				receiving = true;
 
                 foreach (var req in requests)
                 {
@@ -121,7 +130,10 @@ namespace Almero.Colloquium.Server
             catch (Exception e)
             {
 				_logger.Warn(e, "Unknown exception");
-				BeginReceive(state);
+				if (!receiving)
+				{
+					BeginReceive(state);
+				}
             }
         }
     }

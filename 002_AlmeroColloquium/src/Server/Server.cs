@@ -33,6 +33,7 @@ namespace Almero.Colloquium.Server
 
         private StreamManager _streamManager;
         private StreamRunner _streamRunner;
+        private readonly object _streamLocker = new object();
 
         /// <summary>
         /// Конструктор.
@@ -131,7 +132,7 @@ namespace Almero.Colloquium.Server
 
 				if (request.IsStream && request.Command == ServerCommand.ACK)
 				{
-					_streamManager.Ack(socket);
+					_streamManager?.Ack(socket);
 					BeginReceive(state);
 					return;
 				}
@@ -171,40 +172,46 @@ namespace Almero.Colloquium.Server
 
         private void AddSocketToSubscribers(Socket socket)
         {
-            if (_streamManager == null)
+            lock (_streamLocker)
             {
-                _streamManager = new StreamManager();
-                _streamRunner?.Dispose();
-                _streamRunner = new StreamRunner(_streamManager);
-                _streamRunner.Run();
-            }
+                if (_streamManager == null)
+                {
+                    _streamManager = new StreamManager();
+                    _streamRunner?.Dispose();
+                    _streamRunner = new StreamRunner(_streamManager);
+                    _streamRunner.Run();
+                }
 
-            if (_keepAliveTimer == null)
-            {
-                _keepAliveTimer = new Timer(KeepAliveHandler, null, KeepAliveTimeout, KeepAliveTimeout);
-            }
+                if (_keepAliveTimer == null)
+                {
+                    _keepAliveTimer = new Timer(KeepAliveHandler, null, KeepAliveTimeout, KeepAliveTimeout);
+                }
 
-            _streamManager.Register(socket);
+                _streamManager.Register(socket);
+            }
         }
 
         private void RemoveSocketFromSubscribers(Socket socket)
         {
-            if (_streamManager == null)
+            lock (_streamLocker)
             {
-                return;
-            }
+                if (_streamManager == null)
+                {
+                    return;
+                }
 
-            _streamManager.Unregister(socket);
+                _streamManager.Unregister(socket);
 
-            if (_streamManager.SubscribersNumber == 0)
-            {
-                    _streamManager = null;
+                if (_streamManager.SubscribersNumber == 0)
+                {
+                        _streamManager = null;
 
-                _streamRunner.Dispose();
-                _streamRunner = null;
+                    _streamRunner.Dispose();
+                    _streamRunner = null;
 
-                _keepAliveTimer.Dispose();
-                _keepAliveTimer = null;
+                    _keepAliveTimer.Dispose();
+                    _keepAliveTimer = null;
+                }
             }
         }
 
@@ -220,6 +227,7 @@ namespace Almero.Colloquium.Server
                 base.Dispose(disposing);
 
                 _keepAliveTimer?.Dispose();
+                _streamRunner?.Dispose();
             }
             isDisposed = true;
         }

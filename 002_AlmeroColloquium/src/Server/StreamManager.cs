@@ -16,7 +16,10 @@ namespace Almero.Colloquium.Server
 		{
 			try
 			{
-				Socket2Node.Add(socket, new StreamNode());
+				lock (Socket2Node)
+				{
+					Socket2Node.Add(socket, new StreamNode());
+				}
 			}
 			catch(System.ArgumentException e)
 			{
@@ -26,7 +29,10 @@ namespace Almero.Colloquium.Server
 
 		public void Unregister(Socket socket)
 		{
-			Socket2Node.Remove(socket);
+			lock (Socket2Node)
+			{
+				Socket2Node.Remove(socket);
+			}
 		}
 
 		public void Add(byte[] data)
@@ -37,36 +43,50 @@ namespace Almero.Colloquium.Server
 			}
 
             _logger.Trace("Data added to stream queue");
-			foreach (var node in Socket2Node.Values)
+			lock (Socket2Node)
 			{
-				node.Push(data);
+				foreach (var node in Socket2Node.Values)
+				{
+					node.Push(data);
+				}
 			}
 		}
 
 		public void Ack(Socket socket)
 		{
             _logger.Trace("ACK received from {0}", socket.RemoteEndPoint);
-			var node = Socket2Node[socket];
-			node.Pop();
-			node.WaitForAck = false;
+			lock (Socket2Node)
+			{
+				// an ACK answers only a message sent to a subscriber
+				StreamNode node;
+				if (!Socket2Node.TryGetValue(socket, out node) || !node.WaitForAck)
+				{
+					return;
+				}
+				node.Pop();
+				node.WaitForAck = false;
+			}
 		}
 
 		public void SendOrWait()
 		{
-			foreach (var connection in new Dictionary<Socket, StreamNode>(Socket2Node))
+			lock (Socket2Node)
 			{
-				var node = connection.Value;
-				var socket = connection.Key;
-				if (!node.WaitForAck && node.IsPending)
+				foreach (var connection in new Dictionary<Socket, StreamNode>(Socket2Node))
 				{
-					_logger.Trace("Send stream message for {0}", socket.RemoteEndPoint);
-					var data = node.Peek();
-					socket.Send(data, data.Length, SocketFlags.None);
-					node.WaitForAck = true;
-				}
-				else if (node.ShouldDiscard)
-				{
-					Unregister(socket);
+					var node = connection.Value;
+					var socket = connection.Key;
+					if (!node.WaitForAck && node.IsPending)
+					{
+						_logger.Trace("Send stream message for {0}", socket.RemoteEndPoint);
+						var data = node.Peek();
+						socket.Send(data, data.Length, SocketFlags.None);
+						node.WaitForAck = true;
+					}
+					else if (node.ShouldDiscard)
+					{
+						Unregister(socket);
+					}
 				}
 			}
 		}
