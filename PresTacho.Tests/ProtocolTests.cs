@@ -150,6 +150,37 @@ namespace PresTacho.Tests
 
             var version = Pdp(protocol, 5, 0);
             Assert.Equal("v2.5.1", Encoding.UTF8.GetString(version, 4, version[3]));
+
+            protocol.IsSuperUser = true;
+            Assert.Equal(new byte[] { 0x42, 255, 1, 16, 0xAC }, Pdp(protocol, 5, 0));
+        }
+
+        [Fact]
+        public void VehicleListCountsTheImagesOfEveryChange()
+        {
+            List<byte[]> Images(int count) => Enumerable.Range(1, count).Select(i => new byte[] { (byte)i }).ToList();
+            var first = Passage("1", 1000, Images(2));
+            var list = new VehicleList(10) { first, Passage("2", 2000, Images(1)) };
+
+            list[0] = Passage("3", 3000, Images(2));
+            Assert.Equal(4, list.ImagesStored);
+            Assert.True(list.Remove(first));
+            Assert.Equal(2, list.ImagesStored);
+            list.Clear();
+            Assert.Equal(0, list.ImagesStored);
+        }
+
+        [Fact]
+        public void VehicleListEnumeratesWhileAnotherThreadAdds()
+        {
+            var list = new VehicleList { Passage("1", 1000), Passage("2", 2000) };
+
+            using (var vehicles = list.GetEnumerator())
+            {
+                Assert.True(vehicles.MoveNext());
+                Task.Run(() => list.Add(Passage("3", 3000))).Wait();
+                Assert.True(vehicles.MoveNext());
+            }
         }
 
         private class IneloProvider : IResponseProvider<byte[], byte[]>

@@ -67,6 +67,7 @@ namespace PresTacho.Tests
             var daily = (DrivingTime)data.GetEntry((int)RemoteTachoMonitor.LONGEST_DAILY_DRIVING_TIME_RTM_SHIFT);
             Assert.False(daily.IsAvailable);
             Assert.False(daily.IsValid);
+            Assert.False(data.ManipulationOccured((int)RemoteTachoMonitor.LONGEST_DAILY_DRIVING_TIME_RTM_SHIFT));
         }
 
         [Fact]
@@ -80,6 +81,8 @@ namespace PresTacho.Tests
             Assert.Equal("PL", plate.NationCode);
             Assert.Equal("ŁD 12Ź", plate.VRN);
             Assert.Equal(2, plate.CodePage.Value);
+            Assert.Equal(28592, Frames.CodePageMapper.GetCodePageOrDefault(2, 20127));
+            Assert.Equal(20127, Frames.CodePageMapper.GetCodePageOrDefault(16, 20127));
         }
 
         [Fact]

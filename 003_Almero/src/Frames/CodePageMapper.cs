@@ -65,11 +65,11 @@ namespace Frames
         {
             var supporttedCodePages = System.Text.Encoding.GetEncodings().Select(e => e.CodePage);
 
-            if (!supporttedCodePages.Contains(c)) throw new ArgumentException(string.Format(StringTable.GetString0(), c));
+            if (!ContainsCodePage(c)) throw new ArgumentException(string.Format(StringTable.GetString0(), c));
 
             var identifier = FindCodePage(c);
 
-            if (identifier != null && identifier.IsValid) return CodePageNumbers[identifier];
+            if (identifier != null && identifier.IsValid && supporttedCodePages.Contains(CodePageNumbers[identifier])) return CodePageNumbers[identifier];
 
             return d;
         }

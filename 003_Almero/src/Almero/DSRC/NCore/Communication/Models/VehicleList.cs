@@ -87,12 +87,11 @@ namespace Almero.DSRC.NCore.Communication.Models
                 {
                     if (estimatedNumOfImages > this.MaxImagesStored)
                     {
-                        this.RemoveImages(item.NumberOfImages);
+                        this.RemoveImages(estimatedNumOfImages - this.MaxImagesStored);
                     }
-
-                    this.list_with_images.Add(item);
                 }
 
+                this.list_with_images.Add(item);
                 this.ImagesStored += item.NumberOfImages;
             }
         }
@@ -116,6 +115,7 @@ namespace Almero.DSRC.NCore.Communication.Models
             if (value.HasImages)
             {
                 this.list_with_images.Add(value);
+                this.ImagesStored += value.NumberOfImages;
             }
         }
 
@@ -132,6 +132,8 @@ namespace Almero.DSRC.NCore.Communication.Models
             lock (this.mutex)
             {
                 this.list.Clear();
+                this.list_with_images.Clear();
+                this.ImagesStored = 0;
             }
         }
 
@@ -147,7 +149,7 @@ namespace Almero.DSRC.NCore.Communication.Models
 
         public IEnumerator<Vehicle> GetEnumerator()
         {
-            lock (this.mutex) { return this.list.GetEnumerator(); }
+            lock (this.mutex) { return this.list.ToList().GetEnumerator(); }
         }
 
         public int IndexOf(Vehicle item)
@@ -157,17 +159,47 @@ namespace Almero.DSRC.NCore.Communication.Models
 
         public void Insert(int index, Vehicle item)
         {
-            lock (this.mutex) { this.list.Insert(index, item); }
+            lock (this.mutex)
+            {
+                this.list.Insert(index, item);
+
+                if (item.HasImages)
+                {
+                    this.list_with_images.Add(item);
+                    this.ImagesStored += item.NumberOfImages;
+                }
+            }
         }
 
         public bool Remove(Vehicle item)
         {
-            lock (this.mutex) { return this.list.Remove(item); }
+            lock (this.mutex)
+            {
+                bool removed = this.list.Remove(item);
+
+                if (removed && item.HasImages)
+                {
+                    this.ImagesStored -= item.NumberOfImages;
+                    this.list_with_images.Remove(item);
+                }
+
+                return removed;
+            }
         }
 
         public void RemoveAt(int index)
         {
-            lock (this.mutex) { this.list.RemoveAt(index); }
+            lock (this.mutex)
+            {
+                Vehicle entry = this.list[index];
+                this.list.RemoveAt(index);
+
+                if (entry.HasImages)
+                {
+                    this.ImagesStored -= entry.NumberOfImages;
+                    this.list_with_images.Remove(entry);
+                }
+            }
         }
 
 

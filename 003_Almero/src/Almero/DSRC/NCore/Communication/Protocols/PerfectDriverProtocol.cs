@@ -86,8 +86,7 @@ namespace Almero.DSRC.NCore.Communication.Protocols
             }
             else if (IsSuperUser)
             {
-                commandPayload = CreateError(ReplyCode.SuperUserLocked).ToList();
-                commandPayload.Add(Frames.Checksum.Xor(commandPayload));
+                commandPayload.AddRange(CreateError(ReplyCode.SuperUserLocked));
             }
             else if (cmd == (Byte)CommandCode.Version)
             {

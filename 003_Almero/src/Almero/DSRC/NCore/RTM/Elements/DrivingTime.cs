@@ -43,7 +43,7 @@ namespace Almero.DSRC.NCore.RTM.Elements
 
         protected override bool AlmeroManipulationOccured
         {
-            get { return (int)Value > _limit; }
+            get { return IsAvailable && (int)Value > _limit; }
         }
         
         public bool IsAvailable
