@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -103,6 +104,31 @@ namespace PresTacho.Tests
         }
 
         [Fact]
+        public void UndecodableImageOfOneCameraLeavesTheOthers()
+        {
+            var port = FreePort();
+            var listener = StartCameras(port, Jpeg(64, 48));
+            var garbagePort = FreePort();
+            var garbage = StartCameras(garbagePort, new byte[] { 1, 2, 3 });
+            try
+            {
+                var config = JsonConvert.DeserializeObject<ManagerConfig>(ConfigJson(port));
+                ((AxisConfig) config.SnapshotConfig[2].SpecificData).Address = "127.0.0.1:" + garbagePort;
+
+                var data = new SnapshotManager(config).GetData();
+
+                Assert.Equal(1, data.ImageCount);
+                Assert.NotNull(data.Image[1]);
+                Assert.NotNull(data.Thumbnail);
+            }
+            finally
+            {
+                listener.Close();
+                garbage.Close();
+            }
+        }
+
+        [Fact]
         public void ManagerConfigWithBothCameraTypesLoadsAndRoundTrips()
         {
             var config = JsonConvert.DeserializeObject<ManagerConfig>(ConfigJson(8080));
@@ -135,11 +161,14 @@ namespace PresTacho.Tests
                 config.SnapshotConfig[2].SaveEnabled = true;
                 config.SnapshotConfig[2].Path = folder;
 
+                var before = DateTime.UtcNow;
                 new SnapshotManager(config).GetData();
 
                 var saved = Directory.GetFiles(folder);
                 Assert.Single(saved);
                 Assert.StartsWith("side_", Path.GetFileName(saved[0]));
+                var taken = DateTime.ParseExact(Path.GetFileName(saved[0]).Substring(5), "yyyy-M-d H-m-s-fff", CultureInfo.InvariantCulture);
+                Assert.InRange(taken, before.AddMilliseconds(-1), DateTime.UtcNow);
                 using (var image = File.ReadAllBytes(saved[0]).FromBytes())
                 {
                     Assert.Equal(new System.Drawing.Size(20, 10), image.Size);

@@ -57,7 +57,7 @@ namespace SnapshotInternals
         {
           saver = new ImageFileSaver(() =>
           {
-            var x = snapshotConfig.Name + DateTime.UtcNow.ToString("_yyyy-M-d H-m-fff");
+            var x = snapshotConfig.Name + DateTime.UtcNow.ToString("_yyyy-M-d H-m-s-fff");
             return x;
           });
           saver.SetSavePath(snapshotConfig.Path);
@@ -444,12 +444,19 @@ namespace Almero.DSRC.Snapshot
       }
 
       var preprocessTasksArr = preprocessTasks.ToArray();
-      Task.WaitAll(preprocessTasksArr);
+      try
+      {
+        Task.WaitAll(preprocessTasksArr);
+      }
+      catch (AggregateException e)
+      {
+        Logger.Warn(e, "Cannot preprocess the image of a camera");
+      }
       var snapshotData = new SnapshotData()
       {
-        Thumbnail = preprocessTasks.FirstOrDefault()?.Result ?? null,
+        Thumbnail = preprocessTasks.Select(v => v.IsFaulted ? null : v.Result).FirstOrDefault(),
         Image = (preprocessTasks.Any()
-          ? preprocessTasks.Skip(1).Select(v => v.Result)
+          ? preprocessTasks.Skip(1).Select(v => v.IsFaulted ? null : v.Result)
           : Enumerable.Repeat<byte[]>(null, images.Count)).ToList()
       };
       IDisposable[] disposableArr = preprocessTasksArr;
@@ -603,7 +610,7 @@ namespace Almero.DSRC.Snapshot
       }
     }
 
-    public SnapshotData(List<byte[]> Image)
+    public SnapshotData(List<byte[]> Image) : this()
     {
       this.Image = Image;
       Thumbnail = Thumbnail;
@@ -612,7 +619,7 @@ namespace Almero.DSRC.Snapshot
 
     public void SetNames(string[] names)
     {
-      Logger.Info("Assigning names", "Applying names: "+string.Join(";",names));
+      Logger.Info("Assigning names: {0}", string.Join(";",names));
       this.names = names;
     }
   }
