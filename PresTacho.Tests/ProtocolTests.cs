@@ -92,15 +92,17 @@ namespace PresTacho.Tests
             Assert.True(Guid.TryParse(Ask(server, client.CreateRequest("AUTHENTICATE", "CARD2")).Body[0], out _));
         }
 
-        [Fact]
-        public void IneloServerServesItsClientOverRawServer()
+        [Theory]
+        [InlineData("")]
+        [InlineData("\n")]
+        public void IneloServerServesItsClientOverRawServer(string lineEnd)
         {
             var inelo = new INELO(Data(Passage("1", 1000), Passage("2", 2000)));
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             var endpoint = (IPEndPoint)listener.LocalEndpoint;
             listener.Stop();
-            using (var server = new RawServer(endpoint, new IneloProvider(inelo), StringClient.FD01_FRAME_ID))
+            using (var server = new RawServer(endpoint, new IneloProvider(inelo, lineEnd), StringClient.FD01_FRAME_ID))
             {
                 server.StartListening();
                 var client = new VehicleClientInelo("127.0.0.1", endpoint.Port);
@@ -155,10 +157,17 @@ namespace PresTacho.Tests
         private class IneloProvider : IResponseProvider<byte[], byte[]>
         {
             private readonly INELO inelo;
+            private readonly string lineEnd;
 
-            public IneloProvider(INELO inelo) { this.inelo = inelo; }
+            /// <param name="lineEnd">appended to each answer but the login's</param>
+            public IneloProvider(INELO inelo, string lineEnd) { this.inelo = inelo; this.lineEnd = lineEnd; }
 
-            public byte[] GetResponse(byte[] request) => inelo.CreateResponse(Encoding.UTF8.GetString(request));
+            public byte[] GetResponse(byte[] request)
+            {
+                string text = Encoding.UTF8.GetString(request);
+                string response = Encoding.UTF8.GetString(inelo.CreateResponse(text));
+                return Encoding.UTF8.GetBytes(text.StartsWith(INELO.CMDAuth) ? response : response + lineEnd);
+            }
         }
 
         private class MemoryStorage : IStorageProvider

@@ -19,13 +19,13 @@ namespace PresTacho.Tests
 {
     public class ResourceTests
     {
-        [Fact]
-        public void GeneratePdfWritesTheReadingIntoTheReport()
+        /// <summary>A reading whose DSRC request holds the given encrypted data object (tag 87).</summary>
+        private static TachoReading Reading(params byte[] encrypted)
         {
             byte[] security = { 0x65, 0x53, 0xF1, 0x00, 0x00, 0x00, 0x07, 0x00, 0x01, 0xE2, 0x40, 0x01, 0x24, 0x01, 0xA1, 0x02 };
-            var reading = new TachoReading
+            return new TachoReading
             {
-                Monitor = new RTM(new byte[] { 0x87, 3, 0x01, 0xAA, 0xBB, 0x81, 16 }.Concat(security).ToArray()),
+                Monitor = new RTM(new byte[] { 0x87, (byte)encrypted.Length }.Concat(encrypted).Concat(new byte[] { 0x81, 16 }).Concat(security).ToArray()),
                 RtmData = new RemoteTachoMonitorBuilder(RtmTests.BasicFrame(80), 0).Build(),
                 Authority = new Authority(new CardIdentification
                 {
@@ -33,10 +33,17 @@ namespace PresTacho.Tests
                     BodyAddress = "Main Street 1", HolderFirstNames = "Anna", HolderSurname = "Nowak"
                 }, null)
             };
+        }
+
+        [Theory]
+        [InlineData(new byte[] { 0x01, 0xAA, 0xBB })]
+        [InlineData(new byte[0])]
+        public void GeneratePdfWritesTheReadingIntoTheReport(byte[] encrypted)
+        {
             string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".pdf");
             try
             {
-                new ReportBuilder(reading, LanGen.Strings.ResourceManager).GeneratePdf(path);
+                new ReportBuilder(Reading(encrypted), LanGen.Strings.ResourceManager).GeneratePdf(path);
 
                 string text = PdfText(File.ReadAllBytes(path));
                 Assert.Contains("C000012345678901", text);
@@ -46,6 +53,16 @@ namespace PresTacho.Tests
             {
                 File.Delete(path);
             }
+        }
+
+        [Fact]
+        public void GenerateAsyncReportsAReportThatCannotBeWritten()
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), "report.pdf");
+
+            var error = Assert.Throws<AggregateException>(() => new ReportBuilder(Reading(0x01, 0xAA, 0xBB), LanGen.Strings.ResourceManager).GenerateAsync(path).Wait());
+
+            Assert.IsType<DirectoryNotFoundException>(error.InnerException);
         }
 
         // The text of a PdfSharpCore file: inflates its streams and reads the glyph ids of each <hex> Tj string through

@@ -72,7 +72,10 @@ namespace PresTacho
         {
             return Invoke(new MethodInvoker(delegate
             {
-                DevicesList = b.Result;
+                if (b.IsFaulted)
+                    MessageBox.Show(this, Strings.IFNoSCR, Strings.IFName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                else
+                    DevicesList = b.Result;
             }));
         }
 

@@ -129,6 +129,9 @@ namespace PresTacho
                 return images;
             }
             set {
+                if (images != null)
+                    foreach (Image image in images)
+                        image?.Dispose();
                 // Mono's PictureBox paints no 24bpp image (a decoded JPEG) on the window: keep 32bpp copies
                 images = value?.Select(image => image == null ? null : new Bitmap(image)).ToArray();
             }

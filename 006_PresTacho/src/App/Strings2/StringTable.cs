@@ -2599,5 +2599,10 @@ namespace App.Strings2
         {
             return ".jpg";
         }
+
+        public static string GetString621()
+        {
+            return "Get application info error";
+        }
     }
 }

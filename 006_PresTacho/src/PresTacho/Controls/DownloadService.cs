@@ -466,6 +466,7 @@ namespace PresTacho.Controls
                             exception = retryException;
                             if (attempt == MaxRetryAttempts)
                             {
+                                dumpTimer.Start();
                                 throw;
                             }
                         }

@@ -175,7 +175,9 @@ namespace PresTacho.Controls
             {
                 connection.LoadImagesAsync(h).ContinueWith(task =>
                 {
-                    var parts = task.Result;
+                    if (task.IsFaulted)
+                        Logger.Error(task.Exception.GetBaseException(), StringTable.GetString18());
+                    var parts = task.IsFaulted ? null : task.Result;
                     if (parts != null)
                     {
                         h.imageParts = parts.Select(bytes => new ImageData(bytes)).ToList();

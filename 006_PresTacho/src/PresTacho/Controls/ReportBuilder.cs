@@ -77,7 +77,8 @@ namespace PresTacho.Controls
 
             using (System.IO.MemoryStream ms = new System.IO.MemoryStream())
             {
-                PresTacho.Properties.Resources.TALVELIA_poziom.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
+                using (System.Drawing.Bitmap logo = PresTacho.Properties.Resources.TALVELIA_poziom)
+                    logo.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
                 string base64 = Convert.ToBase64String(ms.ToArray());
                 MigraDocCore.DocumentObjectModel.Shapes.Image image = row.Cells[1].AddImage(MigraDocCore.DocumentObjectModel.MigraDoc.DocumentObjectModel.Shapes.ImageSource.FromBinary(StringTable.GetString119() + base64, () => Convert.FromBase64String(base64)));
                 image.Height = MigraDocCore.DocumentObjectModel.Unit.FromPoint(headerHeight);
@@ -92,7 +93,7 @@ namespace PresTacho.Controls
             PdfSharpCore.Drawing.XGraphics dummyGraphics = PdfSharpCore.Drawing.XGraphics.CreateMeasureContext(contentSize, PdfSharpCore.Drawing.XGraphicsUnit.Point, PdfSharpCore.Drawing.XPageDirection.Downwards);
             MigraDocCore.DocumentObjectModel.Style theStyle = document.Styles[style];
             PdfSharpCore.Drawing.XFont dummyFont = new PdfSharpCore.Drawing.XFont(theStyle.Font.Name, (double)theStyle.Font.Size);
-            return (int)Math.Ceiling(dummyGraphics.MeasureString(text, dummyFont).Width / contentSize.Width);
+            return Math.Max(1, (int)Math.Ceiling(dummyGraphics.MeasureString(text, dummyFont).Width / contentSize.Width));
         }
 
         private void AddFooter()
@@ -341,9 +342,9 @@ namespace PresTacho.Controls
             pdfRenderer.PdfDocument.Save(path);
         }
 
-        public void GenerateAsync(string path)
+        public System.Threading.Tasks.Task GenerateAsync(string path)
         {
-            System.Threading.Tasks.Task.Factory.StartNew(() => GeneratePdf(path));
+            return System.Threading.Tasks.Task.Factory.StartNew(() => GeneratePdf(path));
         }
     }
 }

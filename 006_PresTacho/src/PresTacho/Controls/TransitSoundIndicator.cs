@@ -133,6 +133,7 @@ namespace PresTacho.Controls
                 Notificator = NotificationManager.GetNotificationPlayer(mConfig.NotificationSoundSet);
                 Notificator.Load();
             }
+            settingForm.Dispose();
         }
 
         #region			...TRIGGERING METHODS...
@@ -203,6 +204,7 @@ namespace PresTacho.Controls
                 VisibleChange(true);
             }
 
+            ResumeLayout(false);
             PerformLayout();
         }
 
@@ -388,6 +390,11 @@ namespace PresTacho.Controls
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                notificationMenu.Dispose();
+                Notificator.Stop();
+            }
             if (disposing && components != null)
             {
                 components.Dispose();

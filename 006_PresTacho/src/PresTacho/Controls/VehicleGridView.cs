@@ -44,6 +44,8 @@ namespace PresTacho.Controls
         private BindingSource bindingSource;
         private Panel separatorPanel;
         private DataGridViewRow contextRow;
+        private ContextMenuStrip contextMenu;
+        private Font boldFont;
         private DataGridViewCellMouseEventArgs hoverCellArgs;
         private ObservableCollection<TachoReading> vehicles;
         private bool selectedRemoved;
@@ -282,7 +284,8 @@ namespace PresTacho.Controls
         private void OnRowContextMenuStripNeeded(object sender, DataGridViewRowContextMenuStripNeededEventArgs e)
         {
             DataGridView grid = sender as DataGridView;
-            e.ContextMenuStrip = CreateContextMenu(OnConfirmClick, OnDeleteClick);
+            contextMenu?.Dispose();
+            e.ContextMenuStrip = contextMenu = CreateContextMenu(OnConfirmClick, OnDeleteClick);
             e.ContextMenuStrip.Closing += OnContextMenuClosing;
             contextRow = grid.Rows[e.RowIndex];
             e.ContextMenuStrip.Items[0].Enabled = GetVehicles().ElementAt(contextRow.Index).HasRtmData;
@@ -337,11 +340,11 @@ namespace PresTacho.Controls
                     rowStyle = e.RowIndex % 2 != 0 ? mainGrid.AlternatingRowsDefaultCellStyle : mainGrid.RowsDefaultCellStyle;
                     if (valid)
                     {
-                        e.CellStyle.Font = new Font(mainGrid.DefaultCellStyle.Font, FontStyle.Regular);
+                        e.CellStyle.Font = mainGrid.DefaultCellStyle.Font;
                         e.CellStyle.ForeColor = rowStyle.ForeColor.IsEmpty ? e.CellStyle.ForeColor : rowStyle.ForeColor;
                         return;
                     }
-                    e.CellStyle.Font = new Font(mainGrid.DefaultCellStyle.Font, FontStyle.Bold);
+                    e.CellStyle.Font = boldFont = boldFont ?? new Font(mainGrid.DefaultCellStyle.Font, FontStyle.Bold);
                     e.CellStyle.ForeColor = Color.Red;
                 }
             }
@@ -651,6 +654,7 @@ namespace PresTacho.Controls
         public void SetAlternateRowColor(Color color)
         {
             alternateRowColor = color;
+            mainGrid.AlternatingRowsDefaultCellStyle.BackColor = alternateRowColor;
         }
 
         public Color GetRowColor()
@@ -661,7 +665,7 @@ namespace PresTacho.Controls
         public void SetRowColor(Color color)
         {
             rowColor = color;
-            mainGrid.DefaultCellStyle.BackColor = rowColor;
+            mainGrid.RowsDefaultCellStyle.BackColor = rowColor;
         }
 
         public override Color BackColor
@@ -750,7 +754,7 @@ namespace PresTacho.Controls
             }
             HideToolTip();
             hoverTimer.Stop();
-            if (e.RowIndex < 0 && e.ColumnIndex != 1 && e.ColumnIndex != 4 && HasSelection)
+            if (e.RowIndex < 0 || e.ColumnIndex != 1 && e.ColumnIndex != 4 || !HasSelection)
             {
                 return;
             }
@@ -952,6 +956,11 @@ namespace PresTacho.Controls
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                contextMenu?.Dispose();
+                boldFont?.Dispose();
+            }
             if (disposing && components != null)
             {
                 components.Dispose();

@@ -68,6 +68,12 @@ namespace PresTacho
             ThreadSafe.ControlAction(cardTable, c =>
             {
                 cardTable.SuspendLayout();
+                foreach (Control label in cardTable.Controls.Cast<Control>().ToArray())
+                {
+                    if (label.Font != cardTable.Font)
+                        label.Font.Dispose();
+                    label.Dispose();
+                }
                 cardTable.Controls.Clear();
                 AddCardRow(Strings.CardCICardNumber, cardIdentification?.CardNumber);
                 AddCardRow(Strings.CardCIHolderSurname, cardIdentification?.HolderSurname);

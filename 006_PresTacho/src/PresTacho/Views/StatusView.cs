@@ -320,6 +320,8 @@ namespace PresTacho
             if (disposing)
             {
                 pollTimer.Dispose();
+                imageViewer.Dispose();
+                toolTip.Dispose();
             }
             base.Dispose(disposing);
         }

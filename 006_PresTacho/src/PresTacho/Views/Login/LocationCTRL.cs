@@ -263,7 +263,8 @@ namespace PresTacho.Views.Login
             if (!int.TryParse(txtPort.Text, out _Port))
             {
                 _Port = 0;
-                txtPort.Text = _Port.ToString();
+                if (txtPort.Text.Length > 0)
+                    txtPort.Text = _Port.ToString();
             }
         }
         protected override void Dispose(bool disposing)

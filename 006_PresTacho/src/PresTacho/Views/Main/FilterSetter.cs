@@ -22,6 +22,11 @@ namespace PresTacho.Views.Main
 	{
 		protected override void Dispose(bool disposing)
 		{
+			if (disposing)
+			{
+				errorProvider.Dispose();
+				toolTip.Dispose();
+			}
 			if (disposing && (this.components != null))
 			{
 				this.components.Dispose();

@@ -191,7 +191,7 @@ namespace Almero.DSRC.NCore.Communication
 
                 string[] vehicles = response.Split('\n');
 
-                status = (AntennaStatus)vehicles.Select(x => int.Parse(x.Split(';').First())).Max();
+                status = (AntennaStatus)vehicles.Select(x => int.TryParse(x.Split(';').First(), out int s) ? s : (int)AntennaStatus.UNKNOWN).Max();
 
                 for (int i = 0; i < vehicles.Length; i++)
                 {

@@ -256,7 +256,7 @@ namespace Almero.DSRC.NCore.Communication
             {
                 if (!Client.Connected)
                 {
-                    Client.Connect();
+                    Client.Connect(timeout);
                 }
 
                 if (Client.Connected)
@@ -282,9 +282,9 @@ namespace Almero.DSRC.NCore.Communication
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
-
+                Logger.Error(ex, StringTable.GetString621());
             }
 
             return null;
