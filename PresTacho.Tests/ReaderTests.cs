@@ -113,5 +113,37 @@ namespace PresTacho.Tests
             Assert.Same(card.Reader, removedFrom);
             Assert.False(card.IsInitialized);
         }
+
+        [Fact]
+        public void CardPresenceFollowsRemovalAndInsertion()
+        {
+            TachoReader card = OpenCard();
+            var removed = new ManualResetEventSlim();
+            var inserted = new ManualResetEventSlim();
+            card.Reader.SmartCardRemove += r => removed.Set();
+            card.Reader.SmartCardInsert += r => inserted.Set();
+            string image = File.ReadAllText(cardFile);
+
+            File.Delete(cardFile);
+            Assert.True(removed.Wait(TimeSpan.FromSeconds(5)));
+            Assert.False(card.Reader.GetCardPresence());
+
+            File.WriteAllText(cardFile, image);
+            Assert.True(inserted.Wait(TimeSpan.FromSeconds(5)));
+            Assert.True(card.Reader.GetCardPresence());
+        }
+
+        [Fact]
+        public void InitAfterTheCardIsRemovedThrowsNoSmartCardException()
+        {
+            TachoReader card = OpenCard();
+            var removed = new ManualResetEventSlim();
+            card.Reader.SmartCardRemove += r => removed.Set();
+
+            File.Delete(cardFile);
+            Assert.True(removed.Wait(TimeSpan.FromSeconds(5)));
+
+            Assert.Throws<NoSmartCardException>(() => card.Init(Protocol.T1));
+        }
     }
 }

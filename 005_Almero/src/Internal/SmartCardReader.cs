@@ -33,6 +33,7 @@ namespace Almero.Internal
             mContext = ContextFactory.Instance.Establish(SCardScope.System);
             if (!mContext.GetReaders().Contains(scReaderName))
             {
+                mContext.Release();
                 throw new ArgumentException(scReaderName + Loc.GetString("app_excp_smartcard_not_found"));
             }
             Name = scReaderName;
@@ -217,10 +218,12 @@ namespace Almero.Internal
             }
             catch (Exception e)
             {
+                mCardReader?.Dispose();
                 mCardReader = null;
-                if (e is PCSC.Exceptions.SharingViolationException) throw new NoSmartCardReaderException(Loc.GetString("app_excp_reader_unavailable") + Name + Loc.GetString("app_excp_smartcard_retry_card_insert"), e);
-                if (e is PCSC.Exceptions.UnresponsiveCardException) throw new NoSmartCardException(Loc.GetString("app_excp_smartcard_not_detected"), e);
-                if (e is PCSC.Exceptions.RemovedCardException) throw new NoSmartCardException(Loc.GetString("app_excp_smartcard_removed_during_operation"), e);
+                Exception cause = (e as AggregateException)?.InnerExceptions.Last() ?? e;
+                if (cause is PCSC.Exceptions.SharingViolationException) throw new NoSmartCardReaderException(Loc.GetString("app_excp_reader_unavailable") + Name + Loc.GetString("app_excp_smartcard_retry_card_insert"), cause);
+                if (cause is PCSC.Exceptions.UnresponsiveCardException) throw new NoSmartCardException(Loc.GetString("app_excp_smartcard_not_detected"), cause);
+                if (cause is PCSC.Exceptions.RemovedCardException) throw new NoSmartCardException(Loc.GetString("app_excp_smartcard_removed_during_operation"), cause);
 				if (e is AggregateException aggregateException)
 				{
 					if(aggregateException.InnerExceptions.Select(x => x.GetType()).Distinct().Count() == 1)
@@ -274,7 +277,7 @@ namespace Almero.Internal
         {
             if (args.NewState.HasFlag(SCRState.Unavailable))
             {
-                (sender as ICardReader)?.Dispose();
+                mCardReader?.Dispose();
                 mCardReader = null;
                 IsInitialized = false;
             }
@@ -295,12 +298,14 @@ namespace Almero.Internal
 		private void OnCardInsertedEventFired(object sender, CardStatusEventArgs args)
         {
 			IsInitialized = false;
+			mIsCardPresenceDetected = true;
 			SmartCardInsertCallback?.Invoke(this);
 		}
 
         private void OnCardRemovedEventFired(object sender, CardStatusEventArgs args)
         {
             IsInitialized = false;
+			mIsCardPresenceDetected = false;
 			SmartCardRemoveCallback?.Invoke(this);
 		}
     }

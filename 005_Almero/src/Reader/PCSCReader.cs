@@ -56,10 +56,12 @@ namespace Almero.Reader
         {
             try
             {
-                System.ServiceProcess.ServiceController sc = new System.ServiceProcess.ServiceController(AlparReader.Service_Name);
-                if (sc.Status == System.ServiceProcess.ServiceControllerStatus.Running)
+                using (System.ServiceProcess.ServiceController sc = new System.ServiceProcess.ServiceController(AlparReader.Service_Name))
                 {
-                    return caller.Invoke(osVersion, name, platform);
+                    if (sc.Status == System.ServiceProcess.ServiceControllerStatus.Running)
+                    {
+                        return caller.Invoke(osVersion, name, platform);
+                    }
                 }
             }
             catch
@@ -249,6 +251,11 @@ namespace Almero.Reader
         }
         public SmartCardReaderException(string message, Exception innerException) : base(message, innerException, Status)
         {
+        }
+
+        public override int GetPriority()
+        {
+            return Priority;
         }
     }
 }

@@ -20,6 +20,7 @@ namespace Almero.Reader.Cards
         {
             this.Major = major;
             this.Minor = minor;
+            this.Name = Loc.GetString("app_card_structure_version_" + major);
         }
         CardStructureVersion(Byte[] buffer, Int32 offset) : this(buffer[offset], buffer[offset + 1]) { }
         public CardStructureVersion(Byte[] data) : this(data, 0) {}
@@ -31,7 +32,7 @@ namespace Almero.Reader.Cards
 
         public bool Equals(CardStructureVersion other)
         {
-            return Major.Equals(other.Major) && Minor.Equals(other.Minor);
+            return other != null && Major.Equals(other.Major) && Minor.Equals(other.Minor);
         }
     }
 
