@@ -22,7 +22,7 @@ using Almero.Reader;
 using Almero.Reader.Cards;
 using Almero.Utils;
 using Almero.Utils.Time;
-using Prestacho.Views.Login.Models;
+using PresTacho.Views.Login.Models;
 using PresTacho.AppInfo;
 using PresTacho.Controls;
 using PresTacho.Models;

@@ -8,7 +8,7 @@ using App.Strings2;
 using Almero.Quick;
 using NLog;
 using PresTacho.Properties;
-using Prestacho.Views.Login.Models;
+using PresTacho.Views.Login.Models;
 
 namespace PresTacho.Views.Login
 {

@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using Prestacho.Views.Login.Models;
+using PresTacho.Views.Login.Models;
 using PresTacho.Properties;
 
 namespace PresTacho.Views.Login

@@ -2,7 +2,7 @@ using Newtonsoft.Json;
 using System;
 using System.IO;
 
-namespace Prestacho.Views.Login.Models
+namespace PresTacho.Views.Login.Models
 {
     public class DSRCLocation
     {
