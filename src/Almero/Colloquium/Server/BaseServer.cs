@@ -25,8 +25,8 @@ namespace Almero.Colloquium.Server
 
         private Socket listener;
         private readonly EndPoint endpoint;
-        private CancellationTokenSource cancellationTokeSource;
-        private readonly ManualResetEvent locker;
+        private CancellationTokenSource cancellationTokenSource;
+        private readonly ManualResetEvent acceptDone;
         private readonly int LISTENING_TIMEOUT;
 
         protected readonly string frameId;
@@ -103,7 +103,7 @@ namespace Almero.Colloquium.Server
             this.provider = provider;
             this.frameId = frameId;
 
-            locker = new ManualResetEvent(false);
+            acceptDone = new ManualResetEvent(false);
 
             Name = name;
 
@@ -131,25 +131,25 @@ namespace Almero.Colloquium.Server
             {
                 throw new InvalidOperationException("Server currently listening");
             }
-            cancellationTokeSource?.Dispose();
-            cancellationTokeSource = new CancellationTokenSource();
+            cancellationTokenSource?.Dispose();
+            cancellationTokenSource = new CancellationTokenSource();
             if (!listener.IsBound)
             {
                 listener.Bind(endpoint);
             }
             listener.Listen(10);
             IsListening = true;
-            var token = cancellationTokeSource.IsCancellationRequested;
+            var cancelled = cancellationTokenSource.IsCancellationRequested;
             listeningTask = Task.Factory.StartNew(() =>
             {
-                while (!token)
+                while (!cancelled)
                 {
-                    locker.Reset();
+                    acceptDone.Reset();
                     listener.BeginAccept(RegisterConnection, listener);
-                    while (!locker.WaitOne(LISTENING_TIMEOUT))
+                    while (!acceptDone.WaitOne(LISTENING_TIMEOUT))
                     {
-                        token = cancellationTokeSource.IsCancellationRequested;
-                        if (token)
+                        cancelled = cancellationTokenSource.IsCancellationRequested;
+                        if (cancelled)
                         {
                             break;
                         }
@@ -162,7 +162,7 @@ namespace Almero.Colloquium.Server
 
         private void CancelListening()
         {
-            cancellationTokeSource.Cancel();
+            cancellationTokenSource.Cancel();
             if (!listeningTask.Wait(2 * LISTENING_TIMEOUT))
             {
                 throw new TimeoutException("Cannot close listeningTask in specified time");
@@ -265,19 +265,19 @@ namespace Almero.Colloquium.Server
             catch (SocketException e)
             {
                 logger.Warn("Server {0} cannot accept connection: {1}", Name, e.SocketErrorCode);
-                locker.Set();
+                acceptDone.Set();
                 return;
             }
             if (OnAccept != null && !OnAccept(((IPEndPoint) socket.RemoteEndPoint).Address))
             {
                 socket.Close();
-                locker.Set();
+                acceptDone.Set();
                 return;
             }
             _logger.Info("Register connection from {0}", socket.RemoteEndPoint);
             var state = new SocketState {Socket = socket};
             BeginReceive(state);
-            locker.Set();
+            acceptDone.Set();
         }
 
         /////////////////////////////////////////////////////////////////////////
@@ -296,10 +296,10 @@ namespace Almero.Colloquium.Server
 
             if (disposing)
             {
-                cancellationTokeSource?.Cancel();
+                cancellationTokenSource?.Cancel();
                 listener.Close();
                 listener.Dispose();
-                cancellationTokeSource?.Dispose();
+                cancellationTokenSource?.Dispose();
             }
 
             isDisposed = true;
