@@ -90,7 +90,7 @@ namespace Almero.Colloquium.Client
 				{
 					_logger.Trace($"Socket read {state.BytesRead} bytes");
 					state.BytesRead = 0;
-					resetEvent.Set(frame.IsCorrect ? frame.Bytes.ToArray() : new byte[0]);
+					resetEvent.Set(frame.Bytes.ToArray());
 				}
 				else if (!frame.IsPending)
 				{
