@@ -57,8 +57,7 @@ namespace SnapshotInternals
         {
           saver = new ImageFileSaver(() =>
           {
-            var x = snapshotConfig.Name + DateTime.UtcNow.ToString("_yyyy-M-d H-m-s-fff");
-            return x;
+            return snapshotConfig.Name + DateTime.UtcNow.ToString("_yyyy-M-d H-m-s-fff");
           });
           saver.SetSavePath(snapshotConfig.Path);
         }
@@ -240,8 +239,7 @@ namespace SnapshotInternals
     {
       using var rawOriginal = ImagesExtensions.FromBytes(image);
       var rescaled = rawOriginal.Rescale(size);
-      var result = rescaled.IntoBytes();
-      return result;
+      return rescaled.IntoBytes();
     }
     
     public byte[] GetImage(byte[] image)
@@ -356,8 +354,7 @@ namespace Almero.DSRC.Snapshot
 
       try
       {
-        var waitedTasks = (Task[])tasks;
-        Task.WaitAll(waitedTasks);
+        Task.WaitAll(tasks);
       }
       catch (AggregateException e)
       {
@@ -382,8 +379,7 @@ namespace Almero.DSRC.Snapshot
           })
           .ToList();
 
-        IDisposable[] disposableTasks = tasks;
-        Dispose(disposableTasks);
+        Dispose(tasks);
       }
 
       return rawImages;
@@ -459,8 +455,7 @@ namespace Almero.DSRC.Snapshot
           ? preprocessTasks.Skip(1).Select(v => v.IsFaulted ? null : v.Result)
           : Enumerable.Repeat<byte[]>(null, images.Count)).ToList()
       };
-      IDisposable[] disposableArr = preprocessTasksArr;
-      Dispose(disposableArr);
+      Dispose(preprocessTasksArr);
 
       return snapshotData;
     }
@@ -613,8 +608,6 @@ namespace Almero.DSRC.Snapshot
     public SnapshotData(List<byte[]> Image) : this()
     {
       this.Image = Image;
-      Thumbnail = Thumbnail;
-      ImageFormat = ImageFormat;
     }
 
     public void SetNames(string[] names)
