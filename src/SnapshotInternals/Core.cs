@@ -39,7 +39,7 @@ namespace SnapshotInternals
       {
         var camera = func(specificData, snapshotConfig.Name);
         camera.Timeout = snapshotConfig.Timeout;
-        var service = new CaptureSession();
+        var capture = new CaptureSession();
 
         // providers are the same for all types currently
         var provider = new SnapshotProvider()
@@ -49,8 +49,8 @@ namespace SnapshotInternals
           ImageFormat = imageFormat
         };
 
-        service.SetProvider(provider);
-        service.SetCamera(camera);
+        capture.SetProvider(provider);
+        capture.SetCamera(camera);
 
         ImageFileSaver saver = null;
         if (snapshotConfig.SaveEnabled)
@@ -62,9 +62,9 @@ namespace SnapshotInternals
           saver.SetSavePath(snapshotConfig.Path);
         }
 
-        service.SetSaver(saver);
+        capture.SetSaver(saver);
 
-        return service;
+        return capture;
       }
 
       throw new ArgumentException(String.Format(Strings.Lib_Camera_Type_Unknown, snapshotConfig.Type));
@@ -121,10 +121,10 @@ namespace SnapshotInternals
       if (jToken.HasValues)
       {
         var prop = ((Newtonsoft.Json.Linq.JObject) jToken).Properties().First();
-        var prefix = prop.Name;
-        prefix = TypePrefix.Replace(prefix, string.Empty, 1);
+        var typeName = prop.Name;
+        typeName = TypePrefix.Replace(typeName, string.Empty, 1);
         
-        var type = System.Type.GetType(prefix);
+        var type = System.Type.GetType(typeName);
         if (type != null)
         {
           if (Attribute.IsDefined(type, typeof(CameraConfig)))
@@ -147,12 +147,12 @@ namespace SnapshotInternals
       if (Attribute.IsDefined(type, typeof(CameraConfig))) 
       {
         var valueAsJson = Newtonsoft.Json.Linq.JObject.FromObject(value, serializer);
-        var o = new Newtonsoft.Json.Linq.JObject();
+        var wrapper = new Newtonsoft.Json.Linq.JObject();
 
-        var typePrefix = "image-source: " + type.FullName;
-        o.AddFirst(new Newtonsoft.Json.Linq.JProperty(typePrefix, valueAsJson));
+        var propertyName = "image-source: " + type.FullName;
+        wrapper.AddFirst(new Newtonsoft.Json.Linq.JProperty(propertyName, valueAsJson));
 
-        o.WriteTo(writer);
+        wrapper.WriteTo(writer);
       }
     }
   }
@@ -348,8 +348,8 @@ namespace Almero.DSRC.Snapshot
       var tasks = new Task<byte[]>[GetCaptures().Length];
       for (int i = 0; i < GetCaptures().Length; i++)
       {
-        var service = GetCaptures()[i];
-        tasks[i] = service.GetCamera().GetImageAsync(TaskCreationOptions.PreferFairness);
+        var capture = GetCaptures()[i];
+        tasks[i] = capture.GetCamera().GetImageAsync(TaskCreationOptions.PreferFairness);
       }
 
       try
@@ -414,8 +414,8 @@ namespace Almero.DSRC.Snapshot
       bool hasThumbnail = false;
       for (int i = 0; i < images.Count; i++)
       {
-        var service = GetCaptures()[i];
-        var provider = service.GetProvider();
+        var capture = GetCaptures()[i];
+        var provider = capture.GetProvider();
         var img = images[i];
 
         if (img == null)
@@ -485,9 +485,9 @@ namespace Almero.DSRC.Snapshot
     {
     }
 
-    internal SnapshotManager(CaptureSession[] services)
+    internal SnapshotManager(CaptureSession[] captures)
     {
-      SetCaptures(services);
+      SetCaptures(captures);
       Active = GetCaptures().Any();
       
       Logger.Debug($"Loaded {GetCaptures().Length} cameras from config");
@@ -496,7 +496,7 @@ namespace Almero.DSRC.Snapshot
     public SnapshotManager(ManagerConfig config)
     {
       SetConfig(config);
-      SetCaptures(config.SnapshotConfig.Where(v => !(v.Type == Type.Dummy)).Select(CreateSnapshotService)
+      SetCaptures(config.SnapshotConfig.Where(v => !(v.Type == Type.Dummy)).Select(CreateCaptureSession)
         .ToArray());
 
       Active = GetCaptures().Any();
@@ -505,7 +505,7 @@ namespace Almero.DSRC.Snapshot
       Logger.Debug("SnapshotManager is up!");
     }
 
-    private CaptureSession CreateSnapshotService(SnapshotConfig singleConfig)
+    private CaptureSession CreateCaptureSession(SnapshotConfig singleConfig)
     {
       return SnapshotFactory.Create(singleConfig,ImageFormat);
     }
