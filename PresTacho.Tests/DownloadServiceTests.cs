@@ -232,8 +232,8 @@ namespace PresTacho.Tests
             configuration.SortingOrder = new HashSet<int>(Enumerable.Range(0, 25).Reverse());
             configuration.NotificationSoundSet = "Siren";
 
-            store.A(configuration);
-            var loaded = store.A();
+            store.Save(configuration);
+            var loaded = store.Load();
 
             Assert.Equal(configuration.FilterLevels, loaded.FilterLevels);
             Assert.Equal(85, loaded.Limiter.Speed);

@@ -23,39 +23,39 @@ namespace PresTacho
             InitializeComponent();
             Version version = new Version(Application.ProductVersion);
             Text = Application.ProductName + StringTable.GetString92() + version.ToString(3);
-            Navigator n2;
-            n2 = new Navigator(this);
-            Configuration c = null;
+            Navigator navigator;
+            navigator = new Navigator(this);
+            Configuration configuration = null;
             try
             {
-                c = settingsStore.A();
-                downloadService.SetConfiguration(c);
+                configuration = settingsStore.Load();
+                downloadService.SetConfiguration(configuration);
             }
             catch
             {
-                c = Configuration.Default;
-                downloadService.SetConfiguration(c);
+                configuration = Configuration.Default;
+                downloadService.SetConfiguration(configuration);
             }
             NavigationState navigationState = new NavigationState();
-            n2.RegisterRoute(StringTable.GetString93(), new StatusView(n2, this.downloadService) { Dock = DockStyle.Fill });
-            n2.RegisterRoute(StringTable.GetString94(), new ConfigView(n2, this.downloadService, navigationState) { Dock = DockStyle.Fill });
-            n2.RegisterRoute(StringTable.GetString95(), new DiagnosticsView(n2, this.downloadService, navigationState));
-            n2.OpenRoute(StringTable.GetString94(), new object[0]);
+            navigator.RegisterRoute(StringTable.GetString93(), new StatusView(navigator, this.downloadService) { Dock = DockStyle.Fill });
+            navigator.RegisterRoute(StringTable.GetString94(), new ConfigView(navigator, this.downloadService, navigationState) { Dock = DockStyle.Fill });
+            navigator.RegisterRoute(StringTable.GetString95(), new DiagnosticsView(navigator, this.downloadService, navigationState));
+            navigator.OpenRoute(StringTable.GetString94(), new object[0]);
         }
 
         protected override CreateParams CreateParams
         {
             get
             {
-                CreateParams ac = base.CreateParams;
-                ac.ExStyle |= WsExLayered | WsExComposited;
-                return ac;
+                CreateParams createParams = base.CreateParams;
+                createParams.ExStyle |= WsExLayered | WsExComposited;
+                return createParams;
             }
         }
 
-        private void Form1_FormClosing(object b, FormClosingEventArgs c)
+        private void Form1_FormClosing(object sender, FormClosingEventArgs e)
         {
-            settingsStore.A(downloadService.GetConfiguration());
+            settingsStore.Save(downloadService.GetConfiguration());
             Settings.Default.Save();
             downloadService.ResetAttempts();
             NLog.LogManager.Flush();

@@ -22,12 +22,12 @@ namespace PresTacho.Models
             return Path.IsPathRooted(file) ? file : Path.Combine(AppPaths.GetExecutableDirectory(), file);
         }
 
-        public Configuration A()
+        public Configuration Load()
         {
             return JsonConvert.DeserializeObject<Configuration>(File.ReadAllText(GetPath()));
         }
 
-        public void A(Configuration configuration)
+        public void Save(Configuration configuration)
         {
             File.WriteAllText(GetPath(), JsonConvert.SerializeObject(configuration, Formatting.Indented));
         }
