@@ -29,10 +29,10 @@ namespace PresTacho
             }
             set
             {
-                devices = value = value ?? new string[] { };
+                devices = value ?? new string[] { };
                 deviceComboBox.Items.Clear();
                 deviceComboBox.Items.AddRange(devices);
-                deviceComboBox.Text = (string)null;
+                deviceComboBox.Text = null;
                 deviceComboBox.SelectedItem = devices.FirstOrDefault();
                 chooseButton.Enabled = (deviceComboBox.SelectedItem != null);
             }
@@ -55,7 +55,7 @@ namespace PresTacho
             DevicesList = devices;
         }
 
-        private void refreshButton_Click(object b, EventArgs c)
+        private void refreshButton_Click(object sender, EventArgs e)
         {
             if (Refresher != null)
             {
@@ -68,14 +68,14 @@ namespace PresTacho
             return Refresher();
         }
 
-        private object UpdateDevices(Task<string[]> b)
+        private object UpdateDevices(Task<string[]> task)
         {
             return Invoke(new MethodInvoker(delegate
             {
-                if (b.IsFaulted)
+                if (task.IsFaulted)
                     MessageBox.Show(this, Strings.IFNoSCR, Strings.IFName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 else
-                    DevicesList = b.Result;
+                    DevicesList = task.Result;
             }));
         }
 
