@@ -61,17 +61,17 @@ namespace PresTacho
             }
         }
 
-        protected virtual void Save_Click(object o, EventArgs e)
+        protected virtual void Save_Click(object sender, EventArgs e)
         {
             OnSave?.Invoke();
         }
-        private void PixBox_Click(Image image)
+        private void FitToImage(Image image)
         {
             Resize -= Form_Resize;
 
-            void f(Control pictureBox)
+            void f(Control form)
             {
-                var workingArea = Screen.FromControl(pictureBox).WorkingArea;
+                var workingArea = Screen.FromControl(form).WorkingArea;
                 Size screensize = workingArea.Size;
                 Size size = new Size();
                 
@@ -86,18 +86,18 @@ namespace PresTacho
                 if (!width_under_control)
                     size.Height += SystemInformation.HorizontalScrollBarHeight;
 
-                pictureBox.ClientSize = new Size()
+                form.ClientSize = new Size()
                 {
                     Height = Math.Min(size.Height, screensize.Height),
                     Width = Math.Min(size.Width, screensize.Width),
                 };
-                pictureBox.Refresh();
+                form.Refresh();
                 Resize += Form_Resize;
             }
             Almero.Quick.ThreadSafe.ControlAction(this, f);
         }
 
-        protected virtual void Next_Click(object o, EventArgs e)
+        protected virtual void Next_Click(object sender, EventArgs e)
         {
             if (!DisplayedImages.MoveNext())
             {
@@ -105,8 +105,6 @@ namespace PresTacho
                 if (!DisplayedImages.MoveNext())
                     return;
             }
-
-            Image image = DisplayedImages.Current;
 
             Almero.Quick.ThreadSafe.ControlAction(pictureBox, f => pictureBox.Image = DisplayedImages.Current);
         }
@@ -147,7 +145,7 @@ namespace PresTacho
                 pictureBox.Width = image.Width;
                 pictureBox.Height = image.Height;
                 pictureBox.ContextMenuStrip.Enabled = true;
-                PixBox_Click(image);
+                FitToImage(image);
             }
             Almero.Quick.ThreadSafe.ControlAction(this, first);
             Almero.Quick.ThreadSafe.ControlAction(this, f => f.Refresh());
@@ -158,7 +156,7 @@ namespace PresTacho
             Image[] images = Images;
             IEnumerable<Image> nonNullIList = images?.Where(image => image != null) ?? Enumerable.Empty<Image>();
             
-            bool placeholderImageV;
+            bool severalImages;
 
             if (!nonNullIList.Any())
             {
@@ -173,11 +171,11 @@ namespace PresTacho
             else
             {
                 int nonNullCount = nonNullIList.Count();
-                placeholderImageV = nonNullCount != 1;
+                severalImages = nonNullCount != 1;
 
                 void f(Control pb)
                 {
-                    (pictureBox.ContextMenuStrip.Items[1]).Enabled = placeholderImageV;
+                    (pictureBox.ContextMenuStrip.Items[1]).Enabled = severalImages;
                 }
 
                 Almero.Quick.ThreadSafe.ControlAction(pictureBox, f);
@@ -224,13 +222,13 @@ namespace PresTacho
         }
         private void ShowControl(Control control)
         {
-            Point Location = new Point();
-            Location.X = (ClientSize.Width - control.Width) / 2;
-            Location.Y = (ClientSize.Height - control.Height) / 2;
+            Point location = new Point();
+            location.X = (ClientSize.Width - control.Width) / 2;
+            location.Y = (ClientSize.Height - control.Height) / 2;
 
             void f(Control c)
             {
-                c.Location = Location;
+                c.Location = location;
             }
 
             Almero.Quick.ThreadSafe.ControlAction(control, f);
