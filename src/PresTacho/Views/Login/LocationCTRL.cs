@@ -24,7 +24,7 @@ namespace PresTacho.Views.Login
             InitializeComponent();
             locationViewCTRL1.OnItemDoubleClick += new EventHandler(ServerTableView_ItemDoubleClick);
             locationViewCTRL1.OnDelete_Click += new EventHandler(btnDelete_Click);
-            comboBox2.Items.AddRange(ComboItems1);
+            comboBox2.Items.AddRange(HistoryOptions);
             comboBox2.SelectedItem = comboBox2.Items[0];
         }
         public int Sleep { get { return SleepValues[ConnectionQuality]; } }
@@ -36,7 +36,7 @@ namespace PresTacho.Views.Login
             PresTacho.LanGen.Strings.MFConnectionQuality1,
             PresTacho.LanGen.Strings.MFConnectionQuality2,
         };
-        private static readonly HistoryOption[] ComboItems1 = new[]
+        private static readonly HistoryOption[] HistoryOptions = new[]
         {
             new HistoryOption(180),
             new HistoryOption(90),
@@ -99,9 +99,9 @@ namespace PresTacho.Views.Login
         /// <summary>
         /// Owner is expected to match one of the values in ownerNames.
         /// </summary>
-        public void SetLayout(string Owner)
+        public void SetLayout(string owner)
         {
-            _ApplicationOwner = Owner;
+            _ApplicationOwner = owner;
             tTip.SetToolTip(btnConnect, PresTacho.LanGen.Strings.MFConfigurationConnectToolTip);
             tTip.SetToolTip(btnServersAdd, PresTacho.LanGen.Strings.MFServerAddToolTip);
             ThreadSafe.TextSet(lblServerName, PresTacho.LanGen.Strings.MFConnectionServerName.ToUpper());
@@ -110,7 +110,7 @@ namespace PresTacho.Views.Login
             ThreadSafe.TextSet(lblSleep, PresTacho.LanGen.Strings.MFConnectionQualityName.ToUpper());
             ThreadSafe.CBValuesSet(cmbSpeed, ComboItemsConnectionQuality);
             ThreadSafe.TextSet(labelx2, PresTacho.LanGen.Strings.ArchiveLabel.ToUpper());
-            if (Owner == ownerNames[0])
+            if (owner == ownerNames[0])
             {
                 ThreadSafe.BackImageSet(btnConnect, Resources.TALVELIA_DSRCServerConnect);
                 ThreadSafe.BackImageSet(btnServersAdd, Resources.TALVELIA_DSRCServerAdd);
@@ -253,7 +253,7 @@ namespace PresTacho.Views.Login
         {
             return rec.Address.Equals(Address)  && rec.Port == Port;
         }
-        private void txtKonum_TextChanged(object sender, EventArgs e)
+        private void txtAdress_TextChanged(object sender, EventArgs e)
         {
             _Address = txtAdress.Text;
         }
@@ -373,7 +373,7 @@ namespace PresTacho.Views.Login
             txtAdress.Name = StringTable.GetString195();
             txtAdress.Size = new System.Drawing.Size(159, 29);
             txtAdress.TabIndex = 46;
-            txtAdress.TextChanged += new System.EventHandler(txtKonum_TextChanged);
+            txtAdress.TextChanged += new System.EventHandler(txtAdress_TextChanged);
             labelx2.AutoSize = true;
             labelx2.Font = new System.Drawing.Font(StringTable.GetString156(), 14.25F);
             labelx2.ForeColor = System.Drawing.Color.Black;

@@ -53,10 +53,10 @@ namespace PresTacho.Views.Login.Models
         /// Save the addresses to the desgnated location.
         /// </summary>
         /// <param name="Path">path for saving</param>
-        /// <param name="dl">addresses to save</param>
-        public static void Save(string Path, DSRCLocation[] dl)
+        /// <param name="locations">addresses to save</param>
+        public static void Save(string Path, DSRCLocation[] locations)
         {
-            if (dl == null)
+            if (locations == null)
             {
                 return;
             }
@@ -69,7 +69,7 @@ namespace PresTacho.Views.Login.Models
             using (StreamWriter sw = File.CreateText(Path))
             {
                 JsonSerializer jsonSerializer = new JsonSerializer();
-                jsonSerializer.Serialize(sw, dl);
+                jsonSerializer.Serialize(sw, locations);
             }
         }
 
