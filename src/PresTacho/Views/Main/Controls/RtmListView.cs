@@ -119,11 +119,11 @@ namespace PresTacho.Views.Main.Controls
         {
             if (e.Button != MouseButtons.Left)
                 return;
-            Control _cSender = (Control)sender;
-            while (_cSender.Parent != flowLayoutPanelNames)
-                _cSender = _cSender.Parent;
-            DragSession session = new DragSession(_cSender);
-            session.SetDragIndex(flowLayoutPanelNames.Controls.GetChildIndex(_cSender));
+            Control control = (Control)sender;
+            while (control.Parent != flowLayoutPanelNames)
+                control = control.Parent;
+            DragSession session = new DragSession(control);
+            session.SetDragIndex(flowLayoutPanelNames.Controls.GetChildIndex(control));
             dragSession = session;
             ((RtmViewControl)dragSession.DragControl).BorderStyle = BorderStyle.Fixed3D;
         }
@@ -293,9 +293,9 @@ namespace PresTacho.Views.Main.Controls
                                                 licencePlateElement.CodePage.ToString() : stringResources.GetString(StringTable.GetString243());
                         control.ValueTooltip = codePage;
                     }
-                    else if (elementIndex == 11 && int.TryParse(element.Value.ToString(), out int gsv))
+                    else if (elementIndex == (int)RemoteTachoMonitor.SENSOR_FAULT && int.TryParse(element.Value.ToString(), out int faultCode))
                     {
-                        control.ValueTooltip = stringResources.GetString(string.Format(StringTable.GetString244(), gsv));
+                        control.ValueTooltip = stringResources.GetString(string.Format(StringTable.GetString244(), faultCode));
                     }
                 }
 
