@@ -28,8 +28,6 @@ namespace PresTacho
     internal class StatusView : UserControl, ApplicationHost
     {
         private static readonly Logger Logger = LogManager.GetCurrentClassLogger();
-        private const int SpeedKind = 17;
-        private const int GnssKind = 19;
 
         private readonly DownloadService service;
         private readonly VehicleDownloader downloader;
@@ -168,8 +166,8 @@ namespace PresTacho
                 {
                     SimpleLimits accepted = new SimpleLimits()
                     {
-                        Speed = ParseLimit(values, SpeedKind),
-                        GnssAuth = TimeSpan.FromMinutes(ParseLimit(values, GnssKind)),
+                        Speed = ParseLimit(values, (int)RemoteTachoMonitor.CURRENT_SPEED),
+                        GnssAuth = TimeSpan.FromMinutes(ParseLimit(values, (int)RemoteTachoMonitor.LAST_GNSS_AUTH_TIMESTAMP)),
                         ContinousDriving = ParseLimit(values, (int)RemoteTachoMonitor.CONTINOUS_DRIVING),
                         LongestDailyShift = ParseLimit(values, (int)RemoteTachoMonitor.LONGEST_DAILY_DRIVING_TIME_RTM_SHIFT),
                         LongestDailyWeek = ParseLimit(values, (int)RemoteTachoMonitor.LONGEST_DAILY_DRIVING_TIME_ONGOING_WEEK),
