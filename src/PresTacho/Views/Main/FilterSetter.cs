@@ -6,6 +6,8 @@ using System.Linq;
 using System.Resources;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
+using Almero.DSRC.NCore.RTM;
+using Almero.DSRC.NCore.RTM.Elements;
 using App.Core;
 using App.Strings2;
 using PresTacho.LanGen;
@@ -98,27 +100,26 @@ namespace PresTacho.Views.Main
 				{
 					return;
 				}
-				foreach (KeyValuePair<int, object> entry in value)
+				foreach (KeyValuePair<int, object> pair in value)
 				{
-					KeyValuePair<int, object> pair = entry;
 					var match = textBoxStates.FirstOrDefault(c =>
 						c.Value.GetDefinition().GetKind() == pair.Key);
-					TextBox key = match.Key;
-					if (key != null)
+					TextBox textBox = match.Key;
+					if (textBox != null)
 					{
-						string text = ((pair.Key >= 20 && !(pair.Key > 24)) && (int)pair.Value == -1)
+						string text = ((pair.Key >= (int)RemoteTachoMonitor.CONTINOUS_DRIVING && !(pair.Key > (int)RemoteTachoMonitor.FORTNIGHTLY_DRIVING_TIME)) && (int)pair.Value == DrivingTime.NO_LIMIT)
 							? string.Empty
 							: pair.Value.ToString();
 						if (string.IsNullOrEmpty(text))
 						{
-							errorProvider.SetError(key, StringTable.GetString219());
+							errorProvider.SetError(textBox, StringTable.GetString219());
 							match.Value.SetInvalid(true);
 							acceptButton.Enabled = false;
 						}
-						key.Text = text;
-						int childIndex = key.Parent.Controls.GetChildIndex(key);
-						Control hintControl = key.Parent.Controls[childIndex + 1];
-						UpdateHint(match.Value.GetDefinition().GetTitle(), hintControl, key);
+						textBox.Text = text;
+						int childIndex = textBox.Parent.Controls.GetChildIndex(textBox);
+						Control hintControl = textBox.Parent.Controls[childIndex + 1];
+						UpdateHint(match.Value.GetDefinition().GetTitle(), hintControl, textBox);
 					}
 				}
 			}
@@ -157,7 +158,7 @@ namespace PresTacho.Views.Main
 				AutoSize = true,
 				Padding = new Padding(0, 0, 0, 7)
 			};
-			Font font = new Font("Microsoft Sans Serif", 10f, FontStyle.Bold);
+			Font font = new Font(FontName, 10f, FontStyle.Bold);
 			Size size = TextRenderer.MeasureText(title, font);
 			Label label = new Label
 			{
@@ -170,7 +171,7 @@ namespace PresTacho.Views.Main
 			label = new Label
 			{
 				Text = description,
-				Font = new Font("Microsoft Sans Serif", 9f),
+				Font = new Font(FontName, 9f),
 				ForeColor = Color.FromArgb(100, 100, 100),
 				AutoSize = true
 			};
@@ -183,7 +184,7 @@ namespace PresTacho.Views.Main
 			TextBox textBox = new TextBox
 			{
 				Margin = Padding.Empty,
-				Font = new Font("Microsoft Sans Serif", 10f),
+				Font = new Font(FontName, 10f),
 				Dock = DockStyle.Fill
 			};
 			textBox.KeyPress += OnDigitKeyPress;
@@ -267,7 +268,7 @@ namespace PresTacho.Views.Main
 			Label label = new Label
 			{
 				Text = StringTable.GetString221() + unit + StringTable.GetString222(),
-				Font = new Font("Microsoft Sans Serif", 10f),
+				Font = new Font(FontName, 10f),
 				TextAlign = ContentAlignment.MiddleLeft,
 				AutoSize = true
 			};
@@ -277,10 +278,9 @@ namespace PresTacho.Views.Main
 
 		private Control CreateQuestionIcon(Size size)
 		{
-			Bitmap question = Resources.question;
 			return new PictureBox
 			{
-				Image = question,
+				Image = Resources.question,
 				Size = size,
 				SizeMode = PictureBoxSizeMode.CenterImage
 			};
@@ -300,7 +300,7 @@ namespace PresTacho.Views.Main
 			errorProvider.SetIconPadding(control, 24);
 			flowLayoutPanel.Controls.Add(control);
 			Size iconSize = new Size(control.Height, control.Height);
-			control = ((definition.GetKind() != 17) ? CreateQuestionIcon(iconSize) : new Panel
+			control = ((definition.GetKind() != (int)RemoteTachoMonitor.CURRENT_SPEED) ? CreateQuestionIcon(iconSize) : new Panel
 			{
 				Size = iconSize
 			});
@@ -324,14 +324,14 @@ namespace PresTacho.Views.Main
 			foreach (ValueTuple<FilterDefinition, int> tuple in FilterDefinitions
 				.Zip(Enumerable.Range(0, FilterDefinitions.Length), (FilterDefinition definition, int index) => new ValueTuple<FilterDefinition, int>(definition, index)))
 			{
-				int item = tuple.Item2;
-				FilterDefinition item2 = tuple.Item1;
-				Control ctl = CreateHeader(string.Format(StringTable.GetString122(), item2.GetKind() + 1), GetDescription(item2.GetKind() + 1));
-				tablePanel.Controls.Add(ctl, 0, item);
-				ctl = CreateInputPanel(item2);
-				tablePanel.Controls.Add(ctl, 1, item);
-				ctl = CreateUnitLabel(item2.GetTitle());
-				tablePanel.Controls.Add(ctl, 2, item);
+				int row = tuple.Item2;
+				FilterDefinition definition = tuple.Item1;
+				Control ctl = CreateHeader(string.Format(StringTable.GetString122(), definition.GetKind() + 1), GetDescription(definition.GetKind() + 1));
+				tablePanel.Controls.Add(ctl, 0, row);
+				ctl = CreateInputPanel(definition);
+				tablePanel.Controls.Add(ctl, 1, row);
+				ctl = CreateUnitLabel(definition.GetTitle());
+				tablePanel.Controls.Add(ctl, 2, row);
 			}
 			buttonPanel = new FlowLayoutPanel
 			{
@@ -473,13 +473,13 @@ namespace PresTacho.Views.Main
 
 		private static readonly FilterDefinition[] FilterDefinitions = new[]
 		{
-			CreateDefinition(17, StringTable.GetString226(), 255),
-			CreateDefinition(19, StringTable.GetString21(), int.MaxValue),
-			CreateDefinition(20, StringTable.GetString21(), 500),
-			CreateDefinition(21, StringTable.GetString21(), 1000),
-			CreateDefinition(22, StringTable.GetString21(), 1000),
-			CreateDefinition(23, StringTable.GetString21(), 5000),
-			CreateDefinition(24, StringTable.GetString21(), 7500)
+			CreateDefinition((int)RemoteTachoMonitor.CURRENT_SPEED, StringTable.GetString226(), 255),
+			CreateDefinition((int)RemoteTachoMonitor.LAST_GNSS_AUTH_TIMESTAMP, StringTable.GetString21(), int.MaxValue),
+			CreateDefinition((int)RemoteTachoMonitor.CONTINOUS_DRIVING, StringTable.GetString21(), 500),
+			CreateDefinition((int)RemoteTachoMonitor.LONGEST_DAILY_DRIVING_TIME_RTM_SHIFT, StringTable.GetString21(), 1000),
+			CreateDefinition((int)RemoteTachoMonitor.LONGEST_DAILY_DRIVING_TIME_ONGOING_WEEK, StringTable.GetString21(), 1000),
+			CreateDefinition((int)RemoteTachoMonitor.WEEKLY_DRIVING_TIME, StringTable.GetString21(), 5000),
+			CreateDefinition((int)RemoteTachoMonitor.FORTNIGHTLY_DRIVING_TIME, StringTable.GetString21(), 7500)
 		};
 	}
 }
