@@ -35,8 +35,8 @@ namespace PresTacho
         public LanguageChooserForm()
         {
             InitializeComponent();
-            System.Drawing.Image bg = LanguageManager.GetCurrentLanguage().LoadImage();
-            flagPictureBox.Image = new System.Drawing.Bitmap(bg, flagPictureBox.Size);
+            System.Drawing.Image flag = LanguageManager.GetCurrentLanguage().LoadImage();
+            flagPictureBox.Image = new System.Drawing.Bitmap(flag, flagPictureBox.Size);
             this.Text = AppPaths.GetExecutableName() + StringTable.GetString153() + PresTacho.LanGen.Strings.LanguageChange;
             countryLabel.Text = PresTacho.LanGen.Strings.CardCTRLCountry;
             if (countryLabel.Text.Contains(StringTable.GetString154()))
