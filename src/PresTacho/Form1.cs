@@ -23,8 +23,7 @@ namespace PresTacho
             InitializeComponent();
             Version version = new Version(Application.ProductVersion);
             Text = Application.ProductName + StringTable.GetString92() + version.ToString(3);
-            Navigator navigator;
-            navigator = new Navigator(this);
+            Navigator navigator = new Navigator(this);
             Configuration configuration = null;
             try
             {
