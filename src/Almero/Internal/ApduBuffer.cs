@@ -14,9 +14,9 @@ namespace Almero.Internal
             apdu = value;
         }
 
-        public static implicit operator byte[](ApduBuffer applet)
+        public static implicit operator byte[](ApduBuffer apdu)
         {
-            return applet.GetBytes();
+            return apdu.GetBytes();
         }
 
         protected ApduBuffer()
@@ -24,11 +24,11 @@ namespace Almero.Internal
         }
     }
 
-    internal class LeByteApdu : ApduBuffer
+    internal class GetResponseCommand : ApduBuffer
     {
         private static readonly byte[] PRE_APDU = new byte[] { 0x00, 0xC0, 0x00, 0x00 };
 
-        public LeByteApdu(byte length)
+        public GetResponseCommand(byte length)
         {
             int pre = PRE_APDU.Length;
             SetBytes(new byte[pre + 1]);
@@ -38,53 +38,53 @@ namespace Almero.Internal
         }
     }
 
-    internal class LongDataApdu : ApduBuffer
+    internal class ProcessDsrcMessageCommand : ApduBuffer
     {
         private static readonly byte[] PRE_APDU = new byte[] { 0x80, 0x2A, 0x80, 0xB0 };
 
-        public LongDataApdu(byte[] applet)
+        public ProcessDsrcMessageCommand(byte[] data)
         {
             int pre = PRE_APDU.Length;
-            SetBytes(new byte[pre + applet.Length + 1]);
+            SetBytes(new byte[pre + data.Length + 1]);
 
             PRE_APDU.CopyTo(GetBytes(), 0);
-            GetBytes()[pre] = (byte)applet.Length;
+            GetBytes()[pre] = (byte)data.Length;
 
-            applet.CopyTo(GetBytes(), pre + 1);
+            data.CopyTo(GetBytes(), pre + 1);
         }
     }
 
-    internal class TripleByteApdu : ApduBuffer
+    internal class ReadBinarySfiCommand : ApduBuffer
     {
         private static readonly byte[] PRE_APDU = new byte[] { 0x00, 0xB0 };
 
-        public TripleByteApdu(byte cla, byte cmd, byte p)
+        public ReadBinarySfiCommand(byte sfi, byte offset, byte length)
         {
             int pre = PRE_APDU.Length;
             SetBytes(new byte[pre + 3]);
 
             PRE_APDU.CopyTo(GetBytes(), 0);
-            GetBytes()[pre] = (byte)(0x80 | cla);
-            GetBytes()[pre + 1] = cmd;
-            GetBytes()[pre + 2] = p;
+            GetBytes()[pre] = (byte)(0x80 | sfi);
+            GetBytes()[pre + 1] = offset;
+            GetBytes()[pre + 2] = length;
         }
     }
 
-    internal class PrefixedDataApdu : ApduBuffer
+    internal class SelectApplicationCommand : ApduBuffer
     {
         private static readonly byte[] PRE_APDU = new byte[]
         {
             0x00, 0xA4, 0x04, 0x0C
         };
 
-        public PrefixedDataApdu(byte length, byte[] applet)
+        public SelectApplicationCommand(byte length, byte[] aid)
         {
             int pre = PRE_APDU.Length;
             SetBytes(new byte[pre + length + 1]);
 
             PRE_APDU.CopyTo(GetBytes(), 0);
             GetBytes()[pre] = length;
-            applet.CopyTo(GetBytes(), pre + 1);
+            aid.CopyTo(GetBytes(), pre + 1);
         }
     }
 }

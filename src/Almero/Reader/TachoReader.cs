@@ -34,7 +34,7 @@ namespace Almero.Reader
             Reader.Init();
             try
             {
-                Send(new PrefixedDataApdu((Byte)TACHOGRAPH_G2_AID.Length, TACHOGRAPH_G2_AID));
+                Send(new SelectApplicationCommand((Byte)TACHOGRAPH_G2_AID.Length, TACHOGRAPH_G2_AID));
             }
             catch (SmartCardException exception) when (exception.CardStatus == ApduResponse.FILE_NOT_FOUND)
             {
@@ -61,7 +61,7 @@ namespace Almero.Reader
         /// <returns>The card's answer to PROCESS DSRC MESSAGE: the plaintext of the request.</returns>
         public Byte[] ProcessDSRC(Byte[] request)
         {
-            return Send(new LongDataApdu(request));
+            return Send(new ProcessDsrcMessageCommand(request));
         }
 
         private Byte[] ReadFile(UInt16 fileId, Byte length)
@@ -80,7 +80,7 @@ namespace Almero.Reader
             }
             if (length >= 0)
             {
-                return Send(new LeByteApdu((Byte)length));
+                return Send(new GetResponseCommand((Byte)length));
             }
             return response.Take(response.Length - 2).ToArray();
         }
