@@ -6,7 +6,7 @@ namespace Almero.Internal
     {
         public ReadRecordCommand(UInt16 fid, Byte length)
         {
-            Boolean isByteSizeFileID = fid > 255;
+            Boolean isTwoByteFileID = fid > 255;
             Int32 numBytesFileIDLength = fid > 255 ? 2 : 1;
             SetBytes(new Byte[8 + numBytesFileIDLength]);
             GetBytes()[0] = 0x00;
@@ -16,7 +16,7 @@ namespace Almero.Internal
             GetBytes()[4] = (Byte)(2 + numBytesFileIDLength);
             GetBytes()[5] = 0x54;
             GetBytes()[6] = (Byte)numBytesFileIDLength;
-            if (isByteSizeFileID == true)
+            if (isTwoByteFileID == true)
             {
                 GetBytes()[7] = (Byte)(fid >> 8 & 0xFF);
             }
