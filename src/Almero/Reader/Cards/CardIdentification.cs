@@ -108,7 +108,7 @@ namespace Almero.Reader.Cards
             HolderFirstNames2,
             CardHolderPreferredLanguage2,
         }
-        static readonly Dictionary<CardField, FieldLocation> MFI = new Dictionary<CardField, FieldLocation> 
+        static readonly Dictionary<CardField, FieldLocation> FIELD_LOCATIONS = new Dictionary<CardField, FieldLocation> 
             {
                 {CardField.IssuingMemberState2, new FieldLocation(0, 1, Loc.GetString("app_card_identification_member_state"))},
 
@@ -139,7 +139,7 @@ namespace Almero.Reader.Cards
         {
             get
             {
-                var property = MFI[CardField.IssuingMemberState2];
+                var property = FIELD_LOCATIONS[CardField.IssuingMemberState2];
                 return CountryMapper.GetFromAlphaNationCode(mData[property.Offset]).NationCode;
             }
         }
@@ -156,7 +156,7 @@ namespace Almero.Reader.Cards
         {
             get 
             {
-                return GetRleString(CardField.CardIssuingAuthorityName2);
+                return GetCodePageString(CardField.CardIssuingAuthorityName2);
             }
         }
 
@@ -188,7 +188,7 @@ namespace Almero.Reader.Cards
         {
             get
             {
-                return GetRleString(CardField.BodyName2);
+                return GetCodePageString(CardField.BodyName2);
             }
         }
 
@@ -196,7 +196,7 @@ namespace Almero.Reader.Cards
         {
             get 
             {
-                return GetRleString(CardField.BodyAddress2);
+                return GetCodePageString(CardField.BodyAddress2);
             }
         }
 
@@ -204,7 +204,7 @@ namespace Almero.Reader.Cards
         {
             get
             {
-                return GetRleString(CardField.HolderSurname2);
+                return GetCodePageString(CardField.HolderSurname2);
             }
         }
 
@@ -212,7 +212,7 @@ namespace Almero.Reader.Cards
         {
             get
             {
-                return GetRleString(CardField.HolderFirstNames2);
+                return GetCodePageString(CardField.HolderFirstNames2);
             }
         }
 
@@ -224,15 +224,15 @@ namespace Almero.Reader.Cards
             }
         }
 
-        private UnixTime GetDateTime(CardField fa) 
+        private UnixTime GetDateTime(CardField field) 
         {
-            var property = MFI[fa];
+            var property = FIELD_LOCATIONS[field];
             return new UnixTime(Almero.Utils.Utils.GetU32Be(mData, property.Offset));
         }
 
-        private String GetRleString(CardField fa) 
+        private String GetCodePageString(CardField field) 
         {
-            var property = MFI[fa];
+            var property = FIELD_LOCATIONS[field];
             var firstByte = mData[property.Offset];
             Encodings encoding; 
             try
@@ -246,9 +246,9 @@ namespace Almero.Reader.Cards
             return encoding.GetString(mData, property.Offset + 1, property.Length - 1).Trim();
         }
 
-        private String ExtractStringFrom(CardField fa)
+        private String ExtractStringFrom(CardField field)
         {
-            var property = MFI[fa];
+            var property = FIELD_LOCATIONS[field];
             return System.Text.Encoding.ASCII.GetString(mData, property.Offset, property.Length).Trim();
         }
 
