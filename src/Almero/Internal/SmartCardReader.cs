@@ -113,7 +113,7 @@ namespace Almero.Internal
 
 		private T Retry<T>(Func<T> func, int retryCount, TimeSpan retryDelay, System.Threading.CancellationTokenSource cancellationTokenSource = default(System.Threading.CancellationTokenSource))
 		{
-			List<Exception> lastx = new List<Exception>();
+			List<Exception> exceptions = new List<Exception>();
 			for (int i = 0; i < retryCount; ++i)
 			{
 				try
@@ -122,18 +122,18 @@ namespace Almero.Internal
 				}
 				catch (Exception x)
 				{
-					lastx.Add(x);
+					exceptions.Add(x);
 				}
 				if (cancellationTokenSource != null && cancellationTokenSource.IsCancellationRequested)
 					return default(T);
 				System.Threading.Thread.Sleep(retryDelay);
 			}
-			throw new AggregateException(lastx);
+			throw new AggregateException(exceptions);
 		}
 
 		private void Retry(Action action, int retryCount, TimeSpan retryDelay, System.Threading.CancellationTokenSource cancellationTokenSource = default(System.Threading.CancellationTokenSource))
 		{
-			List<Exception> lastx = new List<Exception>();
+			List<Exception> exceptions = new List<Exception>();
 			for (int i = 0; i < retryCount; ++i)
 			{
 				try
@@ -143,13 +143,13 @@ namespace Almero.Internal
 				}
 				catch (Exception x)
 				{
-					lastx.Add(x);
+					exceptions.Add(x);
 				}
 				if (cancellationTokenSource != null && cancellationTokenSource.IsCancellationRequested)
 					return;
 				System.Threading.Thread.Sleep(retryDelay);
 			}
-			throw new AggregateException(lastx);
+			throw new AggregateException(exceptions);
 		}
 
         private void StartCardMonitoring()

@@ -52,7 +52,7 @@ namespace Almero.Reader
 
     public static class DetectorFactory
     {
-        public static IReaderDetector GetWindowsReader(Version osVersion, string name, PlatformID platform, Func<Version, string, PlatformID, IReaderDetector> caller)
+        public static IReaderDetector GetWindowsReader(Version osVersion, string name, PlatformID platform, Func<Version, string, PlatformID, IReaderDetector> factory)
         {
             try
             {
@@ -60,7 +60,7 @@ namespace Almero.Reader
                 {
                     if (sc.Status == System.ServiceProcess.ServiceControllerStatus.Running)
                     {
-                        return caller.Invoke(osVersion, name, platform);
+                        return factory.Invoke(osVersion, name, platform);
                     }
                 }
             }
