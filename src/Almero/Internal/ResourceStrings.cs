@@ -42,12 +42,12 @@ namespace Almero.Internal
             }
         }
 
-        internal static string GetLocalizedText()
+        internal static string GetMCADCompatibleOnly()
         {
             return ResourceManager.GetString("MCADCompatibleOnly", resourceCulture);
         }
 
-        internal static string GetLocalizedDescription()
+        internal static string GetNoSocketCreated()
         {
             return ResourceManager.GetString("NoSocketCreated", resourceCulture);
         }
