@@ -123,7 +123,7 @@ namespace Almero.Reader
             if (name.Equals(AlparReader.Name))
             {
                 return (PlatformID.Unix == platform)
-                    ? new UnixPcscDetector() as IReaderDetector
+                    ? new UnixPcscDetector()
                     : new WindowsPcscDetector();
             }
 
