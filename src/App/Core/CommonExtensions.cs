@@ -8,62 +8,6 @@ using System.Windows.Forms;
 using App.Strings2;
 
 /*
- * Atributi
- */
-
-namespace App.Core
-{
-    internal static class BoolFlags
-    {
-        /// <summary>
-        /// Uvek vraća netačnu vrednost.
-        /// </summary>
-        public static bool Never()
-        {
-            return false;
-        }
-
-        /// <summary>
-        /// Uvek vraća tačnu vrednost.
-        /// </summary>
-        public static bool Always()
-        {
-            return !Never();
-        }
-    }
-}
-
-/*
- * Metode
- */
-
-namespace App.Core
-{
-    internal static class RangeMath
-    {
-        public static int Clamp(int Value, int Min, int Max)
-        {
-            if (Min > Max)
-            {
-                throw new ArgumentException(StringTable.GetString19());
-            }
-
-            if (Value < Min)
-            {
-                return Min;
-            }
-
-            if (Value > Max)
-            {
-                return Max;
-            }
-
-            return Value;
-        }
-    }
-}
-
-/*
  * Metode proširenja
  */
 
