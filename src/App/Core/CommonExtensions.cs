@@ -191,12 +191,12 @@ namespace App.Core
 
             foreach (var item in values)
             {
-                int x = item.Value;
-                string y = item.Description;
-                shouldAdd = shouldAdd || x > 0;
+                int value = item.Value;
+                string description = item.Description;
+                shouldAdd = shouldAdd || value > 0;
                 if (shouldAdd)
                 {
-                    numericInformations.Add(string.Format(StringTable.GetString23(), x, y));
+                    numericInformations.Add(string.Format(StringTable.GetString23(), value, description));
                 }
             }
 
@@ -214,25 +214,25 @@ namespace App.Core
         /// Čita nisku iz resursa po prvom ključu, a ako ona ne postoji ili je prazna, po drugom ključu.
         /// </summary>
         /// <param name="resources">Menadžer resursa.</param>
-        /// <param name="Lan1">Prvi ključ.</param>
-        /// <param name="Lan2">Rezervni ključ.</param>
+        /// <param name="key">Prvi ključ.</param>
+        /// <param name="fallbackKey">Rezervni ključ.</param>
         /// <returns>Učitane vrednosti.</returns>
-        public static string GetStringOrFallback(this System.Resources.ResourceManager resources, string Lan1, string Lan2)
+        public static string GetStringOrFallback(this System.Resources.ResourceManager resources, string key, string fallbackKey)
         {
             string value;
 
             try
             {
-                value = resources.GetString(Lan1);
+                value = resources.GetString(key);
 
                 if (string.IsNullOrWhiteSpace(value))
                 {
-                    value = resources.GetString(Lan2);
+                    value = resources.GetString(fallbackKey);
                 }
             }
             catch
             {
-                value = resources.GetString(Lan2);
+                value = resources.GetString(fallbackKey);
             }
 
             return value;

@@ -50,12 +50,12 @@ namespace App.Core
         /// <summary>
         /// Konstruktor stavke.
         /// </summary>
-        /// <param name="Background">Ključ slike u resursima.</param>
-        /// <param name="Text">Tekst za prikaz.</param>
-        internal ImageEntry(string Background, string Text)
+        /// <param name="key">Ključ slike u resursima.</param>
+        /// <param name="displayName">Tekst za prikaz.</param>
+        internal ImageEntry(string key, string displayName)
         {
-            SetKey(Background);
-            SetDisplayName(Text);
+            SetKey(key);
+            SetDisplayName(displayName);
         }
 
         /// <summary>

@@ -19,19 +19,19 @@ namespace App.Core
         internal static List<ImageEntry> GetLanguages() => 
             languages;
 
-        private static void SetLanguages(List<ImageEntry> d)
+        private static void SetLanguages(List<ImageEntry> value)
         {
-            languages = d;
+            languages = value;
         }
 
         internal static ImageEntry GetCurrentLanguage() => 
             currentLanguage;
 
-        internal static void SetCurrentLanguage(ImageEntry d)
+        internal static void SetCurrentLanguage(ImageEntry language)
         {
-            if (d != null)
+            if (language != null)
             {
-                currentLanguage = d;
+                currentLanguage = language;
                 ApplyCulture(currentLanguage);
             }
         }
@@ -77,26 +77,26 @@ namespace App.Core
             return chosen;
         }
 
-        private static void ApplyCulture(ImageEntry d)
+        private static void ApplyCulture(ImageEntry language)
         {
             Type type = typeof(CultureInfo);
-            CultureInfo o = new CultureInfo(d.GetKey());
+            CultureInfo culture = new CultureInfo(language.GetKey());
             try
             {
-                type.InvokeMember(StringTable.GetString37(), BindingFlags.SetField | BindingFlags.NonPublic | BindingFlags.Static, null, o, new object[] { o });
+                type.InvokeMember(StringTable.GetString37(), BindingFlags.SetField | BindingFlags.NonPublic | BindingFlags.Static, null, culture, new object[] { culture });
             }
             catch
             {
             }
         }
 
-        private static void AddLanguage(string d, string e)
+        private static void AddLanguage(string code, string displayName)
         {
-            bool added = languageCodes.Add(d.ToLower());
-            added = added && displayNames.Add(e.ToLower());
+            bool added = languageCodes.Add(code.ToLower());
+            added = added && displayNames.Add(displayName.ToLower());
             if (added)
             {
-                GetLanguages().Add(new ImageEntry(d.ToLower(), e));
+                GetLanguages().Add(new ImageEntry(code.ToLower(), displayName));
             }
             else
             {

@@ -14,39 +14,39 @@ namespace App.Core
 
         public static void Configure()
         {
-            LoggingConfiguration c;
+            LoggingConfiguration configuration;
             Target target;
-            c = new LoggingConfiguration();
+            configuration = new LoggingConfiguration();
             target = CreateFileTarget();
-            c.AddTarget(target);
-            c.AddRule(LogLevel.Trace, Enumerable.Max(LogLevel.AllLevels), target, StringTable.GetString59());
-            LogManager.Configuration = c;
+            configuration.AddTarget(target);
+            configuration.AddRule(LogLevel.Trace, Enumerable.Max(LogLevel.AllLevels), target, StringTable.GetString59());
+            LogManager.Configuration = configuration;
             LogManager.ReconfigExistingLoggers();
         }
 
         private static Target CreateConsoleTarget()
         {
-            CompoundLayout f;
-            f = new CompoundLayout();
-            f.Layouts.Add(new SimpleLayout(StringTable.GetString60()));
-            f.Layouts.Add(new SimpleLayout(StringTable.GetString61()));
-            return new ConsoleTarget { Name = StringTable.GetString62(), Layout = f };
+            CompoundLayout layout;
+            layout = new CompoundLayout();
+            layout.Layouts.Add(new SimpleLayout(StringTable.GetString60()));
+            layout.Layouts.Add(new SimpleLayout(StringTable.GetString61()));
+            return new ConsoleTarget { Name = StringTable.GetString62(), Layout = layout };
         }
 
         private static Target CreateFileTarget()
         {
-            JsonLayout f;
+            JsonLayout layout;
             Guid sessionId;
             string fileName, archiveFileName;
-            f = new JsonLayout();
+            layout = new JsonLayout();
             sessionId = Guid.NewGuid();
-            f.Attributes.Add(new JsonAttribute(StringTable.GetString63(), string.Format(StringTable.GetString64(), sessionId)));
-            f.Attributes.Add(new JsonAttribute(StringTable.GetString65(), StringTable.GetString66()));
-            f.Attributes.Add(new JsonAttribute(StringTable.GetString67(), StringTable.GetString68()));
-            f.Attributes.Add(new JsonAttribute(StringTable.GetString69(), StringTable.GetString70()));
-            f.Attributes.Add(new JsonAttribute(StringTable.GetString71(), StringTable.GetString72()));
-            f.Attributes.Add(new JsonAttribute(StringTable.GetString73(), StringTable.GetString74()));
-            f.Attributes.Add(new JsonAttribute(StringTable.GetString75(), StringTable.GetString76()));
+            layout.Attributes.Add(new JsonAttribute(StringTable.GetString63(), string.Format(StringTable.GetString64(), sessionId)));
+            layout.Attributes.Add(new JsonAttribute(StringTable.GetString65(), StringTable.GetString66()));
+            layout.Attributes.Add(new JsonAttribute(StringTable.GetString67(), StringTable.GetString68()));
+            layout.Attributes.Add(new JsonAttribute(StringTable.GetString69(), StringTable.GetString70()));
+            layout.Attributes.Add(new JsonAttribute(StringTable.GetString71(), StringTable.GetString72()));
+            layout.Attributes.Add(new JsonAttribute(StringTable.GetString73(), StringTable.GetString74()));
+            layout.Attributes.Add(new JsonAttribute(StringTable.GetString75(), StringTable.GetString76()));
             fileName = System.IO.Path.Combine(StringTable.GetString77(), StringTable.GetString78(), StringTable.GetString79());
             archiveFileName = System.IO.Path.Combine(StringTable.GetString77(), StringTable.GetString78(), StringTable.GetString80());
             return new FileTarget
@@ -61,7 +61,7 @@ namespace App.Core
                 ArchiveOldFileOnStartup = true,
                 AutoFlush = true,
                 CreateDirs = true,
-                Layout = f
+                Layout = layout
             };
         }
     }
