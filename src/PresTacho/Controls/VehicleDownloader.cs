@@ -24,10 +24,10 @@ namespace PresTacho.Controls
 
         private readonly ManualResetEvent queueSignal = new ManualResetEvent(false);
 
-        public VehicleDownloader(ApplicationHost h, DeviceConnection i)
+        public VehicleDownloader(ApplicationHost host, DeviceConnection connection)
         {
-            connection = i;
-            host = h;
+            this.connection = connection;
+            this.host = host;
 
             host.SetConfiguration(connection.GetConfiguration());
             connection.AddErrorHandler(host.CloseApplication);
@@ -60,9 +60,8 @@ namespace PresTacho.Controls
                     {
                         connection.AuthenticateClient();
                     }
-                    catch (ReadAbortedException ex)
+                    catch (ReadAbortedException)
                     {
-                        _ = ex.Retryable;
                     }
                     host.SetStatus(4);
                 }
@@ -77,17 +76,17 @@ namespace PresTacho.Controls
                     }
                 }
             }
-            catch (Exception eerr)
+            catch (Exception ex)
             {
-                Logger.Error(eerr, StringTable.GetString231());
+                Logger.Error(ex, StringTable.GetString231());
                 host.SetStatus(6);
             }
         }
 
-        private bool IsBeforeCutoff(Vehicle h)
+        private bool IsBeforeCutoff(Vehicle vehicle)
         {
             UnixTime unixTime;
-            return connection.GetTimeStore().A(out unixTime) && unixTime.IsAfter(h.CreationTime);
+            return connection.GetTimeStore().A(out unixTime) && unixTime.IsAfter(vehicle.CreationTime);
         }
 
         public void ProcessQueue()
@@ -143,14 +142,14 @@ namespace PresTacho.Controls
             connection.PrepareCard();
         }
 
-        internal void ApplyLimits(SimpleLimits h)
+        internal void ApplyLimits(SimpleLimits limits)
         {
-            connection.SetLimiter(h);
+            connection.SetLimiter(limits);
         }
 
-        public void SetFilterLevel(FilterLevels h, int i)
+        public void SetFilterLevel(FilterLevels level, int index)
         {
-            connection.GetFilterLevels()[i] = h;
+            connection.GetFilterLevels()[index] = level;
         }
 
         public void PublishSettings()
@@ -159,33 +158,33 @@ namespace PresTacho.Controls
             host.SetSortingOrder(connection.GetSortingOrder());
         }
 
-        public void QueueRecord(TachoReading h)
+        public void QueueRecord(TachoReading reading)
         {
-            connection.SaveRecordAsync(h);
+            connection.SaveRecordAsync(reading);
         }
 
-        public void AttachImages(TachoReading h)
+        public void AttachImages(TachoReading reading)
         {
-            if (h.imageParts != null)
+            if (reading.imageParts != null)
             {
-                host.ShowImages(h.Description, h.imageParts.Select(p => p.ToImage()).ToArray());
-                connection.SetCurrentRecord(h);
+                host.ShowImages(reading.Description, reading.imageParts.Select(p => p.ToImage()).ToArray());
+                connection.SetCurrentRecord(reading);
             }
             else
             {
-                connection.LoadImagesAsync(h).ContinueWith(task =>
+                connection.LoadImagesAsync(reading).ContinueWith(task =>
                 {
                     if (task.IsFaulted)
                         Logger.Error(task.Exception.GetBaseException(), StringTable.GetString18());
                     var parts = task.IsFaulted ? null : task.Result;
                     if (parts != null)
                     {
-                        h.imageParts = parts.Select(bytes => new ImageData(bytes)).ToList();
+                        reading.imageParts = parts.Select(bytes => new ImageData(bytes)).ToList();
 
-                        connection.SetCurrentRecord(h);
+                        connection.SetCurrentRecord(reading);
                     }
 
-                    host.ShowImages(h.Description, h.imageParts?.Select(p => p.ToImage()).ToArray());
+                    host.ShowImages(reading.Description, reading.imageParts?.Select(p => p.ToImage()).ToArray());
 
                 });
             }
@@ -245,9 +244,9 @@ namespace PresTacho.Controls
             host.Navigator.OpenRoute(StringTable.GetString93());
         }
 
-        private void OnSelectionChanged(HashSet<int> h)
+        private void OnSelectionChanged(HashSet<int> sortingOrder)
         {
-            connection.SetSortingOrder(h);
+            connection.SetSortingOrder(sortingOrder);
         }
 
         public void SubscribeSelection()
