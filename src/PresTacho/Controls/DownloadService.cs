@@ -485,7 +485,7 @@ namespace PresTacho.Controls
                 image = new ImageData(vehicle.Thumbnail).ToImage(),
                 currentTime = vehicle.CreationTime,
                 cardIdentification = GetCardIdentification()
-            }.Build2();
+            }.Build();
         }
 
         public TachoReading ProcessVehicle(Vehicle vehicle)
@@ -526,7 +526,7 @@ namespace PresTacho.Controls
                 limits = GetLimiter(),
                 currentTime = vehicle.CreationTime,
                 cardIdentification = GetCardIdentification()
-            }.Build2();
+            }.Build();
         }
 
         public Task SaveRecordAsync(TachoReading record)

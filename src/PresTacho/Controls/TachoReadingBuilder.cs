@@ -37,7 +37,7 @@ namespace PresTacho.Controls
             this.monitorData = monitorData;
         }
 
-        public TachoReading Build2()
+        public TachoReading Build()
         {
             IRtmData rtmData = null;
             RTM rtm = null;
@@ -50,11 +50,11 @@ namespace PresTacho.Controls
             }
             if (rtm != null && this.monitorData != null && this.monitorData.Length != 0)
             {
-                rtmData = ((IBuilder)new RemoteTachoMonitorBuilder(this.monitorData, rtm.VUSerialNumber.ManufacturerCode.Value)
+                rtmData = new RemoteTachoMonitorBuilder(this.monitorData, rtm.VUSerialNumber.ManufacturerCode.Value)
                 {
                     Limits = this.limits,
                     CurrentTime = this.currentTime
-                }).Build();
+                }.Build();
             }
             TachoReading reading = new TachoReading();
             reading.Monitor = rtm;

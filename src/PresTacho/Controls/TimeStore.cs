@@ -18,7 +18,7 @@ namespace PresTacho.Controls
             }
         }
 
-        public bool A(out UnixTime value)
+        public bool TryGetTime(out UnixTime value)
         {
             lock (sync)
             {
@@ -27,7 +27,7 @@ namespace PresTacho.Controls
             }
         }
 
-        public bool a()
+        public bool HasTime()
         {
             lock (sync)
             {

@@ -92,7 +92,7 @@ namespace PresTacho.Controls
         {
             Ok = 0,
             Alert = 1,
-            Stop2 = 2,
+            Stop = 2,
         }
 
         #endregion			ENUMERATIVNÍ TYPY
@@ -197,7 +197,7 @@ namespace PresTacho.Controls
             {
                 LblStatus.Text = transit.Description;
                 LblTimeLeft.Text = transit.Code;
-                int iBackImg = transit.Status.IsValid() ? (int) transit.Status : (int) IconSlot.Stop2;
+                int iBackImg = transit.Status.IsValid() ? (int) transit.Status : (int) IconSlot.Stop;
                 IconImage.Image = StatusIndicatorImages[iBackImg];
                 IconImage.Refresh();
                 owner.Visible = true;
@@ -340,8 +340,8 @@ namespace PresTacho.Controls
 
         public Image StopIcon
         {
-            get { return StatusIndicatorImages[(int) IconSlot.Stop2]; }
-            set { StatusIndicatorImages[(int) IconSlot.Stop2] = value; }
+            get { return StatusIndicatorImages[(int) IconSlot.Stop]; }
+            set { StatusIndicatorImages[(int) IconSlot.Stop] = value; }
         }
 
         /// <summary>

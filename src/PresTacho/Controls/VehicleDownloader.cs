@@ -86,7 +86,7 @@ namespace PresTacho.Controls
         private bool IsBeforeCutoff(Vehicle vehicle)
         {
             UnixTime unixTime;
-            return connection.GetTimeStore().A(out unixTime) && unixTime.IsAfter(vehicle.CreationTime);
+            return connection.GetTimeStore().TryGetTime(out unixTime) && unixTime.IsAfter(vehicle.CreationTime);
         }
 
         public void ProcessQueue()
@@ -108,7 +108,7 @@ namespace PresTacho.Controls
 
                     foreach (var vehicle in vehicles)
                     {
-                        if (connection.GetTimeStore().a() && IsBeforeCutoff(vehicle))
+                        if (connection.GetTimeStore().HasTime() && IsBeforeCutoff(vehicle))
                         {
                             continue;
                         }
