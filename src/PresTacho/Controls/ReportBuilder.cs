@@ -29,10 +29,10 @@ namespace PresTacho.Controls
             MigraDocCore.DocumentObjectModel.MigraDoc.DocumentObjectModel.Shapes.ImageSource.ImageSourceImpl = new PdfSharpCore.Utils.ImageSharpImageSource<SixLabors.ImageSharp.PixelFormats.Rgba32>();
         }
 
-        public ReportBuilder(TachoReading processData, System.Resources.ResourceManager rm)
+        public ReportBuilder(TachoReading reading, System.Resources.ResourceManager resources)
         {
-            reading = processData;
-            resources = rm;
+            this.reading = reading;
+            this.resources = resources;
         }
 
         private void CreateStyles()
@@ -172,8 +172,8 @@ namespace PresTacho.Controls
             {
                 string part = (i == lineCount - 1 ? text.Substring(start) : text.Substring(start, rest)).ToUpper();
                 start += partWidth;
-                int x = text.Length - start;
-                rest = x >= partWidth ? partWidth : x;
+                int remaining = text.Length - start;
+                rest = remaining >= partWidth ? partWidth : remaining;
                 paragraph.AddText(part);
                 if (lineCount - i > 1)
                     paragraph.AddLineBreak();
@@ -254,7 +254,7 @@ namespace PresTacho.Controls
                         break;
                 }
                 paragraph.AddFormattedText(text, tf);
-                if (element.Id == 18)
+                if (element.IsId(Almero.DSRC.NCore.RTM.RemoteTachoMonitor.CURRENT_SPEED))
                     paragraph.AddFormattedText(StringTable.GetString129(), tf);
             }
             if (row != null)
