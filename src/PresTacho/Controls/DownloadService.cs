@@ -46,7 +46,7 @@ namespace PresTacho.Controls
         private event Action dataAvailableInQueue;
         private event SelectionCallback SessionLimitExceeded;
         private readonly Timer dumpTimer;
-        private byte[] lastByteValue;
+        private byte[] lastRequest;
         public IVehicleClient vehicleClient;
         private ReadingCollection readings;
         private TachoReading currentRecord;
@@ -516,7 +516,7 @@ namespace PresTacho.Controls
             }
             logger.Info(StringTable.GetString585());
             counters.SuccessCount++;
-            lastByteValue = request;
+            lastRequest = request;
             return new TachoReadingBuilder(request, response)
             {
                 authority = GetAuthority(),
@@ -675,9 +675,9 @@ namespace PresTacho.Controls
         {
             try
             {
-                if (lastByteValue != null)
+                if (lastRequest != null)
                 {
-                    ProcessRequest(lastByteValue);
+                    ProcessRequest(lastRequest);
                 }
             }
             catch (Exception exception)

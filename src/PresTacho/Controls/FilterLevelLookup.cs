@@ -20,9 +20,9 @@ namespace PresTacho.Controls
             {FilterLevels.ALERT, new FilterLevelInfo(resourceManager.GetString(StringTable.GetString238()), Resources.ListStop)}
         };
 
-        public static FilterLevelInfo Get(FilterLevels b)
+        public static FilterLevelInfo Get(FilterLevels level)
         {
-            return entries[b];
+            return entries[level];
         }
     }
 }

@@ -29,10 +29,10 @@ namespace PresTacho.Controls
             }
         }
 
-        public int RemoveObsolete(UnixTime ut)
+        public int RemoveObsolete(UnixTime now)
         {
             var obsolete = (from reading in this
-                            where (!reading.Manipulated && reading.HasPassed(ut))
+                            where (!reading.Manipulated && reading.HasPassed(now))
                             select reading).ToList<TachoReading>();
             obsolete.ForEach(delegate (TachoReading reading)
             {

@@ -173,20 +173,18 @@ namespace PresTacho.Controls
 
         public Image ToImage()
         {
-            Image fromStream;
             if (this.bytes == null || this.bytes.Length == 0)
             {
                 return null;
             }
             try
             {
-                fromStream = Image.FromStream(new MemoryStream(this.bytes));
+                return Image.FromStream(new MemoryStream(this.bytes));
             }
             catch
             {
                 return null;
             }
-            return fromStream;
         }
     }
 }

@@ -195,14 +195,14 @@ namespace Almero.DSRC.NCore.Communication
 
                 for (int i = 0; i < vehicles.Length; i++)
                 {
-                    Vehicle temp = protocol.FromFrame(vehicles[i]);
+                    Vehicle vehicle = protocol.FromFrame(vehicles[i]);
 
-                    if (temp == null)
+                    if (vehicle == null)
                     {
                         continue;
                     }
 
-                    results.Add(temp);
+                    results.Add(vehicle);
                 }
 
                 return results.ToArray();
