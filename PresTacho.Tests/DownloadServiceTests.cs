@@ -74,7 +74,7 @@ namespace PresTacho.Tests
             var service = new DownloadService();
             service.SetReader(reader);
             service.PrepareCard();
-            service.SetApplicationIndex(5000);
+            service.SetSleep(5000);
             return service;
         }
 
@@ -92,7 +92,7 @@ namespace PresTacho.Tests
         {
             var service = new DownloadService();
             service.SetCardIdentification(new CardIdentification { CardNumber = CardNumber });
-            service.SetApplicationIndex(5000);
+            service.SetSleep(5000);
             return service;
         }
 

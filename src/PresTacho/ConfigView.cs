@@ -56,10 +56,10 @@ namespace PresTacho
             readCardButton.Click += (s, e) => ReadCard();
             licenseButton.Click += (s, e) => new License().ShowDialog(this);
             locationCTRL.ApplicationOwner = LocationCTRL.ownerNames[0];
-            locationCTRL.ConnectionQualityChange += (s, e) => forwarder.ApplyIndex(locationCTRL.Sleep);
+            locationCTRL.ConnectionQualityChange += (s, e) => forwarder.SetSleep(locationCTRL.Sleep);
             locationCTRL.Connect += (s, e) => Connect();
             locationCTRL.LoadLocations();
-            forwarder.ApplyIndex(locationCTRL.Sleep);
+            forwarder.SetSleep(locationCTRL.Sleep);
             SetCardIdentification(null);
         }
 
@@ -170,7 +170,7 @@ namespace PresTacho
                 DropCard(reader);
                 ShowReaderError(Strings.StopProgramOnLoadL1 + Environment.NewLine + Strings.StopProgramOnLoadL2 + Environment.NewLine + exception.Message);
             }
-            forwarder.SaveCurrent();
+            forwarder.ShowCardIdentification();
         }
 
         private void DropCard(TachoReader reader)
@@ -199,8 +199,8 @@ namespace PresTacho
                 MessageBox.Show(this, Strings.IFNoSmartSard, Strings.MFConnectingFailed, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
-            forwarder.SelectIndex(locationCTRL.HistoryMinutes);
-            forwarder.ApplyIndex(locationCTRL.Sleep);
+            forwarder.SetHistoryMinutes(locationCTRL.HistoryMinutes);
+            forwarder.SetSleep(locationCTRL.Sleep);
             string address = locationCTRL.Address;
             int port = locationCTRL.Port;
             int sessionLimit = -1;

@@ -107,7 +107,7 @@ namespace PresTacho
             rtmListView.Limits = ToMonitorLimits(service.GetLimiter());
             versionLabel.Text = Strings.VersionPLCLabel + " " + service.GetAppInfo()?.Version;
             UpdateCard();
-            pollTimer.Interval = Math.Max(service.GetApplicationIndex(), 1);
+            pollTimer.Interval = Math.Max(service.GetSleep(), 1);
             pollTimer.Start();
         }
 

@@ -40,7 +40,7 @@ namespace PresTacho.Controls
         private TachoReader reader;
         private CardIdentification cardId;
         private ApplicationIdentification appId;
-        private int retryCount;
+        private int historyMinutes;
         private ConcurrentQueue<IList<Vehicle>> downloadedVehiclesQueue;
         private event Action errorOccurred;
         private event Action dataAvailableInQueue;
@@ -52,7 +52,7 @@ namespace PresTacho.Controls
         private TachoReading currentRecord;
         private Action permissionErrorHandler;
         private Authority authority;
-        private int applicationIndex;
+        private int sleep;
         private readonly char[] invalidFileNameChars = Path.GetInvalidFileNameChars();
         private readonly object loginLock = new object();
         private ResourceManager langResourceInstance = PresTacho.LanGen.Strings.ResourceManager;
@@ -121,14 +121,14 @@ namespace PresTacho.Controls
             appId = value;
         }
 
-        public int GetRetryCount()
+        public int GetHistoryMinutes()
         {
-            return retryCount;
+            return historyMinutes;
         }
 
-        public void SetRetryCount(int value)
+        public void SetHistoryMinutes(int value)
         {
-            retryCount = value;
+            historyMinutes = value;
         }
 
         public ResourceManager GetResources()
@@ -313,14 +313,14 @@ namespace PresTacho.Controls
             authority = value;
         }
 
-        public int GetApplicationIndex()
+        public int GetSleep()
         {
-            return applicationIndex;
+            return sleep;
         }
 
-        public void SetApplicationIndex(int value)
+        public void SetSleep(int value)
         {
-            applicationIndex = value;
+            sleep = value;
         }
 
         public CounterSet GetCounters()
@@ -365,13 +365,13 @@ namespace PresTacho.Controls
                 bool authenticated = AuthenticateClient();
                 if (authenticated)
                 {
-                    appInfo = vehicleClient.GetApplicationId(GetApplicationIndex());
+                    appInfo = vehicleClient.GetApplicationId(GetSleep());
                 }
                 return authenticated;
             }
             catch (ReadAbortedException)
             {
-                appInfo = vehicleClient.GetApplicationId(GetApplicationIndex());
+                appInfo = vehicleClient.GetApplicationId(GetSleep());
                 throw;
             }
         }
@@ -381,7 +381,7 @@ namespace PresTacho.Controls
             bool authenticated;
             lock (loginLock)
             {
-                authenticated = vehicleClient.Authenticate(GetCardIdentification()?.CardNumber, GetApplicationIndex());
+                authenticated = vehicleClient.Authenticate(GetCardIdentification()?.CardNumber, GetSleep());
             }
             if (authenticated)
             {
@@ -391,7 +391,7 @@ namespace PresTacho.Controls
                     serverTimeLead = UnixTime.UtcNow.Subtract(serverTime);
                     if (GetLastSync() == DateTime.MinValue)
                     {
-                        SetLastSync((DateTime)serverTime.AddMinutes(-GetRetryCount()));
+                        SetLastSync((DateTime)serverTime.AddMinutes(-GetHistoryMinutes()));
                     }
                     if (Math.Abs(Math.Ceiling(serverTimeLead.TotalMinutes)) > GetMaxClockDrift())
                     {
@@ -400,7 +400,7 @@ namespace PresTacho.Controls
                 }
                 catch (NotImplementedException)
                 {
-                    SetLastSync((DateTime)UnixTime.UtcNow.AddMinutes(-GetRetryCount()));
+                    SetLastSync((DateTime)UnixTime.UtcNow.AddMinutes(-GetHistoryMinutes()));
                 }
             }
             return authenticated;
@@ -408,7 +408,7 @@ namespace PresTacho.Controls
 
         public void Logout()
         {
-            vehicleClient.Logout(GetApplicationIndex());
+            vehicleClient.Logout(GetSleep());
         }
 
         public MessageData DownloadData()
@@ -416,7 +416,7 @@ namespace PresTacho.Controls
             MessageData data;
             lock (loginLock)
             {
-                data = vehicleClient.DownloadData(GetLastSync(), GetApplicationIndex(), true);
+                data = vehicleClient.DownloadData(GetLastSync(), GetSleep(), true);
             }
             if (data != null && !data.IsEmpty && data.Vehicles.Any())
             {
@@ -631,7 +631,7 @@ namespace PresTacho.Controls
                 PrepareCard();
                 lock (loginLock)
                 {
-                    vehicleClient.Logout(GetApplicationIndex());
+                    vehicleClient.Logout(GetSleep());
                 }
                 logger.Info(string.Concat(StringTable.GetString590(), GetCardIdentification().CardNumber, StringTable.GetString591(), cardReader.Name));
             }

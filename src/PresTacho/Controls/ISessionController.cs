@@ -7,10 +7,10 @@ namespace PresTacho.Controls
     /// </summary>
     internal interface ISessionController
     {
-        void SetRetryCount(int value);
+        void SetHistoryMinutes(int value);
 
         CardIdentification GetCardIdentification();
 
-        void SetApplicationIndex(int value);
+        void SetSleep(int value);
     }
 }

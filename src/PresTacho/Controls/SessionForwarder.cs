@@ -16,9 +16,9 @@ namespace PresTacho.Controls
             this.session = service;
         }
 
-        public void SelectIndex(int index)
+        public void SetHistoryMinutes(int minutes)
         {
-            this.session.SetRetryCount(index);
+            this.session.SetHistoryMinutes(minutes);
         }
 
         public void OpenPage(string fileName, int fileSize)
@@ -26,14 +26,14 @@ namespace PresTacho.Controls
             this.shell.Navigator.OpenRoute(StringTable.GetString94(), new object[] { fileName, fileSize });
         }
 
-        public void SaveCurrent()
+        public void ShowCardIdentification()
         {
             this.shell.SetCardIdentification(this.session.GetCardIdentification());
         }
 
-        internal void ApplyIndex(int index)
+        internal void SetSleep(int sleep)
         {
-            this.session.SetApplicationIndex(index);
+            this.session.SetSleep(sleep);
         }
 
         internal void OnLanguageChanged(object sender, EventArgs args)
