@@ -118,7 +118,7 @@ namespace PresTacho
                 return;
             }
             downloader.PollVehicles();
-            downloader.SetSyncCutoff();
+            downloader.RemoveOldReadings();
             UpdateCard();
             if (sessionActive)
             {

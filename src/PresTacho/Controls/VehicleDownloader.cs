@@ -33,7 +33,7 @@ namespace PresTacho.Controls
             connection.AddErrorHandler(host.CloseApplication);
         }
 
-        public void SetSyncCutoff()
+        public void RemoveOldReadings()
         {
             connection.RemoveOlderThan(UnixTime.UtcNow.AddHours(-3));
         }
