@@ -350,7 +350,7 @@ namespace PresTacho.Controls
             {
                 throw new InvalidAddressException();
             }
-            if (port <= 0 || port > 65535)
+            if (port <= 0 || port > System.Net.IPEndPoint.MaxPort)
             {
                 throw new InvalidPortException();
             }
