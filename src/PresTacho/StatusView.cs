@@ -105,7 +105,7 @@ namespace PresTacho
             rtmListView.Limits = ToMonitorLimits(service.GetLimiter());
             versionLabel.Text = Strings.VersionPLCLabel + " " + service.GetAppInfo()?.Version;
             UpdateCard();
-            pollTimer.Interval = Math.Max(service.GetApplicationIndex(), 1);
+            pollTimer.Interval = Math.Max(service.GetSleep(), 1);
             pollTimer.Start();
         }
 
@@ -116,7 +116,7 @@ namespace PresTacho
                 return;
             }
             downloader.PollVehicles();
-            downloader.SetSyncCutoff();
+            downloader.RemoveOldReadings();
             UpdateCard();
             if (sessionActive)
             {

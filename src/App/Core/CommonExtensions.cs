@@ -8,62 +8,6 @@ using System.Windows.Forms;
 using App.Strings2;
 
 /*
- * Atributi
- */
-
-namespace App.Core
-{
-    internal static class BoolFlags
-    {
-        /// <summary>
-        /// Uvek vraća netačnu vrednost.
-        /// </summary>
-        public static bool Never()
-        {
-            return false;
-        }
-
-        /// <summary>
-        /// Uvek vraća tačnu vrednost.
-        /// </summary>
-        public static bool Always()
-        {
-            return !Never();
-        }
-    }
-}
-
-/*
- * Metode
- */
-
-namespace App.Core
-{
-    internal static class RangeMath
-    {
-        public static int Clamp(int Value, int Min, int Max)
-        {
-            if (Min > Max)
-            {
-                throw new ArgumentException(StringTable.GetString19());
-            }
-
-            if (Value < Min)
-            {
-                return Min;
-            }
-
-            if (Value > Max)
-            {
-                return Max;
-            }
-
-            return Value;
-        }
-    }
-}
-
-/*
  * Metode proširenja
  */
 
@@ -247,12 +191,12 @@ namespace App.Core
 
             foreach (var item in values)
             {
-                int x = item.Value;
-                string y = item.Description;
-                shouldAdd = shouldAdd || x > 0;
+                int value = item.Value;
+                string description = item.Description;
+                shouldAdd = shouldAdd || value > 0;
                 if (shouldAdd)
                 {
-                    numericInformations.Add(string.Format(StringTable.GetString23(), x, y));
+                    numericInformations.Add(string.Format(StringTable.GetString23(), value, description));
                 }
             }
 
@@ -270,25 +214,25 @@ namespace App.Core
         /// Čita nisku iz resursa po prvom ključu, a ako ona ne postoji ili je prazna, po drugom ključu.
         /// </summary>
         /// <param name="resources">Menadžer resursa.</param>
-        /// <param name="Lan1">Prvi ključ.</param>
-        /// <param name="Lan2">Rezervni ključ.</param>
+        /// <param name="key">Prvi ključ.</param>
+        /// <param name="fallbackKey">Rezervni ključ.</param>
         /// <returns>Učitane vrednosti.</returns>
-        public static string GetStringOrFallback(this System.Resources.ResourceManager resources, string Lan1, string Lan2)
+        public static string GetStringOrFallback(this System.Resources.ResourceManager resources, string key, string fallbackKey)
         {
             string value;
 
             try
             {
-                value = resources.GetString(Lan1);
+                value = resources.GetString(key);
 
                 if (string.IsNullOrWhiteSpace(value))
                 {
-                    value = resources.GetString(Lan2);
+                    value = resources.GetString(fallbackKey);
                 }
             }
             catch
             {
-                value = resources.GetString(Lan2);
+                value = resources.GetString(fallbackKey);
             }
 
             return value;
