@@ -49,9 +49,9 @@ namespace DrivingRecords
             var countryCode = Almero.Utils.Hex.ToString(country);
             NationCode = CountryCodes.DecodeCountry(countryCode, c);
             CodePage = CodePageMapper.FindCodePage(intCodePage);
-            if (intCodePage == (int)CodePageMapper.UnmappedIsoPage)
+            if (intCodePage == (int)CodePageMapper.Iso8859_16)
             {
-                VRN = Windows1250Decoder.Decode(ascii).Trim();
+                VRN = Iso8859_16Decoder.Decode(ascii).Trim();
             }
             else
             {

@@ -18,7 +18,7 @@ namespace Frames
         public static readonly CodePage Iso8859_9 = new CodePage(StringTable.GetString6(), 9);
         public static readonly CodePage Iso8859_13 = new CodePage(StringTable.GetString7(), 13);
         public static readonly CodePage Iso8859_15 = new CodePage(StringTable.GetString8(), 15);
-        public static readonly CodePage UnmappedIsoPage = new CodePage(StringTable.GetString9(), 16);
+        public static readonly CodePage Iso8859_16 = new CodePage(StringTable.GetString9(), 16);
         public static readonly CodePage Koi8R = new CodePage(StringTable.GetString10(), 80);
         public static readonly CodePage Koi8U = new CodePage(StringTable.GetString11(), 85);
 
@@ -32,46 +32,46 @@ namespace Frames
             { Iso8859_9, 28599 },
             { Iso8859_13, 28603 },
             { Iso8859_15, 28605 },
-            { UnmappedIsoPage, -1 },
+            { Iso8859_16, -1 },
             { Koi8R, 20866 },
             { Koi8U, 21866 },
         };
 
-        public static CodePage FindCodePage(int c)
+        public static CodePage FindCodePage(int value)
         {
-            return CodePageNumbers.Keys.FirstOrDefault(d => d.Value == c) ?? CodePage.Invalid;
+            return CodePageNumbers.Keys.FirstOrDefault(d => d.Value == value) ?? CodePage.Invalid;
         }
 
-        public static bool ContainsCodePage(int c)
+        public static bool ContainsCodePage(int value)
         {
-            return CodePageNumbers.Keys.Any(d => d.Value == c);
+            return CodePageNumbers.Keys.Any(d => d.Value == value);
         }
 
-        public static int GetFirstCodePageValue(int c)
+        public static int GetFirstCodePageValue(int value)
         {
-            return CodePageNumbers.Keys.First(d => d.Value == c).Value;
+            return CodePageNumbers.Keys.First(d => d.Value == value).Value;
         }
 
         /// <returns><see cref="System.Text.Encoding.CodePage"/></returns>
-        public static int GetCodePageOrAscii(int c)
+        public static int GetCodePageOrAscii(int value)
         {
-            var identifier = FindCodePage(c);
+            var identifier = FindCodePage(value);
             return (identifier != null && identifier.IsValid) ? CodePageNumbers[identifier]
                                                               : System.Text.Encoding.ASCII.CodePage;
         }
 
         /// <returns><see cref="System.Text.Encoding.CodePage"/></returns>
-        public static int GetCodePageOrDefault(int c, int d)
+        public static int GetCodePageOrDefault(int value, int defaultCodePage)
         {
-            var supporttedCodePages = System.Text.Encoding.GetEncodings().Select(e => e.CodePage);
+            var supportedCodePages = System.Text.Encoding.GetEncodings().Select(e => e.CodePage);
 
-            if (!ContainsCodePage(c)) throw new ArgumentException(string.Format(StringTable.GetString0(), c));
+            if (!ContainsCodePage(value)) throw new ArgumentException(string.Format(StringTable.GetString0(), value));
 
-            var identifier = FindCodePage(c);
+            var identifier = FindCodePage(value);
 
-            if (identifier != null && identifier.IsValid && supporttedCodePages.Contains(CodePageNumbers[identifier])) return CodePageNumbers[identifier];
+            if (identifier != null && identifier.IsValid && supportedCodePages.Contains(CodePageNumbers[identifier])) return CodePageNumbers[identifier];
 
-            return d;
+            return defaultCodePage;
         }
     }
 }

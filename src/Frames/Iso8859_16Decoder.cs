@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace Frames
 {
-    internal static class Windows1250Decoder
+    internal static class Iso8859_16Decoder
     {
         private static char[] upperHalf = new char[]
         {
@@ -105,15 +105,15 @@ namespace Frames
             'ÿ', // [0xFF]
         };
 
-        public static string Decode(byte[] b) { return DecodeRange(b, b.Length, 0); }
+        public static string Decode(byte[] bytes) { return DecodeRange(bytes, bytes.Length, 0); }
 
-        public static string DecodeRange(byte[] b, int c, int d)
+        public static string DecodeRange(byte[] bytes, int end, int start)
         {
             var chars = new List<char>();
 
-            for (var i = d; i < c; i++)
+            for (var i = start; i < end; i++)
             {
-                var subChar = b[i];
+                var subChar = bytes[i];
                 if (subChar < 0xA0) chars.Add((char)subChar);
                 else chars.Add(upperHalf[subChar - 0xA0]);
             }
