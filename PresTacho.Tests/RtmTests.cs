@@ -95,7 +95,7 @@ namespace PresTacho.Tests
             var serdes = new RtmSerdes(true, new PictureSerdes(), false);
             var message = new Message(Protocol.TALVELIA, Command.GET_DATA_AND_IMAGES, new[] { "1", serdes.Serialize(vehicle), "", "a;7:b" });
 
-            var back = new Message(message.A());
+            var back = new Message(message.Serialize());
             var copy = serdes.Deserialize(back.Body[1]);
 
             Assert.Equal(Protocol.TALVELIA, back.Protocol);

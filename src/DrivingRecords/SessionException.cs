@@ -4,15 +4,15 @@ using Strings;
 namespace DrivingRecords
 {
     /// <summary>
-    /// Thrown when a new session would exceed the card limit; EP is the limit.
+    /// Thrown when a new session would exceed the card limit; Limit is the limit.
     /// </summary>
     public class SessionException : Exception
     {
-        public int EP { get; }
+        public int Limit { get; }
 
         public SessionException(int limit) : base(StringTable.GetString98())
         {
-            EP = limit;
+            Limit = limit;
         }
     }
 }

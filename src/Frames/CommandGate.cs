@@ -8,7 +8,7 @@ namespace Frames
     /// </summary>
     internal static class CommandGate
     {
-        public static bool A(Command command, Command[] allowed)
+        public static bool IsAllowed(Command command, Command[] allowed)
         {
             return allowed.Contains(command);
         }

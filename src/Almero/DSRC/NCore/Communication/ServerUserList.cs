@@ -32,7 +32,7 @@ namespace Almero.DSRC.NCore.Communication
         /// <summary>
         /// Index of the user holding this session, or -1.
         /// </summary>
-        public int a(string sessionId)
+        public int IndexOfSession(string sessionId)
         {
             if (string.IsNullOrEmpty(sessionId)) return -1;
             lock (users) { return users.FindIndex(user => user.SessionId == sessionId); }
@@ -41,12 +41,12 @@ namespace Almero.DSRC.NCore.Communication
         /// <summary>
         /// Index of the user with this card, or -1.
         /// </summary>
-        public int A(string cardId)
+        public int IndexOfCard(string cardId)
         {
             lock (users) { return users.FindIndex(user => user.CardId == cardId); }
         }
 
-        public void A(ServerUser user)
+        public void Add(ServerUser user)
         {
             lock (users) { users.Add(user); }
         }

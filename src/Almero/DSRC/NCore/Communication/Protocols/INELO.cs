@@ -84,7 +84,7 @@ namespace Almero.DSRC.NCore.Communication.Protocols
         public int CheckUser(string Request)
         {
             var strings = Request.Split(SEPARATORFRAME);
-            var id = ServerUserList.Instance.a(strings[1]);
+            var id = ServerUserList.Instance.IndexOfSession(strings[1]);
             if (id < 0)
             {
                 Logger.Warn(Strings.StringTable.GetString71() + strings[1]);
@@ -98,7 +98,7 @@ namespace Almero.DSRC.NCore.Communication.Protocols
             try
             {
                 var strings = Request.Split(SEPARATORFRAME);
-                var id = ServerUserList.Instance.A(strings[1]);
+                var id = ServerUserList.Instance.IndexOfCard(strings[1]);
                 Logger.Trace(Strings.StringTable.GetString72(), Strings.StringTable.GetString73() +
                              id + Strings.StringTable.GetString74() +
                              ServerUserList.Instance.Count);
@@ -130,7 +130,7 @@ namespace Almero.DSRC.NCore.Communication.Protocols
                     var clientServerUser =
                         item.Authenticate();
                     item.Protocol = ProtocolName;
-                    ServerUserList.Instance.A(item);
+                    ServerUserList.Instance.Add(item);
                     Logger.Info(Strings.StringTable.GetString79(),
                         item.ToLog());
                     ServerUserList.Logger.Info(
@@ -191,7 +191,7 @@ namespace Almero.DSRC.NCore.Communication.Protocols
                 }
                 if (strings.Length > 1)
                 {
-                    int id = ServerUserList.Instance.a(strings[1]);
+                    int id = ServerUserList.Instance.IndexOfSession(strings[1]);
                     if (id >= 0)
                         return ServerUserList.Instance[id].Protocol == ProtocolName;
                 }

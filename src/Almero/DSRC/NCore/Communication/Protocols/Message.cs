@@ -73,7 +73,7 @@ namespace Almero.DSRC.NCore.Communication.Protocols
         /// <summary>
         /// Serialises the message into its text form.
         /// </summary>
-        public string A()
+        public string Serialize()
         {
             var builder = new StringBuilder();
             builder.Append(Protocol).Append(SEPARATOR).Append(Command);

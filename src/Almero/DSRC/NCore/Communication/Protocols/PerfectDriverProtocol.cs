@@ -310,10 +310,10 @@ namespace Almero.DSRC.NCore.Communication.Protocols
                     Command.AUTHENTICATE, new string[]
                     {
                         Strings.StringTable.GetString104(),
-                        e.EP.ToString()
+                        e.Limit.ToString()
                     });
             }
-            return response.A();
+            return response.Serialize();
         }
 
         internal string Logout(Guid sessionId)
@@ -325,7 +325,7 @@ namespace Almero.DSRC.NCore.Communication.Protocols
                 Command.LOGOUT, new string[]
                 {
                 });
-            return response.A();
+            return response.Serialize();
         }
 
         internal string GetData(Message message, bool includePictures)
@@ -346,7 +346,7 @@ namespace Almero.DSRC.NCore.Communication.Protocols
             }
             var response = new Message(TALVELIA._name,
                message.Command, entries);
-            return response.A();
+            return response.Serialize();
         }
 
         internal string GetImages(Message message)
@@ -364,7 +364,7 @@ namespace Almero.DSRC.NCore.Communication.Protocols
                 imageParams.AddRange(images);
             }
             var response = new Message(TALVELIA._name, Command.GET_IMAGES, imageParams.ToArray());
-            return response.A();
+            return response.Serialize();
         }
 
         private string ToAskterWorkAround(string[] request)
@@ -372,13 +372,13 @@ namespace Almero.DSRC.NCore.Communication.Protocols
             var version = _data.Context.Version;
             var serverInfo = new []{ string.Format(Strings.StringTable.GetString102(), version.Major, version.Minor, version.Build) };
             var message = new Message(TALVELIA._name, Command.APP_INFO, serverInfo);
-            return message.A();
+            return message.Serialize();
         }
 
         public byte[] CreateResponse(string Request)
         {
             var message = new Message(Request);
-            Logger.Trace(message.A());
+            Logger.Trace(message.Serialize());
 
             try
             {
@@ -396,7 +396,7 @@ namespace Almero.DSRC.NCore.Communication.Protocols
                         message.Command, new[]
                         {
                             Strings.StringTable.GetString85()
-                        }).A();
+                        }).Serialize();
                 }
                 else if (message.Command == Command.AUTHENTICATE)
                 {
@@ -442,11 +442,11 @@ namespace Almero.DSRC.NCore.Communication.Protocols
         public string CreateRequest(string CMD, params string[] Params)
         {
             if (Enum.TryParse(CMD, out Command messageCmd) &&
-                Frames.CommandGate.A(messageCmd, _commands))
+                Frames.CommandGate.IsAllowed(messageCmd, _commands))
             {
                 var response = new Message(TALVELIA._name,
                     messageCmd, Params);
-                return response.A();
+                return response.Serialize();
             }
             return string.Empty;
         }
