@@ -19,7 +19,7 @@ namespace Frames
 			}
 		}
 
-		public Option Format =>
-				_data.Length == 4 ? Option.FirstOption : Option.SecondOption;
+		public TimestampFormat Format =>
+				_data.Length == 4 ? TimestampFormat.Seconds : TimestampFormat.Milliseconds;
 	}
 }

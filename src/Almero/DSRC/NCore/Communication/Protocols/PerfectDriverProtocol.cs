@@ -201,16 +201,16 @@ namespace Almero.DSRC.NCore.Communication.Protocols
                 {
                     var vehicleId = Almero.Utils.Utils.SetU32Be((uint)vehicle.Id);
                     byte[] vehicleTime;
-                    if (req.Format == Frames.Option.FirstOption)
+                    if (req.Format == Frames.TimestampFormat.Seconds)
                     {
                         vehicleTime = Almero.Utils.Utils.SetU32Be((uint) Math.Ceiling(vehicle.CreationTime.TotalMilliseconds/1000d));
                     }
                     else
                     {
                         vehicleTime = new byte[6];
-                        var hi = vehicle.CreationTime.TotalMilliseconds;
-                        Almero.Utils.Utils.SetU32Be((uint) (hi >> 16), vehicleTime, 0);
-                        Almero.Utils.Utils.SetU16Be((ushort) (hi &0xffff), vehicleTime, 4);
+                        var milliseconds = vehicle.CreationTime.TotalMilliseconds;
+                        Almero.Utils.Utils.SetU32Be((uint) (milliseconds >> 16), vehicleTime, 0);
+                        Almero.Utils.Utils.SetU16Be((ushort) (milliseconds &0xffff), vehicleTime, 4);
                     }
                     var encrypted = vehicle.Encrypted;
                     var security = vehicle.Security;

@@ -1,8 +1,0 @@
-namespace Frames
-{
-    internal enum Option
-    {
-        FirstOption = 0,
-        SecondOption = 1
-    }
-}

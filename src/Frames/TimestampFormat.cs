@@ -1,0 +1,8 @@
+namespace Frames
+{
+    internal enum TimestampFormat
+    {
+        Seconds = 0,
+        Milliseconds = 1
+    }
+}
