@@ -40,7 +40,7 @@ namespace Almero.DSRC.NCore.Communication.Protocols
         }
 		
         private const Byte CMD_SYNC = 66;
-        private readonly int resultALPR;
+        private readonly int antennaId;
         private readonly ManagerConfig snapshotParams;
         private readonly AppData _serverData;
         private const int GET_NEW_DATA_MAX_COUNT = 20;
@@ -54,7 +54,7 @@ namespace Almero.DSRC.NCore.Communication.Protocols
             _serverData = serverData ?? throw new ArgumentNullException(Strings.StringTable.GetString100());
             this.pin = pin;
 
-            resultALPR = antennaId;
+            this.antennaId = antennaId;
             snapshotParams = snapshotConfigs ?? new ManagerConfig();
         }
         
@@ -124,7 +124,7 @@ namespace Almero.DSRC.NCore.Communication.Protocols
                         commandPayload.Add(cmd);
                         commandPayload.Add((byte) ANTENNA);
                         commandPayload.AddRange(timet);
-                        commandPayload.Add((Byte) (resultALPR));
+                        commandPayload.Add((Byte) (antennaId));
                         var cameraParams = snapshotParams.SnapshotConfig.ToArray();
                         commandPayload.Add((Byte) cameraParams.Length);
                         for (var i = 0; i < 2; i++)
@@ -237,8 +237,7 @@ namespace Almero.DSRC.NCore.Communication.Protocols
         {
             var data = frameCodec.Unwrap(request);
             var result = ProcessRequest(data);
-            var answer = frameCodec.Wrap(result);
-            return answer;
+            return frameCodec.Wrap(result);
         }
 	}
 
@@ -318,8 +317,7 @@ namespace Almero.DSRC.NCore.Communication.Protocols
 
         internal string Logout(Guid sessionId)
         {
-            var physicalId = sessionId;
-            _sessionResolver?.Unregister(physicalId);
+            _sessionResolver?.Unregister(sessionId);
             var response = new Message(
                 TALVELIA._name,
                 Command.LOGOUT, new string[]
@@ -330,12 +328,12 @@ namespace Almero.DSRC.NCore.Communication.Protocols
 
         internal string GetData(Message message, bool includePictures)
         {
-            var partiallyComplex = message.Body.Length == 2;
-            var unixMilliseconds = Convert.ToUInt64(message.Body[1]);
-            var unixRestMilliseconds = partiallyComplex ? 0 : Convert.ToUInt64(message.Body[2]);
-            var startFrom = new UnixTime(unixMilliseconds*1000+unixRestMilliseconds);
+            var oldFormat = message.Body.Length == 2;
+            var unixSeconds = Convert.ToUInt64(message.Body[1]);
+            var unixRestMilliseconds = oldFormat ? 0 : Convert.ToUInt64(message.Body[2]);
+            var startFrom = new UnixTime(unixSeconds*1000+unixRestMilliseconds);
             var entries = new List<string> { ((int)_data.AntennaStatus).ToString() };
-            var serdes = new Serdes.RtmSerdes(includePictures, PictureSerdes, partiallyComplex);
+            var serdes = new Serdes.RtmSerdes(includePictures, PictureSerdes, oldFormat);
             var vehicles = _data.StorageProvider
                 .GetVehicles(startFrom, UnixTime.Max, 20)
                 .Select(serdes.Serialize);
