@@ -39,10 +39,10 @@ namespace Almero.DSRC.NCore.Communication.Protocols
             builder.Append($"{id}{SEPARATORRTM}");
             if (vehicle != null)
             {
-                var p2 = Hex.ToString(vehicle.Encrypted);
-                var p3 = Hex.ToString(vehicle.Security);
-                builder.Append($"{p2}{SEPARATORRTM}");
-                builder.Append($"{p3}{SEPARATORRTM}");
+                var encrypted = Hex.ToString(vehicle.Encrypted);
+                var security = Hex.ToString(vehicle.Security);
+                builder.Append($"{encrypted}{SEPARATORRTM}");
+                builder.Append($"{security}{SEPARATORRTM}");
                 builder.Append(vehicle.CreationTime.TotalSeconds);
             }
             else
@@ -147,9 +147,9 @@ namespace Almero.DSRC.NCore.Communication.Protocols
             return result;
         }
         
-        internal string ReadVehicles(string b, out AntennaStatus antennaStatus)
+        internal string ReadVehicles(string request, out AntennaStatus antennaStatus)
         {
-            var timestamp = new UnixTime((uint)Convert.ToInt64(b.Split(SEPARATORFRAME)[0]));
+            var timestamp = new UnixTime((uint)Convert.ToInt64(request.Split(SEPARATORFRAME)[0]));
             var builder = new StringBuilder();
             var vehicles = _data.StorageProvider.GetVehicles(timestamp, UnixTime.Max, 20);
             if (vehicles.Count() > 0)
