@@ -40,14 +40,14 @@ namespace DrivingRecords
             get { return 1; }
         }
 
-        public VehicleRegistrationPlateElement(IEnumerable<byte> b, byte c)
+        public VehicleRegistrationPlateElement(IEnumerable<byte> data, byte manufacturerCode)
         {
-            var country = b.Take(2).ToArray();
-            int intCodePage = b.ElementAt(2);
-            var ascii = b.Skip(3).Take(13).ToArray();
+            var country = data.Take(2).ToArray();
+            int intCodePage = data.ElementAt(2);
+            var ascii = data.Skip(3).Take(13).ToArray();
 
             var countryCode = Almero.Utils.Hex.ToString(country);
-            NationCode = CountryCodes.DecodeCountry(countryCode, c);
+            NationCode = CountryCodes.DecodeCountry(countryCode, manufacturerCode);
             CodePage = CodePageMapper.FindCodePage(intCodePage);
             if (intCodePage == (int)CodePageMapper.Iso8859_16)
             {
@@ -60,7 +60,7 @@ namespace DrivingRecords
             }
         }
 
-        public VehicleRegistrationPlateElement(byte[] b, byte c) : this(b.AsEnumerable(), c)
+        public VehicleRegistrationPlateElement(byte[] data, byte manufacturerCode) : this(data.AsEnumerable(), manufacturerCode)
         {
         }
 

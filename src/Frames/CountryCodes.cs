@@ -9,50 +9,50 @@ namespace Frames
     {
         internal static readonly string UnknownCountry = StringTable.GetString15();
 
-        public static string GetNationCode(string b) { return CountryMapper.GetNationCode2DFromISO((ParseCountryValue(b) & 0xFFC0) >> 6); }
+        public static string GetNationCode(string countryCode) { return CountryMapper.GetNationCode2DFromISO((ParseCountryValue(countryCode) & 0xFFC0) >> 6); }
 
-        public static string DecodeCountryLetters(int b)
+        public static string DecodeCountryLetters(int value)
         {
-            var subCharacter1 = CountryAlphabet[(b & 0xF800) >> 11];
-            var subCharacter2 = CountryAlphabet[(b & 0x07C0) >> 6];
+            var subCharacter1 = CountryAlphabet[(value & 0xF800) >> 11];
+            var subCharacter2 = CountryAlphabet[(value & 0x07C0) >> 6];
 
             return new string(new char[] { subCharacter1, subCharacter2 });
         }
 
-        public static string DecodeAsciiPair(int b)
+        public static string DecodeAsciiPair(int value)
         {
-            var subCharacter1 = (byte)((b & 0xFF00 & b) >> 8);
-            var subCharacter2 = (byte)(b & 0xFF);
+            var subCharacter1 = (byte)((value & 0xFF00) >> 8);
+            var subCharacter2 = (byte)(value & 0xFF);
 
             return Encoding.ASCII.GetString(new byte[] { subCharacter1, subCharacter2 });
         }
 
-        public static int ParseCountryValue(string b) { return Utils.GetU16Be(Hex.ToBytes(b, 0, 4), 0) & 0xFFFF; }
+        public static int ParseCountryValue(string countryCode) { return Utils.GetU16Be(Hex.ToBytes(countryCode, 0, 4), 0) & 0xFFFF; }
 
-        public static string DecodeCountry(string b, int c)
+        public static string DecodeCountry(string countryCode, int manufacturerCode)
         {
             try
             {
-                int n = ParseCountryValue(b);
+                int n = ParseCountryValue(countryCode);
 
-                if (c == 161) return DecodeCountryLetters(n);
-                if (c == 162) try
+                if (manufacturerCode == 161) return DecodeCountryLetters(n);
+                if (manufacturerCode == 162) try
                     {
                         if (n == 0x8400) return StringTable.GetString12();
                         if (n == 0x4B00) return StringTable.GetString13();
                         if (n == 0x5700) return StringTable.GetString14();
 
-                        return GetNationCode(b);
+                        return GetNationCode(countryCode);
                     }
                     catch (Exception) { return DecodeCountryLetters(n); }
-                if ((c == 255) || (c == 83)) return DecodeAsciiPair(n);
+                if ((manufacturerCode == 255) || (manufacturerCode == 83)) return DecodeAsciiPair(n);
 
-                return GetNationCode(b);
+                return GetNationCode(countryCode);
             }
             catch (Exception) { return UnknownCountry; }
         }
 
-        public static bool IsUnknownCountry(string b, int c) { return DecodeCountry(b, c) == UnknownCountry; }
+        public static bool IsUnknownCountry(string countryCode, int manufacturerCode) { return DecodeCountry(countryCode, manufacturerCode) == UnknownCountry; }
 
         public static char[] CountryAlphabet = new char[]
         {
