@@ -13,12 +13,12 @@ namespace DrivingRecords
         }
 
         private readonly bool _value;
-        public BoolCodeElement(byte b)
+        public BoolCodeElement(byte value)
         {
-            _value = b != 0;
+            _value = value != 0;
         }
 
-        public BoolCodeElement(IEnumerable<byte> b) : this(b.First())
+        public BoolCodeElement(IEnumerable<byte> data) : this(data.First())
         {
         }
 

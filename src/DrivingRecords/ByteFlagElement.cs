@@ -13,12 +13,12 @@ namespace DrivingRecords
         }
 
         private readonly byte _value;
-        public ByteFlagElement(byte b)
+        public ByteFlagElement(byte value)
         {
-            _value = b;
+            _value = value;
         }
 
-        public ByteFlagElement(IEnumerable<byte> b) : this(b.First())
+        public ByteFlagElement(IEnumerable<byte> data) : this(data.First())
         {
         }
 

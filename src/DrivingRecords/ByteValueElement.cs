@@ -13,12 +13,12 @@ namespace DrivingRecords
         }
 
         private readonly byte _value;
-        public ByteValueElement(byte b)
+        public ByteValueElement(byte value)
         {
-            _value = b;
+            _value = value;
         }
 
-        public ByteValueElement(IEnumerable<byte> b) : this(b.First())
+        public ByteValueElement(IEnumerable<byte> data) : this(data.First())
         {
         }
 

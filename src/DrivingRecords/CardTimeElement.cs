@@ -16,15 +16,15 @@ namespace DrivingRecords
         
         private readonly UnixTime _timestamp;
 
-        public CardTimeElement(byte[] b)
+        public CardTimeElement(byte[] data)
         {
-            var tmpVal = Almero.Utils.Utils.GetU32Be(b, 0);
+            var tmpVal = Almero.Utils.Utils.GetU32Be(data, 0);
             _timestamp = new UnixTime(tmpVal);
         }
 
-        public CardTimeElement(IEnumerable<byte> b)
+        public CardTimeElement(IEnumerable<byte> data)
         {
-            var tmp = b.Take(4).ToArray();
+            var tmp = data.Take(4).ToArray();
             var tmpVal = Almero.Utils.Utils.GetU32Be(tmp, 0);
             _timestamp = new UnixTime(tmpVal);
         }

@@ -13,12 +13,12 @@ namespace DrivingRecords
         }
 
         private readonly bool _value;
-        public EnabledFlagElement(byte b)
+        public EnabledFlagElement(byte value)
         {
-            _value = b != 0;
+            _value = value != 0;
         }
 
-        public EnabledFlagElement(IEnumerable<byte> b) : this(b.First())
+        public EnabledFlagElement(IEnumerable<byte> data) : this(data.First())
         {
         }
 

@@ -5,12 +5,12 @@ namespace DrivingRecords
 {
     internal class ExtendedDrivingTime : LongDrivingTime
     {
-        public ExtendedDrivingTime(byte b) : this(b, 7500) { }
-        public ExtendedDrivingTime(IEnumerable<byte> b) : this(b, 7500) { }
+        public ExtendedDrivingTime(byte value) : this(value, 7500) { }
+        public ExtendedDrivingTime(IEnumerable<byte> data) : this(data, 7500) { }
 
-        public ExtendedDrivingTime(byte b, int l) : base(b, l) { }
+        public ExtendedDrivingTime(byte value, int limit) : base(value, limit) { }
 
-        public ExtendedDrivingTime(IEnumerable<byte> b, int l) : base(b, l) { }
+        public ExtendedDrivingTime(IEnumerable<byte> data, int limit) : base(data, limit) { }
 
         public override int Resolution
         {

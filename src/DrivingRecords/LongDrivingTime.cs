@@ -15,12 +15,12 @@ namespace DrivingRecords
             get { return 24; }
         }
 
-        public LongDrivingTime(byte b) : this(b, 5000) { }
-        public LongDrivingTime(IEnumerable<byte> b) : this(b, 5000) { }
+        public LongDrivingTime(byte value) : this(value, 5000) { }
+        public LongDrivingTime(IEnumerable<byte> data) : this(data, 5000) { }
 
-        public LongDrivingTime(byte b, int l) : base(b, l) { }
+        public LongDrivingTime(byte value, int limit) : base(value, limit) { }
 
-        public LongDrivingTime(IEnumerable<byte> b, int l) : base(b, l) { }
+        public LongDrivingTime(IEnumerable<byte> data, int limit) : base(data, limit) { }
 
     }
 }

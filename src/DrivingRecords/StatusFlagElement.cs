@@ -14,12 +14,12 @@ namespace DrivingRecords
 
         private readonly bool _value;
 
-        public StatusFlagElement(byte b)
+        public StatusFlagElement(byte value)
         {
-            _value = b != 0;
+            _value = value != 0;
         }
 
-        public StatusFlagElement(IEnumerable<byte> b) : this(b.First())
+        public StatusFlagElement(IEnumerable<byte> data) : this(data.First())
         {
         }
 

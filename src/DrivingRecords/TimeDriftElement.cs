@@ -18,27 +18,27 @@ namespace DrivingRecords
         private static readonly int MaxAgeInMinutes = 21;
        
 
-        public TimeDriftElement(byte[] b, UnixTime reference)
+        public TimeDriftElement(byte[] data, UnixTime reference)
         {
-            var tmpVal = Almero.Utils.Utils.GetU32Be(b, 0);
+            var tmpVal = Almero.Utils.Utils.GetU32Be(data, 0);
             _timestamp = new UnixTime(tmpVal);
             _ref = reference;
         }
 
-        public TimeDriftElement(IEnumerable<byte> b, UnixTime reference)
+        public TimeDriftElement(IEnumerable<byte> data, UnixTime reference)
         {
-            var tmp = b.Take(4).ToArray();
+            var tmp = data.Take(4).ToArray();
             var tmpVal = Almero.Utils.Utils.GetU32Be(tmp, 0);
             _timestamp = new UnixTime(tmpVal);
             _ref = reference;
         }
 
-        public TimeDriftElement(byte[] b) : this(b, UnixTime.UtcNow)
+        public TimeDriftElement(byte[] data) : this(data, UnixTime.UtcNow)
         {
             
         }
 
-        public TimeDriftElement (IEnumerable<byte> b) : this(b, UnixTime.UtcNow)
+        public TimeDriftElement (IEnumerable<byte> data) : this(data, UnixTime.UtcNow)
         {
         }
 
@@ -51,8 +51,8 @@ namespace DrivingRecords
         {
             get
             {
-                var dni = _ref.Subtract(_timestamp);
-                int differenceInMinutes = (int)dni.TotalMinutes;
+                var difference = _ref.Subtract(_timestamp);
+                int differenceInMinutes = (int)difference.TotalMinutes;
                 return differenceInMinutes > MaxAgeInMinutes || differenceInMinutes < -MaxAgeInMinutes;
             }
         }

@@ -16,15 +16,15 @@ namespace DrivingRecords
         
         private readonly UnixTime _timestamp;
 
-        public UnixTimeStampElement(byte[] b)
+        public UnixTimeStampElement(byte[] data)
         {
-            var tmpVal = Almero.Utils.Utils.GetU32Be(b, 0);
+            var tmpVal = Almero.Utils.Utils.GetU32Be(data, 0);
             _timestamp = new UnixTime(tmpVal);
         }
 
-        public UnixTimeStampElement(IEnumerable<byte> b)
+        public UnixTimeStampElement(IEnumerable<byte> data)
         {
-            var tmp = b.Take(4).ToArray();
+            var tmp = data.Take(4).ToArray();
             var tmpVal = Almero.Utils.Utils.GetU32Be(tmp, 0);
             _timestamp = new UnixTime(tmpVal);
         }

@@ -13,12 +13,12 @@ namespace DrivingRecords
         }
 
         private readonly bool _value;
-        public ValidFlagElement(byte b)
+        public ValidFlagElement(byte value)
         {
-            _value = b != 0;
+            _value = value != 0;
         }
 
-        public ValidFlagElement(IEnumerable<byte> b) : this(b.First())
+        public ValidFlagElement(IEnumerable<byte> data) : this(data.First())
         {
         }
 

@@ -13,12 +13,12 @@ namespace Frames
         }
 
         private readonly bool _value;
-        public AvailabilityFlagElement(byte b)
+        public AvailabilityFlagElement(byte value)
         {
-            _value = b != 0;
+            _value = value != 0;
         }
 
-        public AvailabilityFlagElement(IEnumerable<byte> b) : this(b.First())
+        public AvailabilityFlagElement(IEnumerable<byte> data) : this(data.First())
         {
         }
 

@@ -27,13 +27,13 @@ namespace Frames
             return _state;
         }
         
-        public ModeSwitchElement(byte b)
+        public ModeSwitchElement(byte value)
         {
-            _value = b != 0;
+            _value = value != 0;
             _state = _value ? ModeState.Standard : ModeState.Transition;
         }
 
-        public ModeSwitchElement(IEnumerable<byte> b) : this(b.First())
+        public ModeSwitchElement(IEnumerable<byte> data) : this(data.First())
         {
         }
 

@@ -14,12 +14,12 @@ namespace Frames
         }
 
         private readonly bool _value;
-        public PresenceFlagElement(byte b)
+        public PresenceFlagElement(byte value)
         {
-            _value = b != 0;
+            _value = value != 0;
         }
 
-        public PresenceFlagElement(IEnumerable<byte> b) : this(b.First())
+        public PresenceFlagElement(IEnumerable<byte> data) : this(data.First())
         {
         }
 

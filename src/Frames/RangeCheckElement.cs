@@ -14,13 +14,13 @@ namespace Frames
             get { return _value; }
         }
 
-        public RangeCheckElement(byte b, byte maximum)
+        public RangeCheckElement(byte value, byte maximum)
         {
-            _value = b;
+            _value = value;
             _maximum = maximum;
         }
 
-        public RangeCheckElement(IEnumerable<byte> b, byte maximum) : this(b.First(), maximum)
+        public RangeCheckElement(IEnumerable<byte> data, byte maximum) : this(data.First(), maximum)
         {
         }
 

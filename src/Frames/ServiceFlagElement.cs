@@ -14,12 +14,12 @@ namespace Frames
             get { return _value; }
         }
 
-        public ServiceFlagElement(byte b)
+        public ServiceFlagElement(byte value)
         {
-            _value = b != 0;
+            _value = value != 0;
         }
 
-        public ServiceFlagElement(IEnumerable<byte> b) : this(b.First())
+        public ServiceFlagElement(IEnumerable<byte> data) : this(data.First())
         {
         }
 

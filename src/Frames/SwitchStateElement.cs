@@ -27,13 +27,13 @@ namespace Frames
             return _state;
         }
         
-        public SwitchStateElement(byte b)
+        public SwitchStateElement(byte value)
         {
-            _value = b != 0;
-            _state = b != 0 ? SwitchState.Normal : SwitchState.Reversed;
+            _value = value != 0;
+            _state = value != 0 ? SwitchState.Normal : SwitchState.Reversed;
         }
 
-        public SwitchStateElement(IEnumerable<byte> b) : this(b.First())
+        public SwitchStateElement(IEnumerable<byte> data) : this(data.First())
         {
         }
         

@@ -15,34 +15,34 @@ namespace Frames
         }
         
         private readonly UnixTime _timestamp;
-        private readonly TimeSpan _dni;
-        private readonly TimeSpan _maxDni;
+        private readonly TimeSpan _age;
+        private readonly TimeSpan _maxAge;
 
         public override int Id
         {
             get { return 20; }
         }
 
-        public TimeSpanElement (IEnumerable<byte> b, UnixTime reference, TimeSpan maxAge)
+        public TimeSpanElement (IEnumerable<byte> data, UnixTime reference, TimeSpan maxAge)
         {
-            var tmp = b.Take(4).ToArray();
+            var tmp = data.Take(4).ToArray();
             var processed = Almero.Utils.Utils.GetU32Be(tmp, 0);
             _timestamp = new UnixTime(processed);
-            _maxDni = maxAge;
-            _dni = (reference.Subtract(_timestamp)).Duration();
+            _maxAge = maxAge;
+            _age = (reference.Subtract(_timestamp)).Duration();
         }
 
-        public TimeSpanElement(IEnumerable<byte> b, UnixTime reference, uint maxAge)
-            : this(b, reference, TimeSpan.FromSeconds(maxAge))
+        public TimeSpanElement(IEnumerable<byte> data, UnixTime reference, uint maxAge)
+            : this(data, reference, TimeSpan.FromSeconds(maxAge))
         {
         }
 
-        public TimeSpanElement(IEnumerable<byte> b) : this(b, UnixTime.UtcNow, TimeSpan.FromMinutes(10))
+        public TimeSpanElement(IEnumerable<byte> data) : this(data, UnixTime.UtcNow, TimeSpan.FromMinutes(10))
         {
         }
 
-        public TimeSpanElement(IEnumerable<byte> b, TimeSpan maxAge)
-            : this(b, UnixTime.UtcNow, maxAge)
+        public TimeSpanElement(IEnumerable<byte> data, TimeSpan maxAge)
+            : this(data, UnixTime.UtcNow, maxAge)
         {
         }
 
@@ -51,7 +51,7 @@ namespace Frames
             get 
             { 
                 return (_timestamp == UnixTime.EPOCH) 
-                    || (_dni > _maxDni);
+                    || (_age > _maxAge);
             }
         }
         

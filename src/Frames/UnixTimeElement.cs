@@ -16,15 +16,15 @@ namespace Frames
         
         private readonly UnixTime _timestamp;
 
-        public UnixTimeElement(byte[] b)
+        public UnixTimeElement(byte[] data)
         {
-            var tmpVal = Almero.Utils.Utils.GetU32Be(b, 0);
+            var tmpVal = Almero.Utils.Utils.GetU32Be(data, 0);
             _timestamp = new UnixTime(tmpVal);
         }
 
-        public UnixTimeElement(IEnumerable<byte> b)
+        public UnixTimeElement(IEnumerable<byte> data)
         {
-            var tmp = b.Take(4).ToArray();
+            var tmp = data.Take(4).ToArray();
             var tmpVal = Almero.Utils.Utils.GetU32Be(tmp, 0);
             _timestamp = new UnixTime(tmpVal);
         }

@@ -16,16 +16,16 @@ namespace Frames
         private readonly UnixTime _ref;        
         private readonly UnixTime _timestamp;
 
-        public UnixTimeRangeElement(byte[] b, UnixTime reference)
+        public UnixTimeRangeElement(byte[] data, UnixTime reference)
         {
-            var tmpVal = Almero.Utils.Utils.GetU32Be(b, 0);
+            var tmpVal = Almero.Utils.Utils.GetU32Be(data, 0);
             _timestamp = new UnixTime(tmpVal);
             _ref = reference;
         }
 
-        public UnixTimeRangeElement(IEnumerable<byte> b, UnixTime reference)
+        public UnixTimeRangeElement(IEnumerable<byte> data, UnixTime reference)
         {
-            var tmp = b.Take(4).ToArray();
+            var tmp = data.Take(4).ToArray();
             var tmpVal = Almero.Utils.Utils.GetU32Be(tmp, 0);
             _timestamp = new UnixTime(tmpVal);
             _ref = reference;
