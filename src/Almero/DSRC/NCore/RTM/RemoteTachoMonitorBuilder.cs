@@ -30,26 +30,26 @@ namespace Almero.DSRC.NCore.RTM
 
         private readonly static int[] Sizes = new int[] { 17, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 4, 4, 4, 4, 4, 1, 4, 4, 1, 1, 1, 1, 1 };
 
-        private readonly static int minSize = Sizes.Take(19).Sum();
+        private readonly static int minSize = Sizes.Take(VersionExtensions.BASIC_ENTRY_NUMBER).Sum();
         private readonly static int maxSize = Sizes.Sum();
 
         private IEnumerable<RemoteTachoMonitorBuilder.EntryFactory> construct;
 
-        private IElement ConstructManKey(IEnumerable<byte> data) { return new DrivingRecords.VehicleRegistrationPlateElement(data, manufacturerCode); }
-        private IElement ConstructManKeyS(IEnumerable<byte> data) { return new Frames.UnixTimeRangeElement(data, CurrentTime); }
+        private IElement ConstructVehicleRegistrationPlate(IEnumerable<byte> data) { return new DrivingRecords.VehicleRegistrationPlateElement(data, manufacturerCode); }
+        private IElement ConstructLastCalibration(IEnumerable<byte> data) { return new Frames.UnixTimeRangeElement(data, CurrentTime); }
         private IElement ConstructMaxSpeed(IEnumerable<byte> data) { return new Frames.RangeCheckElement(data, (byte)limits.Speed); }
-        private IElement ConstructGnssAnto(IEnumerable<byte> data) { return new DrivingRecords.TimeDriftElement(data, CurrentTime); }
-        private IElement ConstructGnssAuthS(IEnumerable<byte> data) { return new Frames.TimeSpanElement(data, CurrentTime, limits.GnssAuth); }
+        private IElement ConstructTimestamp(IEnumerable<byte> data) { return new DrivingRecords.TimeDriftElement(data, CurrentTime); }
+        private IElement ConstructLastGnssAuth(IEnumerable<byte> data) { return new Frames.TimeSpanElement(data, CurrentTime, limits.GnssAuth); }
         private IElement ConstructContinuousDriving(IEnumerable<byte> data) { return new DrivingRecords.ContinuousDrivingTime(data, limits.ContinousDriving); }
         private IElement ConstructLongestDailyShift(IEnumerable<byte> data) { return new DrivingRecords.DailyDrivingTime(data, limits.LongestDailyShift); }
         private IElement ConstructLongestDailyWeek(IEnumerable<byte> data) { return new DrivingRecords.WeeklyDrivingTime(data, limits.LongestDailyWeek); }
         private IElement ConstructWeeklyDriving(IEnumerable<byte> data) { return new DrivingRecords.LongDrivingTime(data, limits.WeeklyDriving); }
         private IElement ConstructFortnightlyDriving(IEnumerable<byte> data) { return new DrivingRecords.ExtendedDrivingTime(data, limits.FortnightlyDriving); }
 
-        public RemoteTachoMonitorBuilder(IEnumerable<byte> data, byte manCode)
+        public RemoteTachoMonitorBuilder(IEnumerable<byte> data, byte manufacturerCode)
         {
             this.data = data;
-            this.manufacturerCode = manCode;
+            this.manufacturerCode = manufacturerCode;
         }
 
         private delegate IElement EntryFactory(IEnumerable<byte> data);
@@ -58,7 +58,7 @@ namespace Almero.DSRC.NCore.RTM
         {
             return new List<EntryFactory>()
             {
-                new EntryFactory(ConstructManKey),
+                new EntryFactory(ConstructVehicleRegistrationPlate),
                 new EntryFactory(bytes => new DrivingRecords.BoolCodeElement(bytes)),
                 new EntryFactory(bytes => new Frames.PresenceFlagElement(bytes)),
                 new EntryFactory(bytes => new DrivingRecords.EnabledFlagElement(bytes)),
@@ -72,12 +72,12 @@ namespace Almero.DSRC.NCore.RTM
                 new EntryFactory(bytes => new DrivingRecords.ByteFlagElement(bytes)),
                 new EntryFactory(bytes => new DrivingRecords.UnixTimeStampElement(bytes)),
                 new EntryFactory(bytes => new DrivingRecords.UnixTimeSentinelElement(bytes)),
-                new EntryFactory(ConstructManKeyS),
+                new EntryFactory(ConstructLastCalibration),
                 new EntryFactory(bytes => new DrivingRecords.CardTimeElement(bytes)),
                 new EntryFactory(bytes => new Frames.UnixTimeElement(bytes)),
                 new EntryFactory(ConstructMaxSpeed),
-                new EntryFactory(ConstructGnssAnto),
-                new EntryFactory(ConstructGnssAuthS),
+                new EntryFactory(ConstructTimestamp),
+                new EntryFactory(ConstructLastGnssAuth),
                 new EntryFactory(ConstructContinuousDriving),
                 new EntryFactory(ConstructLongestDailyShift),
                 new EntryFactory(ConstructLongestDailyWeek),
@@ -94,7 +94,7 @@ namespace Almero.DSRC.NCore.RTM
         {
             if (construct == null) construct = InitializeConstruct();
 
-            var datag = data;
+            var remaining = data;
 
             var elements = new List<IElement>();
 
@@ -106,9 +106,9 @@ namespace Almero.DSRC.NCore.RTM
 
             for (var i = 0; i < version.EntryNumber(); ++i)
             {
-                var e = construct.ElementAt(i).Invoke(datag);
+                var e = construct.ElementAt(i).Invoke(remaining);
                 elements.Add(e);
-                datag = datag.Skip(Sizes[i]);
+                remaining = remaining.Skip(Sizes[i]);
             }
 
             return new RtmData(elements)

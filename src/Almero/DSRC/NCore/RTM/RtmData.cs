@@ -17,9 +17,9 @@ namespace Almero.DSRC.NCore.RTM
 
         private readonly List<IElement> entriesValue;
 
-        internal RtmData(List<IElement> b)
+        internal RtmData(List<IElement> entries)
         {
-            entriesValue = b;
+            entriesValue = entries;
         }
 
         /// <summary>
@@ -58,7 +58,7 @@ namespace Almero.DSRC.NCore.RTM
         /// </summary>
         public byte[] Bytes { get; internal set; }
 
-        public Version Version { get { return (Entries.Count() != 19) ? Version.Extended : Version.Basic; } }
+        public Version Version { get { return (Entries.Count() != VersionExtensions.BASIC_ENTRY_NUMBER) ? Version.Extended : Version.Basic; } }
 
         public IEnumerator<IElement> GetEnumerator() { return entriesValue.GetEnumerator(); }
         IEnumerator IEnumerable.GetEnumerator() { return entriesValue.GetEnumerator(); }
