@@ -97,7 +97,7 @@ namespace Almero.DSRC.NCore.Communication.Models
         }
 
         internal Vehicle(String id, UnixTime creationTime, byte[] encrypted, byte[] security,
-                         byte[] decrypted, byte[] thumbnail, List<byte[]> images, string cardnumber, VehicleId vrn)
+                         byte[] decrypted, byte[] thumbnail, List<byte[]> images, string cardnumber, VehicleId vehicleId)
         {
             Id = new RideId(id);
             CreationTime = creationTime;
@@ -107,7 +107,7 @@ namespace Almero.DSRC.NCore.Communication.Models
             Thumbnail = thumbnail;
             Images = images;
             CardNumber = cardnumber;
-            VehicleID = vrn;
+            VehicleID = vehicleId;
         }
 
         internal Vehicle(Vehicle vehicle)
