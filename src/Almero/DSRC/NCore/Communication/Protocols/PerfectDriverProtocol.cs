@@ -365,7 +365,7 @@ namespace Almero.DSRC.NCore.Communication.Protocols
             return response.Serialize();
         }
 
-        private string ToAskterWorkAround(string[] request)
+        private string GetAppInfo(string[] request)
         {
             var version = _data.Context.Version;
             var serverInfo = new []{ string.Format(Strings.StringTable.GetString102(), version.Major, version.Minor, version.Build) };
@@ -384,7 +384,7 @@ namespace Almero.DSRC.NCore.Communication.Protocols
                 string result;
                 if (message.Command == Command.APP_INFO)
                 {
-                    result = ToAskterWorkAround(message.Body);
+                    result = GetAppInfo(message.Body);
                 }
                 else if (IsSuperUser)
                 {
