@@ -56,14 +56,14 @@ namespace Frames
 
 		public Byte[] Wrap(Byte[] data)
 		{
-			var result = HeaderLength + data.Length + TrailerLength;
-			var packet = new Byte[result];
+			var length = HeaderLength + data.Length + TrailerLength;
+			var packet = new Byte[length];
 			packet[0] = MAGIC;
-			packet[1] = (Byte)((result >> 16) & 0xff);
-			packet[2] = (Byte)((result >> 8) & 0xff);
-			packet[3] = (Byte)((result) & 0xff);
-			data.CopyTo(packet, 4);
-			packet[result - 1] = Checksum.Xor(packet);
+			packet[1] = (Byte)((length >> 16) & 0xff);
+			packet[2] = (Byte)((length >> 8) & 0xff);
+			packet[3] = (Byte)((length) & 0xff);
+			data.CopyTo(packet, HeaderLength);
+			packet[length - 1] = Checksum.Xor(packet);
 			return packet;
 		}
 
