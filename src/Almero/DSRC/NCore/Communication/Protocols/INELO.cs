@@ -39,10 +39,10 @@ namespace Almero.DSRC.NCore.Communication.Protocols
             builder.Append($"{id}{SEPARATORRTM}");
             if (vehicle != null)
             {
-                var p2 = Hex.ToString(vehicle.Encrypted);
-                var p3 = Hex.ToString(vehicle.Security);
-                builder.Append($"{p2}{SEPARATORRTM}");
-                builder.Append($"{p3}{SEPARATORRTM}");
+                var encrypted = Hex.ToString(vehicle.Encrypted);
+                var security = Hex.ToString(vehicle.Security);
+                builder.Append($"{encrypted}{SEPARATORRTM}");
+                builder.Append($"{security}{SEPARATORRTM}");
                 builder.Append(vehicle.CreationTime.TotalSeconds);
             }
             else
@@ -84,7 +84,7 @@ namespace Almero.DSRC.NCore.Communication.Protocols
         public int CheckUser(string Request)
         {
             var strings = Request.Split(SEPARATORFRAME);
-            var id = ServerUserList.Instance.a(strings[1]);
+            var id = ServerUserList.Instance.IndexOfSession(strings[1]);
             if (id < 0)
             {
                 Logger.Warn(Strings.StringTable.GetString71() + strings[1]);
@@ -98,7 +98,7 @@ namespace Almero.DSRC.NCore.Communication.Protocols
             try
             {
                 var strings = Request.Split(SEPARATORFRAME);
-                var id = ServerUserList.Instance.A(strings[1]);
+                var id = ServerUserList.Instance.IndexOfCard(strings[1]);
                 Logger.Trace(Strings.StringTable.GetString72(), Strings.StringTable.GetString73() +
                              id + Strings.StringTable.GetString74() +
                              ServerUserList.Instance.Count);
@@ -130,7 +130,7 @@ namespace Almero.DSRC.NCore.Communication.Protocols
                     var clientServerUser =
                         item.Authenticate();
                     item.Protocol = ProtocolName;
-                    ServerUserList.Instance.A(item);
+                    ServerUserList.Instance.Add(item);
                     Logger.Info(Strings.StringTable.GetString79(),
                         item.ToLog());
                     ServerUserList.Logger.Info(
@@ -147,9 +147,9 @@ namespace Almero.DSRC.NCore.Communication.Protocols
             return result;
         }
         
-        internal string ReadVehicles(string b, out AntennaStatus antennaStatus)
+        internal string ReadVehicles(string request, out AntennaStatus antennaStatus)
         {
-            var timestamp = new UnixTime((uint)Convert.ToInt64(b.Split(SEPARATORFRAME)[0]));
+            var timestamp = new UnixTime((uint)Convert.ToInt64(request.Split(SEPARATORFRAME)[0]));
             var builder = new StringBuilder();
             var vehicles = _data.StorageProvider.GetVehicles(timestamp, UnixTime.Max, 20);
             if (vehicles.Count() > 0)
@@ -191,7 +191,7 @@ namespace Almero.DSRC.NCore.Communication.Protocols
                 }
                 if (strings.Length > 1)
                 {
-                    int id = ServerUserList.Instance.a(strings[1]);
+                    int id = ServerUserList.Instance.IndexOfSession(strings[1]);
                     if (id >= 0)
                         return ServerUserList.Instance[id].Protocol == ProtocolName;
                 }

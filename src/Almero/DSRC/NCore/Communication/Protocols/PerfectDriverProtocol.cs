@@ -40,7 +40,7 @@ namespace Almero.DSRC.NCore.Communication.Protocols
         }
 		
         private const Byte CMD_SYNC = 66;
-        private readonly int resultALPR;
+        private readonly int antennaId;
         private readonly ManagerConfig snapshotParams;
         private readonly AppData _serverData;
         private const int GET_NEW_DATA_MAX_COUNT = 20;
@@ -54,7 +54,7 @@ namespace Almero.DSRC.NCore.Communication.Protocols
             _serverData = serverData ?? throw new ArgumentNullException(Strings.StringTable.GetString100());
             this.pin = pin;
 
-            resultALPR = antennaId;
+            this.antennaId = antennaId;
             snapshotParams = snapshotConfigs ?? new ManagerConfig();
         }
         
@@ -124,7 +124,7 @@ namespace Almero.DSRC.NCore.Communication.Protocols
                         commandPayload.Add(cmd);
                         commandPayload.Add((byte) ANTENNA);
                         commandPayload.AddRange(timet);
-                        commandPayload.Add((Byte) (resultALPR));
+                        commandPayload.Add((Byte) (antennaId));
                         var cameraParams = snapshotParams.SnapshotConfig.ToArray();
                         commandPayload.Add((Byte) cameraParams.Length);
                         for (var i = 0; i < 2; i++)
@@ -201,16 +201,16 @@ namespace Almero.DSRC.NCore.Communication.Protocols
                 {
                     var vehicleId = Almero.Utils.Utils.SetU32Be((uint)vehicle.Id);
                     byte[] vehicleTime;
-                    if (req.Format == Frames.Option.FirstOption)
+                    if (req.Format == Frames.TimestampFormat.Seconds)
                     {
                         vehicleTime = Almero.Utils.Utils.SetU32Be((uint) Math.Ceiling(vehicle.CreationTime.TotalMilliseconds/1000d));
                     }
                     else
                     {
                         vehicleTime = new byte[6];
-                        var hi = vehicle.CreationTime.TotalMilliseconds;
-                        Almero.Utils.Utils.SetU32Be((uint) (hi >> 16), vehicleTime, 0);
-                        Almero.Utils.Utils.SetU16Be((ushort) (hi &0xffff), vehicleTime, 4);
+                        var milliseconds = vehicle.CreationTime.TotalMilliseconds;
+                        Almero.Utils.Utils.SetU32Be((uint) (milliseconds >> 16), vehicleTime, 0);
+                        Almero.Utils.Utils.SetU16Be((ushort) (milliseconds &0xffff), vehicleTime, 4);
                     }
                     var encrypted = vehicle.Encrypted;
                     var security = vehicle.Security;
@@ -237,8 +237,7 @@ namespace Almero.DSRC.NCore.Communication.Protocols
         {
             var data = frameCodec.Unwrap(request);
             var result = ProcessRequest(data);
-            var answer = frameCodec.Wrap(result);
-            return answer;
+            return frameCodec.Wrap(result);
         }
 	}
 
@@ -310,32 +309,31 @@ namespace Almero.DSRC.NCore.Communication.Protocols
                     Command.AUTHENTICATE, new string[]
                     {
                         Strings.StringTable.GetString104(),
-                        e.EP.ToString()
+                        e.Limit.ToString()
                     });
             }
-            return response.A();
+            return response.Serialize();
         }
 
         internal string Logout(Guid sessionId)
         {
-            var physicalId = sessionId;
-            _sessionResolver?.Unregister(physicalId);
+            _sessionResolver?.Unregister(sessionId);
             var response = new Message(
                 TALVELIA._name,
                 Command.LOGOUT, new string[]
                 {
                 });
-            return response.A();
+            return response.Serialize();
         }
 
         internal string GetData(Message message, bool includePictures)
         {
-            var partiallyComplex = message.Body.Length == 2;
-            var unixMilliseconds = Convert.ToUInt64(message.Body[1]);
-            var unixRestMilliseconds = partiallyComplex ? 0 : Convert.ToUInt64(message.Body[2]);
-            var startFrom = new UnixTime(unixMilliseconds*1000+unixRestMilliseconds);
+            var oldFormat = message.Body.Length == 2;
+            var unixSeconds = Convert.ToUInt64(message.Body[1]);
+            var unixRestMilliseconds = oldFormat ? 0 : Convert.ToUInt64(message.Body[2]);
+            var startFrom = new UnixTime(unixSeconds*1000+unixRestMilliseconds);
             var entries = new List<string> { ((int)_data.AntennaStatus).ToString() };
-            var serdes = new Serdes.RtmSerdes(includePictures, PictureSerdes, partiallyComplex);
+            var serdes = new Serdes.RtmSerdes(includePictures, PictureSerdes, oldFormat);
             var vehicles = _data.StorageProvider
                 .GetVehicles(startFrom, UnixTime.Max, 20)
                 .Select(serdes.Serialize);
@@ -346,7 +344,7 @@ namespace Almero.DSRC.NCore.Communication.Protocols
             }
             var response = new Message(TALVELIA._name,
                message.Command, entries);
-            return response.A();
+            return response.Serialize();
         }
 
         internal string GetImages(Message message)
@@ -364,21 +362,21 @@ namespace Almero.DSRC.NCore.Communication.Protocols
                 imageParams.AddRange(images);
             }
             var response = new Message(TALVELIA._name, Command.GET_IMAGES, imageParams.ToArray());
-            return response.A();
+            return response.Serialize();
         }
 
-        private string ToAskterWorkAround(string[] request)
+        private string GetAppInfo(string[] request)
         {
             var version = _data.Context.Version;
             var serverInfo = new []{ string.Format(Strings.StringTable.GetString102(), version.Major, version.Minor, version.Build) };
             var message = new Message(TALVELIA._name, Command.APP_INFO, serverInfo);
-            return message.A();
+            return message.Serialize();
         }
 
         public byte[] CreateResponse(string Request)
         {
             var message = new Message(Request);
-            Logger.Trace(message.A());
+            Logger.Trace(message.Serialize());
 
             try
             {
@@ -386,7 +384,7 @@ namespace Almero.DSRC.NCore.Communication.Protocols
                 string result;
                 if (message.Command == Command.APP_INFO)
                 {
-                    result = ToAskterWorkAround(message.Body);
+                    result = GetAppInfo(message.Body);
                 }
                 else if (IsSuperUser)
                 {
@@ -396,7 +394,7 @@ namespace Almero.DSRC.NCore.Communication.Protocols
                         message.Command, new[]
                         {
                             Strings.StringTable.GetString85()
-                        }).A();
+                        }).Serialize();
                 }
                 else if (message.Command == Command.AUTHENTICATE)
                 {
@@ -442,11 +440,11 @@ namespace Almero.DSRC.NCore.Communication.Protocols
         public string CreateRequest(string CMD, params string[] Params)
         {
             if (Enum.TryParse(CMD, out Command messageCmd) &&
-                Frames.CommandGate.A(messageCmd, _commands))
+                Frames.CommandGate.IsAllowed(messageCmd, _commands))
             {
                 var response = new Message(TALVELIA._name,
                     messageCmd, Params);
-                return response.A();
+                return response.Serialize();
             }
             return string.Empty;
         }
