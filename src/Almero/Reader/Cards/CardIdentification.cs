@@ -94,35 +94,35 @@ namespace Almero.Reader.Cards
     {
         enum CardField
         {
-            IssuingMemberState2,
+            IssuingMemberState,
 
-            CardNumber2,
-            CardIssuingAuthorityName2,
-            CardIssueDate2,
+            CardNumber,
+            CardIssuingAuthorityName,
+            CardIssueDate,
 
-            CardValidityBegin2,
-            CardExpiryDate2,
-            BodyName2,
-            BodyAddress2,
-            HolderSurname2,
-            HolderFirstNames2,
-            CardHolderPreferredLanguage2,
+            CardValidityBegin,
+            CardExpiryDate,
+            BodyName,
+            BodyAddress,
+            HolderSurname,
+            HolderFirstNames,
+            CardHolderPreferredLanguage,
         }
         static readonly Dictionary<CardField, FieldLocation> FIELD_LOCATIONS = new Dictionary<CardField, FieldLocation> 
             {
-                {CardField.IssuingMemberState2, new FieldLocation(0, 1, Loc.GetString("app_card_identification_member_state"))},
+                {CardField.IssuingMemberState, new FieldLocation(0, 1, Loc.GetString("app_card_identification_member_state"))},
 
-                {CardField.CardNumber2,  new FieldLocation(1, 16, Loc.GetString("app_card_identification_card_number"))},
-                {CardField.CardIssuingAuthorityName2,  new FieldLocation(17, 36, Loc.GetString("app_card_identification_issue_authority"))},
-                {CardField.CardIssueDate2,  new FieldLocation(53, 4, Loc.GetString("app_card_identification_issue_date"))},
+                {CardField.CardNumber,  new FieldLocation(1, 16, Loc.GetString("app_card_identification_card_number"))},
+                {CardField.CardIssuingAuthorityName,  new FieldLocation(17, 36, Loc.GetString("app_card_identification_issue_authority"))},
+                {CardField.CardIssueDate,  new FieldLocation(53, 4, Loc.GetString("app_card_identification_issue_date"))},
 
-                {CardField.CardValidityBegin2,  new FieldLocation(57, 4, Loc.GetString("app_card_identification_validation_begin_date"))},
-                {CardField.CardExpiryDate2,  new FieldLocation(61, 4, Loc.GetString("app_card_identification_expiry_date"))},
-                {CardField.BodyName2,  new FieldLocation(65, 36, Loc.GetString("app_card_identification_body_name"))},
-                {CardField.BodyAddress2,  new FieldLocation(101, 36, Loc.GetString("app_card_identification_body_address"))},
-                {CardField.HolderSurname2,  new FieldLocation(137, 36, Loc.GetString("app_card_identification_holder_surname"))},
-                {CardField.HolderFirstNames2,  new FieldLocation(173, 36, Loc.GetString("app_card_identification_holder_name"))},
-                {CardField.CardHolderPreferredLanguage2,  new FieldLocation(209, 2, Loc.GetString("app_card_identification_preffered_language"))},
+                {CardField.CardValidityBegin,  new FieldLocation(57, 4, Loc.GetString("app_card_identification_validation_begin_date"))},
+                {CardField.CardExpiryDate,  new FieldLocation(61, 4, Loc.GetString("app_card_identification_expiry_date"))},
+                {CardField.BodyName,  new FieldLocation(65, 36, Loc.GetString("app_card_identification_body_name"))},
+                {CardField.BodyAddress,  new FieldLocation(101, 36, Loc.GetString("app_card_identification_body_address"))},
+                {CardField.HolderSurname,  new FieldLocation(137, 36, Loc.GetString("app_card_identification_holder_surname"))},
+                {CardField.HolderFirstNames,  new FieldLocation(173, 36, Loc.GetString("app_card_identification_holder_name"))},
+                {CardField.CardHolderPreferredLanguage,  new FieldLocation(209, 2, Loc.GetString("app_card_identification_preffered_language"))},
             };
         
 
@@ -139,7 +139,7 @@ namespace Almero.Reader.Cards
         {
             get
             {
-                var property = FIELD_LOCATIONS[CardField.IssuingMemberState2];
+                var property = FIELD_LOCATIONS[CardField.IssuingMemberState];
                 return CountryMapper.GetFromAlphaNationCode(mData[property.Offset]).NationCode;
             }
         }
@@ -148,7 +148,7 @@ namespace Almero.Reader.Cards
         {
             get 
             {
-                return ExtractStringFrom(CardField.CardNumber2);
+                return ExtractStringFrom(CardField.CardNumber);
             }
         }
 
@@ -156,7 +156,7 @@ namespace Almero.Reader.Cards
         {
             get 
             {
-                return GetCodePageString(CardField.CardIssuingAuthorityName2);
+                return GetCodePageString(CardField.CardIssuingAuthorityName);
             }
         }
 
@@ -164,7 +164,7 @@ namespace Almero.Reader.Cards
         {
             get
             {
-                return GetDateTime(CardField.CardIssueDate2);
+                return GetDateTime(CardField.CardIssueDate);
             }
         }
 
@@ -172,7 +172,7 @@ namespace Almero.Reader.Cards
         {
             get
             {
-                return GetDateTime(CardField.CardValidityBegin2);
+                return GetDateTime(CardField.CardValidityBegin);
             }
         }
 
@@ -180,7 +180,7 @@ namespace Almero.Reader.Cards
         {
             get 
             {
-                return GetDateTime(CardField.CardExpiryDate2);
+                return GetDateTime(CardField.CardExpiryDate);
             }
         }
 
@@ -188,7 +188,7 @@ namespace Almero.Reader.Cards
         {
             get
             {
-                return GetCodePageString(CardField.BodyName2);
+                return GetCodePageString(CardField.BodyName);
             }
         }
 
@@ -196,7 +196,7 @@ namespace Almero.Reader.Cards
         {
             get 
             {
-                return GetCodePageString(CardField.BodyAddress2);
+                return GetCodePageString(CardField.BodyAddress);
             }
         }
 
@@ -204,7 +204,7 @@ namespace Almero.Reader.Cards
         {
             get
             {
-                return GetCodePageString(CardField.HolderSurname2);
+                return GetCodePageString(CardField.HolderSurname);
             }
         }
 
@@ -212,7 +212,7 @@ namespace Almero.Reader.Cards
         {
             get
             {
-                return GetCodePageString(CardField.HolderFirstNames2);
+                return GetCodePageString(CardField.HolderFirstNames);
             }
         }
 
@@ -220,7 +220,7 @@ namespace Almero.Reader.Cards
         {
             get 
             {
-                return ExtractStringFrom(CardField.CardHolderPreferredLanguage2);
+                return ExtractStringFrom(CardField.CardHolderPreferredLanguage);
             }
         }
 
