@@ -173,12 +173,12 @@ namespace PresTacho
                 int nonNullCount = nonNullIList.Count();
                 severalImages = nonNullCount != 1;
 
-                void f(Control pb)
+                void EnableNextImage(Control pb)
                 {
                     (pictureBox.ContextMenuStrip.Items[1]).Enabled = severalImages;
                 }
 
-                Almero.Quick.ThreadSafe.ControlAction(pictureBox, f);
+                Almero.Quick.ThreadSafe.ControlAction(pictureBox, EnableNextImage);
 
                 DisplayedImages = nonNullIList.GetEnumerator();
 
@@ -226,12 +226,12 @@ namespace PresTacho
             location.X = (ClientSize.Width - control.Width) / 2;
             location.Y = (ClientSize.Height - control.Height) / 2;
 
-            void f(Control c)
+            void MoveToLocation(Control c)
             {
                 c.Location = location;
             }
 
-            Almero.Quick.ThreadSafe.ControlAction(control, f);
+            Almero.Quick.ThreadSafe.ControlAction(control, MoveToLocation);
         }
         private void ImageViewerForm_FormClosing(object sender, FormClosingEventArgs e)
         {
